@@ -1,0 +1,57 @@
+using UnityEngine;
+using System.Collections;
+using System.Text;
+
+/// <summary>
+/// Banned-word rows from the "IllegalLang_Vietnam" table, one entry per ID.
+/// </summary>
+public class ConfigIllegalLang_Vietnam
+{
+	public class DataEntry
+	{
+		public int		mb_iID								= 0;
+		public string	mb_vVietnam							= string.Empty;
+	}
+	
+	public Hashtable mb_vDataEntryTable = new Hashtable();
+
+	public ConfigIllegalLang_Vietnam ()
+	{
+	}
+
+	/// <summary>
+	/// Clears and reloads the table. Column 0 is the ID and column 1 is the word.
+	/// </summary>
+	public void Init()
+	{
+		mb_vDataEntryTable.Clear();
+		ToolKitBaseDBManager vDBManager = ToolKitBaseDBManager.Instance;
+		
+		string tbl = "IllegalLang_Vietnam";
+		
+		Mono.Data.Sqlite.SqliteDataReader vReader = vDBManager.Query(tbl);
+		while ( vReader.HasRows && vReader.Read() )
+		{
+			DataEntry vDataEntry							= new DataEntry();
+			vDataEntry.mb_iID								= vReader.GetInt32(0);
+			vDataEntry.mb_vVietnam							= vReader.GetString(1);
+			
+			// A duplicate ID keeps only the last row read.
+			mb_vDataEntryTable[vDataEntry.mb_iID]			= vDataEntry;
+		}
+		vReader.Close();
+	}
+
+	/// <summary>
+	/// Returns null when the ID is absent.
+	/// </summary>
+	public DataEntry GetEntryPtr(int iID)
+	{
+		return mb_vDataEntryTable[iID] as DataEntry;
+	}
+
+	public bool ContainsID(int iID)
+	{
+		return mb_vDataEntryTable.ContainsKey(iID);
+	}
+}

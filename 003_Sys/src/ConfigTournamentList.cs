@@ -1,0 +1,72 @@
+using System.Collections;
+using Mono.Data.Sqlite;
+using UnityEngine;
+
+/// <summary>
+/// Loads the TournamentList table into memory, keyed by row id.
+/// </summary>
+public class ConfigTournamentList
+{
+	public Hashtable mb_vDataEntryTable = new Hashtable();
+
+    public ConfigTournamentList()
+    {
+    }
+
+	public void Init()
+	{
+		// Clearing first makes a repeated Init a full reload.
+		mb_vDataEntryTable.Clear();
+		
+		ToolKitBaseDBManager lb_vInst = ToolKitBaseDBManager.Instance;
+		
+		string lb_vTableName = "TournamentList";
+		SqliteDataReader lb_vQueryResult = lb_vInst.Query(lb_vTableName);
+		while(lb_vQueryResult.HasRows && lb_vQueryResult.Read())
+		{
+			DataEntry lb_vDataEntry = new DataEntry();
+			// Columns are read by position, so the table's column order must match these indexes.
+			lb_vDataEntry.mb_iID = lb_vQueryResult.GetInt32(0);
+			lb_vDataEntry.mb_iType = lb_vQueryResult.GetInt32(1);
+			lb_vDataEntry.mb_iNormalLimit = lb_vQueryResult.GetInt32(2);
+			lb_vDataEntry.mb_iRareLimit = lb_vQueryResult.GetInt32(3);
+			lb_vDataEntry.mb_iEpicLimit = lb_vQueryResult.GetInt32(4);
+			lb_vDataEntry.mb_iLegendLimit = lb_vQueryResult.GetInt32(5);
+			lb_vDataEntry.mb_iCost = lb_vQueryResult.GetInt32(6);
+			lb_vDataEntry.mb_iPlayerCount = lb_vQueryResult.GetInt32(7);
+			// The award is kept as raw text.
+			lb_vDataEntry.mb_vAward = lb_vQueryResult.GetString(8);
+			// A duplicate id replaces the earlier entry.
+			mb_vDataEntryTable[lb_vDataEntry.mb_iID] = lb_vDataEntry;
+		}
+		lb_vQueryResult.Close();
+	}
+	
+	public DataEntry GetEntryPtr(int iID)
+	{
+		// An unknown id gives null rather than throwing.
+		return mb_vDataEntryTable[iID] as DataEntry;
+	}
+	
+	public bool ContainsID(int iID)
+	{
+		return mb_vDataEntryTable.ContainsKey(iID);
+	}
+	
+	public class DataEntry
+	{
+		public int mb_iID;
+		public int mb_iType;
+		public int mb_iNormalLimit;
+		public int mb_iRareLimit;
+		public int mb_iEpicLimit;
+		public int mb_iLegendLimit;
+		public int mb_iCost;
+		public int mb_iPlayerCount;
+		public string mb_vAward = string.Empty;
+
+        public DataEntry()
+        {
+        }
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GUIClanScrollingRecord : GUIBase
+{
+	void Start () 
+	{
+	}
+	
+	void Update () 
+	{
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using Protocol;
+
+public class GameCenterManager
+{
+    public GameCenterManager()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using LitJson;
+using Protocol;
+
+public class KulSDKForIOS : MonoBehaviour {
+
+}
