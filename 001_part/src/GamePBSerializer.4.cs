@@ -79,19 +79,19 @@ public sealed partial class GamePBSerializer : TypeModel
 			// Int fields are written even when zero, so a zero still appears on the wire. A
 			// negative int32 is written as a 10-byte varint; for example, -1 takes 10 bytes and 1
 			// takes 1 byte. Tag byte here: (1 << 3) | 0 = 0x08.
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(iD, dest);
 			int state = instance.State;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(state, dest);
 			int stateLeftTime = instance.StateLeftTime;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(stateLeftTime, dest);
 			int tournamentType = instance.TournamentType;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(tournamentType, dest);
 			int currentPlayerCount = instance.CurrentPlayerCount;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(currentPlayerCount, dest);
 			List<global::Protocol.ST_TournamentBattleRecordEntry_PB> recordList = instance.RecordList;
 			// A null list writes nothing, and so does an empty one; the reader cannot tell the two
@@ -194,7 +194,7 @@ public sealed partial class GamePBSerializer : TypeModel
 					SubItemToken token = ProtoReader.StartSubItem(source);
 					// Each entry is read as a fresh object (null instance), so entries never share
 					// state.
-					global::Protocol.ST_TournamentBattleRecordEntry_PB item = Read(null, source);
+					global::Protocol.ST_TournamentBattleRecordEntry_PB item = Read((global::Protocol.ST_TournamentBattleRecordEntry_PB)null, source);
 					ProtoReader.EndSubItem(token, source);
 					list2.Add(item);
 				}
@@ -232,10 +232,10 @@ public sealed partial class GamePBSerializer : TypeModel
 		else
 		{
 			int round = instance.Round;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(round, dest);
 			int state = instance.State;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(state, dest);
 			string opponentName = instance.OpponentName;
 			if (opponentName != null)
@@ -244,7 +244,7 @@ public sealed partial class GamePBSerializer : TypeModel
 				ProtoWriter.WriteString(opponentName, dest);
 			}
 			int cardID = instance.CardID;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(cardID, dest);
 			ProtoWriter.AppendExtensionData(instance, dest);
 		}
@@ -326,18 +326,18 @@ public sealed partial class GamePBSerializer : TypeModel
 		else
 		{
 			int taskID = instance.TaskID;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(taskID, dest);
 			int taskState = instance.TaskState;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(taskState, dest);
 			int curConditionCount = instance.CurConditionCount;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(curConditionCount, dest);
 			int parameter = instance.Parameter;
 			if (parameter != 0)
 			{
-				ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+				ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 				ProtoWriter.WriteInt32(parameter, dest);
 			}
 			ProtoWriter.AppendExtensionData(instance, dest);
@@ -417,7 +417,7 @@ public sealed partial class GamePBSerializer : TypeModel
 		else
 		{
 			int uID = instance.UID;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(uID, dest);
 			string name = instance.Name;
 			if (name != null)
@@ -426,31 +426,31 @@ public sealed partial class GamePBSerializer : TypeModel
 				ProtoWriter.WriteString(name, dest);
 			}
 			int arenaLevel = instance.ArenaLevel;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(arenaLevel, dest);
 			int honor = instance.Honor;
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(honor, dest);
 			int level = instance.Level;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(level, dest);
 			int winCount = instance.WinCount;
-			ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(winCount, dest);
 			int favCard = instance.FavCard;
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(favCard, dest);
 			int threeCrownWin = instance.ThreeCrownWin;
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(threeCrownWin, dest);
 			int ownCard = instance.OwnCard;
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(ownCard, dest);
 			int historyMaxHonor = instance.HistoryMaxHonor;
-			ProtoWriter.WriteFieldHeader(10, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(10, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(historyMaxHonor, dest);
 			int donateCount = instance.DonateCount;
-			ProtoWriter.WriteFieldHeader(11, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(11, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(donateCount, dest);
 			List<global::Protocol.ST_CardAssetEntry_PB> battleCardList = instance.BattleCardList;
 			if (battleCardList != null)
@@ -481,15 +481,15 @@ public sealed partial class GamePBSerializer : TypeModel
 				ProtoWriter.WriteString(allianceName, dest);
 			}
 			int alliancePosition = instance.AlliancePosition;
-			ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(alliancePosition, dest);
 			int allianceIcon = instance.AllianceIcon;
-			ProtoWriter.WriteFieldHeader(15, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(allianceIcon, dest);
 			int allianceID = instance.AllianceID;
 			// Field 16 is the first field here whose tag needs two bytes. 16 << 3 = 128, which is
 			// not below 128, so the varint tag is 0x80 0x01.
-			ProtoWriter.WriteFieldHeader(16, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(16, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(allianceID, dest);
 			ProtoWriter.AppendExtensionData(instance, dest);
 		}
@@ -617,7 +617,7 @@ public sealed partial class GamePBSerializer : TypeModel
 				{
 					List<global::Protocol.ST_CardAssetEntry_PB> list2 = list;
 					SubItemToken token = ProtoReader.StartSubItem(source);
-					global::Protocol.ST_CardAssetEntry_PB item = Read(null, source);
+					global::Protocol.ST_CardAssetEntry_PB item = Read((global::Protocol.ST_CardAssetEntry_PB)null, source);
 					ProtoReader.EndSubItem(token, source);
 					list2.Add(item);
 				}
@@ -691,13 +691,13 @@ public sealed partial class GamePBSerializer : TypeModel
 		else
 		{
 			int uID = instance.UID;
-			ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(uID, dest);
 			int curHonorCount = instance.CurHonorCount;
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(curHonorCount, dest);
 			int playerLevel = instance.PlayerLevel;
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(playerLevel, dest);
 			string playerName = instance.PlayerName;
 			if (playerName != null)
@@ -706,7 +706,7 @@ public sealed partial class GamePBSerializer : TypeModel
 				ProtoWriter.WriteString(playerName, dest);
 			}
 			int allianceID = instance.AllianceID;
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(allianceID, dest);
 			string allianceName = instance.AllianceName;
 			if (allianceName != null)
@@ -735,10 +735,10 @@ public sealed partial class GamePBSerializer : TypeModel
 				}
 			}
 			int clientDelay = instance.ClientDelay;
-			ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(clientDelay, dest);
 			int favCard = instance.FavCard;
-			ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+			ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
 			ProtoWriter.WriteInt32(favCard, dest);
 			// Extension data follows fields 8 and 9, so unknown fields always come after the known
 			// ones in the output.

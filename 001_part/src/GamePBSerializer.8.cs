@@ -76,7 +76,7 @@ public sealed partial class GamePBSerializer : TypeModel
 		int index = instance.Index;
 		// The header for field 1 as a varint is the single byte (1 << 3) | 0 = 8. A negative Int32
 		// is sign-extended and takes ten bytes on the wire.
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(index, dest);
 		// Extension data is written last, after the known fields, so unknown fields read earlier
 		// are sent on again.
@@ -126,10 +126,10 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_PlayerLevelUp_PB), instance.GetType());
 		}
 		int oldLevel = instance.OldLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(oldLevel, dest);
 		int newLevel = instance.NewLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(newLevel, dest);
 		ulong levelUpTime = instance.LevelUpTime;
 		// This is always written as Fixed64 (eight bytes), even when it is zero. The header byte
@@ -213,10 +213,10 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_ArenaChange_PB), instance.GetType());
 		}
 		int oldLevel = instance.OldLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(oldLevel, dest);
 		int newLevel = instance.NewLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(newLevel, dest);
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
 	}
@@ -276,7 +276,7 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_AddGoldAnimation_PB), instance.GetType());
 		}
 		int addCount = instance.AddCount;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(addCount, dest);
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
 	}
@@ -324,7 +324,7 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_AddExpAnimation_PB), instance.GetType());
 		}
 		int addCount = instance.AddCount;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(addCount, dest);
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
 	}
@@ -372,10 +372,10 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_PlayerUpgradeAnimation_PB), instance.GetType());
 		}
 		int oldLevel = instance.OldLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(oldLevel, dest);
 		int newLevel = instance.NewLevel;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(newLevel, dest);
 		ulong levelUpTime = instance.LevelUpTime;
 		// Unlike the level-up message, a zero LevelUpTime is left off the wire. When reading, a
@@ -454,7 +454,7 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_S2C_OpenChest_PB), instance.GetType());
 		}
 		int chestType = instance.ChestType;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(chestType, dest);
 		// A null list writes nothing for field 2, and so does an empty list. A reader cannot tell
 		// these two cases apart.
@@ -555,7 +555,7 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_M2R_BattleRecord_PB), instance.GetType());
 		}
 		int serverID = instance.ServerID;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(serverID, dest);
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
 	}
@@ -603,7 +603,7 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_R2M_BattleRecord_PB), instance.GetType());
 		}
 		int serverID = instance.ServerID;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(serverID, dest);
 		if (instance.List != null)
 		{
@@ -762,10 +762,10 @@ public sealed partial class GamePBSerializer : TypeModel
 			TypeModel.ThrowUnexpectedSubtype(typeof(global::Protocol.MSG_C2S_PlayRecord_PB), instance.GetType());
 		}
 		int recordID = instance.RecordID;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(recordID, dest);
 		int uID = instance.UID;
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
 		global::ProtoBuf.ProtoWriter.WriteInt32(uID, dest);
 		global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
 	}

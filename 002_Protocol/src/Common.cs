@@ -309,6 +309,11 @@ namespace Protocol
 			set { _NewCard = value; }
 		}
 
+		/// <summary>
+		/// Values of CardState: unactivated (unseen), normal (owned) and invisible (seen, locked).
+		/// </summary>
+		public enum ECardState { ECARDSTATE_UNACTIVATED = 0, ECARDSTATE_NORMAL = 1, ECARDSTATE_INVISIBLE = 2 }
+
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		  => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
