@@ -1006,7 +1006,7 @@ public class ActiveObjectBase : LogicUnitObjectBase
         {
             Int32 iAttachedGfxID = kv.Value;
 
-            ShadingGfx.AttachedGfxData pGfxData = ShadingGfxManager.Instance.FindGfxAttachedData(iAttachedGfxID);
+            ShadingGfxManager.ShadingGFXAttachedData pGfxData = ShadingGfxManager.Instance.FindGfxAttachedData(iAttachedGfxID);
             if (null == pGfxData)
             {
                 // A missing attached-gfx record means the effect has ended. Removing its key lets

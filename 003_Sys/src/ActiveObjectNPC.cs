@@ -164,7 +164,7 @@ public class ActiveObjectNPC : ActiveObjectBase
         // The head of the queue is dropped every tick whether or not it ran, so a skill that fails
         // its check is discarded, not retried.
         ResultDefine vCheckResult = CheckPendSkill(fCurrentTime);
-        if (vCheckResult == ResultDefine.RD_SUCCESS)
+        if (vCheckResult == ResultDefine.RE_SUCCESS)
         {
             ActiveObjectBase.PendingSkillEntry vData = mb_vPendingSkillList[0];
             ExecuteSkill(vData);

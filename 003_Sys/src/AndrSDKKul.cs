@@ -1,8 +1,6 @@
 using UnityEngine;
 using LitJson;
-using GCGame;
 using Protocol;
-using GCGame.Table;
 
 
 public class AndrSDKKul : AndrSDK 

@@ -5,7 +5,6 @@ using System;
 using LitJson;
 using Protocol;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 public class AndrSDKYijie : AndrSDK
 {

@@ -14,7 +14,11 @@ public class AssetHelper {
     public enum CurrencyEnum
     {
         MONEY   =   1 ,
-        DIAMOND =   2 
+        DIAMOND =   2 ,
+        CE_MONEY    = MONEY,
+        CE_GOLD     = MONEY,
+        AHC_GOLD    = MONEY,
+        AHC_IRON    = DIAMOND
     }
 
     /// <summary>

@@ -31,6 +31,7 @@ public class BattleManager
         BST_FINAL,              // Sudden death mode (1 min)
         BST_CLEAN_UP,           // Player 1 destroy the enemy's King Tower, and then normal soldier go to destroy the enemy tower.
         BST_END,				// Show result .
+        BST_READY = BST_WAIT,   // Battle data set (begin message, replay, training): the wait state starts the fight once loaded.
     };
 
     public enum BattleResultType

@@ -484,7 +484,7 @@ public class ConfigHelper
 
                     // Spell cards read spell attributes keyed by their func id; unit cards go
                     // through the char func's target type to the character attributes.
-                    if(vCardEntry.mb_iType == ConfigCardType.CardType.CARD_TYPE_SPELL)
+                    if(vCardEntry.mb_iType == (int)GUIHelper.CardType.CT_SPELL)
                     {
                         ConfigSpellAttribute.DataEntry vAttrEntry = ConfigHelper.FindSpellAttributeCSVEntry(vCardEntry.mb_iUseFunc, iLevel);
                         if (vAttrEntry == null)
@@ -563,7 +563,7 @@ public class ConfigHelper
                         return 0;
                     }
 
-                    if (vCardEntry.mb_iType == ConfigCardType.CardType.CARD_TYPE_SPELL)
+                    if (vCardEntry.mb_iType == (int)GUIHelper.CardType.CT_SPELL)
                     {
                         ConfigSpellAttribute.DataEntry vAttrEntry = ConfigHelper.FindSpellAttributeCSVEntry(vCardEntry.mb_iUseFunc, iLevel);
                         if (vAttrEntry == null)
@@ -584,7 +584,7 @@ public class ConfigHelper
                         return 0;
                     }
 
-                    if (vCardEntry.mb_iType == ConfigCardType.CardType.CARD_TYPE_SPELL)
+                    if (vCardEntry.mb_iType == (int)GUIHelper.CardType.CT_SPELL)
                     {
                         ConfigSpellAttribute.DataEntry vAttrEntry = ConfigHelper.FindSpellAttributeCSVEntry(vCardEntry.mb_iUseFunc, iLevel);
                         if (vAttrEntry == null)

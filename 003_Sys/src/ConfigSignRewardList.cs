@@ -9,6 +9,11 @@ public class ConfigSignRewardList
 {
 	public Hashtable mb_vDataEntryTable = new Hashtable();
 
+	/// <summary>
+	/// Days in one sign-in period (mb_iPeriod); rows count days 1..MAX_DAY (mb_iCount).
+	/// </summary>
+	public const int MAX_DAY = 30;
+
     public ConfigSignRewardList()
     {
     }

@@ -21,7 +21,7 @@ public class GUIAttackTutorial : GUIBase {
     /// <summary>
     /// The hand stays hidden during the delay so it does not show at a stale spot.
     /// </summary>
-    public void Play(int iIndex, float fDelay) {
+    public void Play(int iIndex, float fDelay = 0f) {
         Show();
         mb_vPosition.SetActive(false);
         StartCoroutine(DelayPlay(iIndex, fDelay));

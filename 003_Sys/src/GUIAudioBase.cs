@@ -1,5 +1,4 @@
 using UnityEngine;
-using BattleLogic;
 
 /// <summary>
 /// Show and Hide forward to the base only when the visibility flag would change, so repeated calls

@@ -56,7 +56,7 @@ public class GUIBattleChat : GUIBase
     }
     
     //播放接口
-    public void SetWord(string vWord, bool bMine)
+    public void SetWord(string vWord, bool bMine = false)
     {
         mb_vWord.text = LangLocalize.Get(vWord);
         mb_vWord.gameObject.SetActive(true);

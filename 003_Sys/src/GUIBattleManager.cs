@@ -41,7 +41,7 @@ public class GUIBattleManager
             // Allocates on first read. Every later read returns the same instance until Destroy.
             if (null == mb_vBattleBottom)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleBottom>("GUIBattleBottom", out mb_vBattleBottom);
+                GUIFactory.Instance.AllocGUI<GUIBattleBottom>("GUIBattleBottom", ref mb_vBattleBottom);
             }
             return mb_vBattleBottom;
         }
@@ -53,7 +53,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleTopLeft)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleTopLeft>("GUIBattleTopLeft", out mb_vBattleTopLeft);
+                GUIFactory.Instance.AllocGUI<GUIBattleTopLeft>("GUIBattleTopLeft", ref mb_vBattleTopLeft);
             }
             return mb_vBattleTopLeft;
         }
@@ -65,7 +65,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleTopRight)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleTopRight>("GUIBattleTopRight", out mb_vBattleTopRight);
+                GUIFactory.Instance.AllocGUI<GUIBattleTopRight>("GUIBattleTopRight", ref mb_vBattleTopRight);
             }
             return mb_vBattleTopRight;
         }
@@ -77,7 +77,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleOpening)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleOpening>("GUIBattleOpening", out mb_vBattleOpening);
+                GUIFactory.Instance.AllocGUI<GUIBattleOpening>("GUIBattleOpening", ref mb_vBattleOpening);
             }
             return mb_vBattleOpening;
         }
@@ -89,7 +89,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleResult)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleResult>("GUIBattleResult", out mb_vBattleResult);
+                GUIFactory.Instance.AllocGUI<GUIBattleResult>("GUIBattleResult", ref mb_vBattleResult);
             }
             return mb_vBattleResult;
         }
@@ -101,7 +101,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleCenter)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleCenter>("GUIBattleCenter", out mb_vBattleCenter);
+                GUIFactory.Instance.AllocGUI<GUIBattleCenter>("GUIBattleCenter", ref mb_vBattleCenter);
             }
             return mb_vBattleCenter;
         }
@@ -113,7 +113,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleRight)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleRight>("GUIBattleRight", out mb_vBattleRight);
+                GUIFactory.Instance.AllocGUI<GUIBattleRight>("GUIBattleRight", ref mb_vBattleRight);
             }
             return mb_vBattleRight;
         }
@@ -125,7 +125,7 @@ public class GUIBattleManager
         {
             if (null == mb_vBattleReplayLeft)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleReplayLeft>("GUIBattleReplayLeft", out mb_vBattleReplayLeft);
+                GUIFactory.Instance.AllocGUI<GUIBattleReplayLeft>("GUIBattleReplayLeft", ref mb_vBattleReplayLeft);
             }
             return mb_vBattleReplayLeft;
         }
@@ -137,7 +137,7 @@ public class GUIBattleManager
         {
             if (mb_vBattleChat == null)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleChat>("GUIBattleChat", out mb_vBattleChat);
+                GUIFactory.Instance.AllocGUI<GUIBattleChat>("GUIBattleChat", ref mb_vBattleChat);
             }
             return mb_vBattleChat;
         }
@@ -151,7 +151,7 @@ public class GUIBattleManager
             {
                 // Uses the same "GUIBattleChat" prefab as BattleChat, but is a second, separate
                 // instance.
-                GUIFactory.Instance.AllocGUI<GUIBattleChat>("GUIBattleChat", out mb_vEnemyChat);
+                GUIFactory.Instance.AllocGUI<GUIBattleChat>("GUIBattleChat", ref mb_vEnemyChat);
             }
             return mb_vEnemyChat;
         }
@@ -163,7 +163,7 @@ public class GUIBattleManager
         {
             if (mb_vBattleMyScore == null)
             {
-                GUIFactory.Instance.AllocGUI<GUIBattleScore>("GUIBattleScore", out mb_vBattleMyScore);
+                GUIFactory.Instance.AllocGUI<GUIBattleScore>("GUIBattleScore", ref mb_vBattleMyScore);
             }
             return mb_vBattleMyScore;
         }
@@ -177,7 +177,7 @@ public class GUIBattleManager
             {
                 // A second instance of the "GUIBattleScore" prefab. The two score popups differ
                 // only by the flag passed to Init.
-                GUIFactory.Instance.AllocGUI<GUIBattleScore>("GUIBattleScore", out mb_vBattleEnemyScore);
+                GUIFactory.Instance.AllocGUI<GUIBattleScore>("GUIBattleScore", ref mb_vBattleEnemyScore);
             }
             return mb_vBattleEnemyScore;
         }

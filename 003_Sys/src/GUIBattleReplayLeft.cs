@@ -1,6 +1,5 @@
 using UnityEngine;
 using Protocol;
-using EventType = ToolKitBaseEventManager.EventType;
 
 public class GUIBattleReplayLeft : GUIBase
 {    

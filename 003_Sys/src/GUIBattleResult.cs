@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Protocol;
-using AssetHelper;
-using EventType = ToolKitBaseEventManager.EventType;
+using static AssetHelper;
 
 public class GUIBattleResult : GUIBase
 {
@@ -86,8 +85,8 @@ public class GUIBattleResult : GUIBase
         mb_vMyAlliance.text = BattleManager.Instance.FindBattlePlayer(BattleManager.Instance.LogicBlueSide()).AllianceName;
 
         bool bCanGetLoot = false;
-        // Only capture-success and fun results can award a chest or show the reward block.
-        if (BattleManager.Instance.ResultMode == BattleManager.BattleResultMode.BRM_CAPTURE_SUCCESS
+        // Only normal (ladder) and fun results can award a chest or show the reward block.
+        if (BattleManager.Instance.ResultMode == BattleManager.BattleResultMode.BRM_NORMAL
             || BattleManager.Instance.ResultMode == BattleManager.BattleResultMode.BRM_FUN)
         {
             bCanGetLoot = true;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GUIBottomModeId = GUITopBottomManager.GUITopBottomModeId;
 
 /// <summary>
 /// Step-by-step hint that walks the player through leveling a card, forwarding clicks inside a mask

@@ -29,7 +29,7 @@ public class GUICardManager
         {
             if (null == mb_vCard)
             {
-                GUIFactory.Instance.AllocGUI<GUICard>("GUICard", out mb_vCard);
+                GUIFactory.Instance.AllocGUI<GUICard>("GUICard", ref mb_vCard);
             }
             return mb_vCard;
         }
@@ -41,7 +41,7 @@ public class GUICardManager
         {
             if (null == mb_vCardInfo)
             {
-                GUIFactory.Instance.AllocGUI<GUICardInfo>("GUICardInfo", out mb_vCardInfo);
+                GUIFactory.Instance.AllocGUI<GUICardInfo>("GUICardInfo", ref mb_vCardInfo);
             }
             return mb_vCardInfo;
         }
@@ -53,7 +53,7 @@ public class GUICardManager
         {
             if (null == mb_vCardUpgrade)
             {
-                GUIFactory.Instance.AllocGUI<GUICardUpgrade>("GUICardUpgrade", out mb_vCardUpgrade);
+                GUIFactory.Instance.AllocGUI<GUICardUpgrade>("GUICardUpgrade", ref mb_vCardUpgrade);
             }
             return mb_vCardUpgrade;
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using webBattle;
 
 /// <summary>
 /// 联盟挑战功能

@@ -242,7 +242,7 @@ public class GUIClanInfo : GUIBase {
 			
 				// An enter type outside the three known values leaves the join and apply buttons
 				// in their previous state.
-				if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_ANY)
+				if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_ALL)
 				{
 					//这里可以加入联盟
 					if ( vClanBaseInfo.MemberList.Count < 50)
@@ -252,7 +252,7 @@ public class GUIClanInfo : GUIBase {
 					mb_vApplyJoinBtn.gameObject.SetActive(false);
 					mb_vQuitBtn.gameObject.SetActive(false);
 				}
-				else if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_APPLY)
+				else if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_ALLOW)
 				{
 					//这里需要申请才能加入
 					mb_vJoinBtn.gameObject.SetActive(false);
@@ -262,7 +262,7 @@ public class GUIClanInfo : GUIBase {
 						mb_vApplyJoinBtn.gameObject.SetActive(false);
 					mb_vQuitBtn.gameObject.SetActive(false);
 				}
-				else if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_NEVER)
+				else if (vClanBaseInfo.EnterType == (int)GUIClanManager.ClanEnterType.CET_DENY)
 				{
 					//这里不能加入
 					mb_vJoinBtn.gameObject.SetActive(false);
@@ -271,7 +271,7 @@ public class GUIClanInfo : GUIBase {
 				}
 			}
 		}
-		else if (vClanTitleType == GUIClanManager.ClanTitleType.CTT_CAPTION ||
+		else if (vClanTitleType == GUIClanManager.ClanTitleType.CTT_CHIEF ||
 		         vClanTitleType == GUIClanManager.ClanTitleType.CTT_VICE_CHIEF)
 		{
 			//队长｜副队长

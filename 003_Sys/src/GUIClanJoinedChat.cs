@@ -589,8 +589,15 @@ public class GUIClanJoinedChat : GUIBase
             ToolKitNWHelper.Instance.RequestCancelClanBattle(mb_iClanID, myUnFinishBattle.EventID);
         }
     }
+    /// <summary>
+    /// Called by GUIClanFriendlyBattleDialog once it has sent the challenge: the top bar shows the
+    /// battle-progress bar until the battle starts or OnCancelFriendlyBattle undoes it.
+    /// </summary>
     public void ProcessFriendlyBattle()
     {
+        this.mb_iUserStartFriendlyBattle = -1;
+        this.mb_vTop.SetActive(false);
+        this.mb_vFriendlyBattleProcessTop.SetActive(true);
     }
     public void OnRequestCardBtnClick()
     {

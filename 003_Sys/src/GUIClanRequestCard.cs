@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Proto35;
 using Protocol;
 using UnityEngine;
 

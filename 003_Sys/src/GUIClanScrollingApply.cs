@@ -1,6 +1,6 @@
 using Protocol;
 using UnityEngine;
-using AssetHelper;
+using static AssetHelper;
 
 public class GUIClanScrollingApply : GUIBase
 {

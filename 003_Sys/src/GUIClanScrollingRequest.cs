@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Protocol;
 using UnityEngine;
-using AssetHelper;
+using static AssetHelper;
 
 
 public class GUIClanScrollingRequest : GUIBase

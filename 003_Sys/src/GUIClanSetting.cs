@@ -129,9 +129,8 @@ public class GUIClanSetting : GUIBase
     {
         ToolKitBaseAudioManager.Instance.Play(ToolKitBaseAudioManager.AudioChannelType.ACT_DEFAULT, GameControllerHelper.AUDIO_CLICK2);
 
-        // The left button cycles through the join types. CET_ALL is matched by no branch, so from
-        // CET_ALL this button leaves the value as it is.
-        if (mb_vClanJoinType == GUIClanManager.ClanEnterType.CET_NULL)
+        // The left button cycles through the join types: ALL to DENY, ALLOW to ALL, DENY to ALLOW.
+        if (mb_vClanJoinType == GUIClanManager.ClanEnterType.CET_ALL)
         {
             mb_vClanJoinType = GUIClanManager.ClanEnterType.CET_DENY;
         }
@@ -154,9 +153,8 @@ public class GUIClanSetting : GUIBase
     {
         ToolKitBaseAudioManager.Instance.Play(ToolKitBaseAudioManager.AudioChannelType.ACT_DEFAULT, GameControllerHelper.AUDIO_CLICK2);
 
-        // The right button cycles NULL to ALLOW, ALLOW to DENY and DENY to ALL. CET_ALL is matched
-        // by no branch here either, so from CET_ALL nothing changes.
-        if (mb_vClanJoinType == GUIClanManager.ClanEnterType.CET_NULL)
+        // The right button cycles ALL to ALLOW, ALLOW to DENY and DENY to ALL.
+        if (mb_vClanJoinType == GUIClanManager.ClanEnterType.CET_ALL)
         {
             mb_vClanJoinType = GUIClanManager.ClanEnterType.CET_ALLOW;
         }

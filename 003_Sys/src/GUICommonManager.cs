@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtocalProc;
 
 /// <summary>
 /// Eagerly created singleton for shared popup windows. Each window is allocated through GUIFactory
@@ -182,12 +181,34 @@ public class GUICommonManager
         if (mb_vLamp != null) mb_vLamp.Hide();
     }
 	
+	/// <summary>
+	/// On-screen log lines, the latest MAX_LOG_LINES kept.
+	/// </summary>
+	public List<string> mb_vLogList = new List<string>();
+	private const int MAX_LOG_LINES = 20;
+
 	public void AddLog(string content)
     {
+        mb_vLogList.Add(content);
+        if (mb_vLogList.Count > MAX_LOG_LINES)
+        {
+            mb_vLogList.RemoveAt(0);
+        }
     }
 
+    /// <summary>
+    /// Shows the kept log lines in the tip dialog. It runs inside the log callback, so a dialog
+    /// that can't open yet is skipped rather than logging a new error.
+    /// </summary>
     public void ShowLog()
     {
+        try
+        {
+            ShowGameDialog(string.Join("\n", mb_vLogList.ToArray()), GUIHelper.GameDialogType.GDT_TIP);
+        }
+        catch (System.Exception)
+        {
+        }
     }
 
     /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using BattleLogic;
 using Protocol;
-using Config;
-using DorretoEngine;
 
 /// <summary>
 /// Static helpers for the game interface: localized prompt texts, sprite names, colours, greying of
@@ -43,6 +40,15 @@ public class GUIHelper : MonoBehaviour
     {
         TT_FACE = 0,
         TT_TALK = 1,
+    }
+
+    /// <summary>
+    /// Values written into ST_CardAssetEntry_PB.CardState for cards drawn without an owned asset:
+    /// CIM_PLAN is state 2, shown in the collection but not owned (GUICardItem, AssetHelper).
+    /// </summary>
+    public enum CardIconMode
+    {
+        CIM_PLAN = 2,
     }
 
     public enum CardType
@@ -820,7 +826,7 @@ public class GUIHelper : MonoBehaviour
             case (int)Protocol.BaseEventType.P_REWARD_CARD:
                 {
                     // The result is used without a null check, unlike the chest branch above.
-                    BattleLogic.ConfigCardType.DataEntry vEntry = BattleLogic.ConfigHelper.FindCardTypeEntry(vStuff.Y);
+                    ConfigCardType.DataEntry vEntry = ConfigHelper.FindCardTypeEntry(vStuff.Y);
                     strResult = vEntry.mb_vIcon;
                 }
                 break;

@@ -79,11 +79,11 @@ public class GUIMainTopRight : GUIBase
 
     public void OnClickBuyGold()
     {
-
+        GUICommonManager.Instance.OnClickBuyGold();
     }
 
     public void OnClickBuyDiamond()
     {
-
+        GUICommonManager.Instance.OnClickBuyDiamond();
     }
 }

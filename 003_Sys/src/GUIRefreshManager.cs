@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using Network;
 using Protocol;
-using ClientServerCommon;
 
 public class GUIRefreshManager
 {
@@ -107,7 +105,7 @@ public class GUIRefreshManager
 	protected void RefreshAsset()
 	{
 		// Asset flags are refreshed before the GUI so the screens read updated data.
-		PlayerOwned vPlayer = ControlCenter.Instance.mb_vPlayer;
+		PlayerAsset vPlayer = ControlCenter.Instance.mb_vPlayer;
 		
 		if (null != vPlayer)
 		{

@@ -13,6 +13,9 @@ public class GUIRenameDialog : GUIBase {
     }
 
     public void IlegalStrFilter() {
+        string name = NGUIText.StripSymbols(mb_vName.value);
+        GameControllerHelper.ProcessllegalStr(ref name);
+        mb_vName.value = name;
     }
 
     public void OnClickConfirm() {

@@ -46,8 +46,7 @@ public class GUIShopBuy : GUIBase
 
     /// <summary>
     /// Resets mb_bCanBuy to true on every refresh, so a sold-out flag from an earlier item does not
-    /// carry over. Chest and diamond types reach empty refresh methods and keep the previous price,
-    /// cash flag and audio.
+    /// carry over.
     /// </summary>
     public void Refresh()
     {
@@ -159,13 +158,52 @@ public class GUIShopBuy : GUIBase
         }
     }
 
+    /// <summary>
+    /// A chest for the player's arena level, priced in diamonds, as GUIShopChestItem shows it.
+    /// </summary>
     void RefreshChest()
     {
+        int iArenaLevel = ControlCenter.Instance.mb_vPlayer.mb_vBattleAsset.mb_iArenaLevel;
+        ConfigChestDetail.DataEntry chestDetail = ConfigHelper.GetChestDetail((GameControllerHelper.ChestType)mb_iShopItemId, iArenaLevel);
+        ConfigChestInfo.DataEntry chestInfo = ToolKitBaseDBManager.Instance.ConfigInfoChestInfo.GetEntryPtr(mb_iShopItemId);
+        if (chestDetail == null || chestInfo == null)
+            return;
+
+        mb_vAudioType = AudioType.AUDIO_GOLD;
+        mb_vInfoBtn.SetActive(false);
+        mb_vBgRarity.gameObject.SetActive(false);
+        mb_vFragmentProgressBar.gameObject.SetActive(false);
+        mb_vCard.spriteName = chestInfo.mb_vIcon;
+        mb_vDescription.GetComponent<UILabel>().text = LangLocalize.Get(chestInfo.mb_vName);
+        mb_vBuyLeftTimeInfo.GetComponent<UILabel>().text = string.Empty;
+
+        mb_vPrice = chestDetail.mb_vBuyPrice.Z;
+        mb_vPriceValue.text = mb_vPrice.ToString();
+        mb_bEnoughCash = GameControllerHelper.EnoughDiamond(mb_vPrice);
+        mb_vPriceValue.color = mb_bEnoughCash ? Color.white : Color.red;
+        mb_vCurrencyIcon.spriteName = GUIHelper.GetCashIconByType(AssetHelper.CurrencyEnum.DIAMOND);
     }
 
+    /// <summary>
+    /// A diamond pack from ConfigShopDiamond; its price is real money, shown as text only.
+    /// </summary>
     void RefreshDiamond()
     {
+        ConfigShopDiamond.DataEntry config = ToolKitBaseDBManager.Instance.ConfigInfoShopDiamond.GetEntryPtr(mb_iShopItemId);
+        if (config == null)
+            return;
 
+        mb_vAudioType = AudioType.AUDIO_GOLD;
+        mb_vInfoBtn.SetActive(false);
+        mb_vBgRarity.gameObject.SetActive(false);
+        mb_vFragmentProgressBar.gameObject.SetActive(false);
+        mb_vCard.spriteName = config.mb_vIcon;
+        mb_vDescription.GetComponent<UILabel>().text = LangLocalize.Get(config.mb_vTitle);
+        mb_vBuyLeftTimeInfo.GetComponent<UILabel>().text = LangLocalize.Get("获得") + " " + config.mb_iRecharge;
+
+        mb_vPriceValue.text = config.mb_vPrice.ToString();
+        mb_vPriceValue.color = Color.white;
+        mb_bEnoughCash = true;
     }
 
     void RefreshGold()
@@ -198,9 +236,20 @@ public class GUIShopBuy : GUIBase
         mb_vCurrencyIcon.spriteName = GUIHelper.GetCashIconByType(AssetHelper.CurrencyEnum.DIAMOND);
     }
 
+    /// <summary>
+    /// The dialog with no shop item chosen: item widgets blank and the buy button off.
+    /// </summary>
     public void RefreshDefaul()
     {
-
+        mb_bCanBuy = false;
+        mb_bEnoughCash = false;
+        mb_vInfoBtn.SetActive(false);
+        mb_vBgRarity.gameObject.SetActive(false);
+        mb_vFragmentProgressBar.gameObject.SetActive(false);
+        mb_vDescription.GetComponent<UILabel>().text = string.Empty;
+        mb_vBuyLeftTimeInfo.GetComponent<UILabel>().text = string.Empty;
+        mb_vPriceValue.text = string.Empty;
+        GUIHelper.SetGameObjectGray(mb_vBtnBuy, true);
     }
 
     //click close btn

@@ -40,7 +40,7 @@ public class GUITournamentRecord : GUIBase
         }
 
         int iRank = ComputeRank();
-        if (vAsset.mb_vDetailInfo.State == (int)AssetHelper.TournamentPlayerState.TPS_REWARD)
+        if (vAsset.mb_vDetailInfo.State == (int)AssetHelper.TournamentPlayerState.TPS_FINISH)
         {
             mb_vReward.Init(iRank);
             mb_vReward.Show();

@@ -72,7 +72,7 @@ public class GUITournamentRewardItem : GUIBase {
     public void OnClickReward() {
         ToolKitNWHelper.Instance.RequestRewardTournament();
         AssetHelper.TournamentAsset kTournamentAsset = ControlCenter.Instance.mb_vPlayer.mb_vTournamentAsset;
-        kTournamentAsset.mb_vDetailInfo.State = (int)GUIHelper.TournamentState.TS_UNJOIN;
+        kTournamentAsset.mb_vDetailInfo.State = (int)AssetHelper.TournamentPlayerState.TPS_NONE;
         GUITournamentManager.Instance.ShowTournament();
     }
 }

@@ -1,9 +1,6 @@
 using UnityEngine;
-using hcn;
 using System.Collections;
 using System.Collections.Generic;
-using Config;
-using com.nucleus.h1;
 
 /// <summary>
 /// Holds scripted per-unit events loaded from config, grouped by character type, and fires them for
@@ -54,7 +51,7 @@ public class LogicEventManager
         foreach (DictionaryEntry pair in vConfigLogicEventList.mb_vDataEntryTable)
         {
             int vKey = (int)pair.Key;
-            Config.ConfigLogicEventList.DataEntry vDataEntry = pair.Value as Config.ConfigLogicEventList.DataEntry;
+            ConfigLogicEventList.DataEntry vDataEntry = pair.Value as ConfigLogicEventList.DataEntry;
             LogicEvent vOutputEvent = new LogicEvent();
             vOutputEvent.Init(vDataEntry);
             // Several config rows may share a character type, so rows are appended to one list per

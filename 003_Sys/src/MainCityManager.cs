@@ -1,7 +1,4 @@
 using UnityEngine;
-using Config;
-using hcs;
-using com.nucleus.h1;
 
 /// <summary>
 /// Empty placeholder; UpdateLogic does nothing, so calling it every frame has no effect.

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Config;
-using hcs;
-using hcn;
-using com.nucleus.h1;
 
 /// <summary>
 /// Owns live battle NPCs: creation from the prefab pool, per-frame logic, removal of dead units and
@@ -352,7 +348,7 @@ public class NPCManager
             else
             {
                 BattleManager.Instance.MineCrown = BattleManager.Instance.FULLCROWN;
-                com.nucleus.h1.Protocol.ST_BattelePlayerEntry_PB vPlayer = BattleManager.Instance.FindEnemyPlayer();
+                Protocol.ST_BattelePlayerEntry_PB vPlayer = BattleManager.Instance.FindEnemyPlayer();
                 BattleManager.Instance.EnemyBattleTowerDown(vDeadNPC.mb_iCharType, vDeadNPC.mb_vTransControl.CurrentLocation.ToVector3());
                 ToolKitNWHelper.Instance.RequestBattleTowerDown((int)vPlayer.UID, vDeadNPC.mb_iCharType);
                 KillGroupNPC((int)vDeadNPC.mb_lGroupID);
@@ -376,7 +372,7 @@ public class NPCManager
             else
             {
                 BattleManager.Instance.MineCrown++;
-                com.nucleus.h1.Protocol.ST_BattelePlayerEntry_PB vPlayer = BattleManager.Instance.FindEnemyPlayer();
+                Protocol.ST_BattelePlayerEntry_PB vPlayer = BattleManager.Instance.FindEnemyPlayer();
                 ToolKitNWHelper.Instance.RequestBattleTowerDown((int)vPlayer.UID, vDeadNPC.mb_iCharType);
                 BattleManager.Instance.EnemyBattleTowerDown(vDeadNPC.mb_iCharType, vDeadNPC.mb_vTransControl.CurrentLocation.ToVector3());
                 ToolKitBaseAudioManager.Instance.Play(ToolKitBaseAudioManager.AudioChannelType.ACT_DEFAULT, GameControllerHelper.AUDIO_BATTLE_ENEMY_ARENA_DOWN, 1, 1);

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using hcs;
-using com.nucleus.h1;
 
 /// <summary>
 /// Thin singleton over PhysicsEngine; Init must run after WorldManager has its center and size, and

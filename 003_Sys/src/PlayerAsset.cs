@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using AssetHelper;
+using static AssetHelper;
 using Protocol;
 
 /// <summary>

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
-using hcs;
-using hcn;
-using com.nucleus.h1;
 
 /// <summary>
 /// Preview NPCs kept apart from battle NPCs, with their own ID range, and not updated or scored.

@@ -746,6 +746,8 @@ public class Robot
     /// </summary>
     public enum RobotStat
     {
+        // No state yet (never set by the step machine, which starts at RS_WAIT_LOGIN).
+        RS_NONE = -1,
         //等待连接状态
         RS_WAIT_LOGIN = 0,
         //正在登录

@@ -226,7 +226,7 @@ public class ShadingAnimation {
 		int iEffectCount = mb_vRdEffectList.Count;
 		for (int iEffectIndex = 0; iEffectIndex < iEffectCount; ++ iEffectIndex) {
 			ShadingRenderEffect vEffect = mb_vRdEffectList[iEffectIndex];
-			if (vEffect.mb_eType == ShadingRenderEffect.Type.RET_GHOST) {	
+			if (vEffect.mb_eType == ShadingRenderEffect.EffectType.GHOST) {	
 				_updateRd_Effect_Ghost(vEffect);
 			}
 		}
@@ -340,7 +340,7 @@ public class ShadingAnimation {
 		int iEffectCount = mb_vRdEffectList.Count;
 		for (int iEffectIndex = 0; iEffectIndex < iEffectCount; ++ iEffectIndex) {
 			ShadingRenderEffect vEffect = mb_vRdEffectList[iEffectIndex];
-			if (vEffect.mb_eType == ShadingRenderEffect.Type.RET_GHOST) {	
+			if (vEffect.mb_eType == ShadingRenderEffect.EffectType.GHOST) {	
 				_clearRd_Effect_Ghost(vEffect);
 			}
 		}		

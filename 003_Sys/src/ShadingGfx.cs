@@ -76,7 +76,7 @@ public class ShadingGfx : MonoBehaviour {
 	/// Calling this again while active only logs a warning; the start time and starting rotation
 	/// are not reset.
 	/// </summary>
-	public void Active(float fCurrentTime, int iLevel) {
+	public void Active(float fCurrentTime, int iLevel = 0) {
 		if (mb_eGfxState != GfxState.GS_INACTIVE) {
 			ToolKitBaseDebugManager.LogWarning("重复激活特效 " + transform.name);
 			return;

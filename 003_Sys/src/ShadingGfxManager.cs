@@ -105,7 +105,7 @@ public class ShadingGfxManager : MonoBehaviour
     }
 
     // Gfx Manager Register An Active Gfx
-    public int RegisterActiveGfx(ShadingGfx vGfx, bool bAutoDestory, float fDestoryTime, float fPlaySpeed)
+    public int RegisterActiveGfx(ShadingGfx vGfx, bool bAutoDestory, float fDestoryTime = 0f, float fPlaySpeed = 1f)
     {
         ShadingGFXAttachedData vAttedData = mb_vGfxAttachedDataPool.Alloc();
         // Pooled records may hold stale values from an earlier effect, so they are cleared before

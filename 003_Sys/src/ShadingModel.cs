@@ -1,4 +1,3 @@
-using dalvivo.Byte;
 using System;
 using System.Collections;
 using System.Collections.Generic;

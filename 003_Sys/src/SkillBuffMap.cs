@@ -75,11 +75,30 @@ public class SkillBuffMap
         }
     }
     
+    /// <summary>
+    /// Attaches the buff's configured gfx to the owner's model, as BuffBase does, and keeps its id
+    /// in the entry.
+    /// </summary>
     protected void _activeBuffGfx(SkillBuffEntry kBuffEntry)
     {
+        ConfigBuffList.DataEntry vBuffData = ToolKitBaseDBManager.Instance.ConfigInfoBuffList.GetEntryPtr(kBuffEntry.mb_iBuffID);
+        if (vBuffData == null || mb_vOwner == null || mb_vOwner.mb_vShadingData == null)
+        {
+            return;
+        }
+        if (vBuffData.mb_vGfxResName != GameControllerHelper.INVALID_STRING)
+        {
+            kBuffEntry.mb_iBuffGfxID = mb_vOwner.mb_vShadingData.AttachGfx(vBuffData.mb_vGfxResName, vBuffData.mb_vGfxBindNodeName, ShadingGfx.AttachedGFXMode.AGM_TRANSLATE_ROTATE, 0, true, Vector3.zero,
+                Quaternion.identity, mb_vOwner.mb_fConfig_GfxScale, 1.0f);
+        }
     }
 
     protected void _deactiveBuffGfx(SkillBuffEntry kBuffEntry)
     {
+        if (kBuffEntry.mb_iBuffGfxID > 0)
+        {
+            ShadingGfxManager.Instance.UnRegisterActiveGfx(kBuffEntry.mb_iBuffGfxID);
+            kBuffEntry.mb_iBuffGfxID = 0;
+        }
     }
 }

@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 
 using System.Collections.Generic;
-using Config;
-using hcs;
-using com.nucleus.h1;
 
 /// <summary>
 /// Queues instant damage and heal events each frame and applies them in one pass; buffs may listen

@@ -808,13 +808,13 @@ public class SkillHelper
                 BulletManager.Instance.DestoryBullet(lBullet);
                 return GameControllerHelper.INVALID_ACTOR_ID;
             }
-            lBullet.mb_iTargetType = (int)BulletBase.BulletTargetType.BT_TARGET;
+            lBullet.mb_iTargetType = (int)BulletDefine.BULLET_TARGET_TYPE.BTT_AO_TARGET;
             lBullet.mb_uiTargetID = uiTargetID;
             lBullet.mb_vTargetLocation = vTargetLocation;
         }
         else if (lBulletLockKey == "LockDir")
         {
-            lBullet.mb_iTargetType = (int)BulletBase.BulletTargetType.BT_DIRECTOR;
+            lBullet.mb_iTargetType = (int)BulletDefine.BULLET_TARGET_TYPE.BTT_FORWARD;
             lBullet.mb_uiTargetID = GameControllerHelper.INVALID_ACTOR_ID;
             lBullet.mb_vTargetLocation = vAttacker.Position;
         }
@@ -827,7 +827,7 @@ public class SkillHelper
                 BulletManager.Instance.DestoryBullet(lBullet);
                 return GameControllerHelper.INVALID_ACTOR_ID;
             }
-            lBullet.mb_iTargetType = (int)BulletBase.BulletTargetType.BT_LOCATION;
+            lBullet.mb_iTargetType = (int)BulletDefine.BULLET_TARGET_TYPE.BTT_POS_TARGET;
             lBullet.mb_uiTargetID = GameControllerHelper.INVALID_ACTOR_ID;
             lBullet.mb_vTargetLocation = vTargetLocation;
         }
@@ -887,7 +887,7 @@ public class SkillHelper
         int lValue = int.Parse(vEffect[1]);
             
         // Add All Food        
-        BattleTopFoodBar lFoodBar = GUIBattleManager.Instance.BattleBottom.mb_vProcessBar;
+        GUIBattleProcessBar lFoodBar = GUIBattleManager.Instance.BattleBottom.mb_vProcessBar;
         lFoodBar.AddLeft(lValue);
 
         // Success returns 0, not a unit ID.
@@ -1052,8 +1052,28 @@ public class SkillHelper
     }
 
 
+    /// <summary>
+    /// Stuns each live NPC target: its queued skills are dropped and a running attack or skill is
+    /// cut back to idle, so its next attack starts over. Units being born or dying are left alone.
+    /// </summary>
     private static void _DizzyEffect(List<uint> vTargetList)
     {
+        Fix64 lCurrentTime = ToolKitBaseTimeManager.Instance.GetProcessTimeFix64();
+        for (int i = 0; i < vTargetList.Count; ++i)
+        {
+            ActiveObjectNPC lNPC = NPCManager.Instance.FindGameNPC(vTargetList[i]);
+            if (lNPC == null || lNPC.mb_bIsDead)
+            {
+                continue;
+            }
+            int lStateType = lNPC.mb_vStateController.mb_eCurrentStateType;
+            if (lStateType == GameControllerHelper.AO_STATE_NPC_BORN_UNIT_TYPEID || lStateType == GameControllerHelper.AO_STATE_DEAD_UNIT_TYPEID)
+            {
+                continue;
+            }
+            lNPC.mb_vPendingSkillList.Clear();
+            lNPC.mb_vStateController.FixCurrentState(GameControllerHelper.AO_STATE_IDLE_UNIT_TYPEID, lCurrentTime);
+        }
     }
 
     /// <summary>

@@ -120,7 +120,7 @@ public class ToolKitBaseAudioManager
 	/// Returns 0 when effects are off or the channel type is unknown; otherwise the channel's own
 	/// return value.
 	/// </summary>
-	public float Play(AudioChannelType eChannelType, string resName, float volume, int loop, GameObject ob = null)
+	public float Play(AudioChannelType eChannelType, string resName, float volume = 1f, int loop = 1, GameObject ob = null)
 	{
 		ToolKitBaseAudioChannel vChannel = GetChannelByType(eChannelType);
 		

@@ -1,5 +1,4 @@
 using System;
-using Pathfinding.Ionic.Zip;
 using System.IO;
 
 using Mono.Data.Sqlite;

@@ -480,8 +480,24 @@ public class ToolKitBaseDebugManager : MonoBehaviour
     #endregion
     #region Write log
     static StreamWriter wf = null;
+    /// <summary>
+    /// Appends one line to log.txt in persistentDataPath, opened on first use. A failure to write
+    /// is dropped, so logging never throws.
+    /// </summary>
     private static void WriteLog(string content)
     {
+        try
+        {
+            if (wf == null)
+            {
+                wf = new StreamWriter(Path.Combine(Application.persistentDataPath, "log.txt"), true, Encoding.UTF8);
+                wf.AutoFlush = true;
+            }
+            wf.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + content);
+        }
+        catch (Exception)
+        {
+        }
     }
     #endregion
 }

@@ -220,11 +220,11 @@ public class ToolKitNWGameServerSession : ToolKitNWConnector
 
     protected override void ProcessDisconnectFlag(ToolKitNWHelper.DisconnectFlagType eDisconnectFlag)
     {
-        // DTF_NONE is the only flag that is ignored. Every other disconnect reason resets the
+        // DFT_NONE is the only flag that is ignored. Every other disconnect reason resets the
         // tutorial and shows a dialog whose OK button reconnects to the game server.
         switch (eDisconnectFlag)
         {
-            case ToolKitNWHelper.DisconnectFlagType.DTF_NONE:
+            case ToolKitNWHelper.DisconnectFlagType.DFT_NONE:
                 break;
             default:
                 {
@@ -678,7 +678,7 @@ public class ToolKitNWGameServerSession : ToolKitNWConnector
         if (vPlayer.PlayerState == GameControllerHelper.PlayerState.PS_NEW)
         {
             WorldManager.Instance.mb_bRecovery = false;
-            TrainingManager.Instance.StartTrainingTutorial(TrainingManager.TrainingTutorialStepEnum.RETRACT);
+            TrainingManager.Instance.StartTrainingTutorial((int)TrainingManager.TrainingTutorialStepEnum.RETRACT);
         }
         else
         {

@@ -5,7 +5,6 @@ using System.IO;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using Protocol;
-using GCGame;
 
 /// <summary>
 /// NW帮助类
@@ -45,7 +44,10 @@ public class ToolKitNWHelper
         DFT_SEND_SIZE_ERROR = 4,
         DFT_START_RECV_ERROR = 5,
         DFT_END_RECV_ERROR = 6,
-        DFT_TIMEOUT_ERROR = 7
+        DFT_TIMEOUT_ERROR = 7,
+        // A close the client asked for itself (CloseSocket(DFT_NONE)): the robot sessions' names.
+        DFT_NORMAL = DFT_NONE,
+        DFT_ACTIVITE_CLOSE = DFT_NONE
     }
 
     /// <summary>
@@ -260,7 +262,7 @@ public class ToolKitNWHelper
     /// </summary>
     /// <param name="eMsgType"></param>
     /// <param name="msgBody"></param>
-    public void SendRobotMessageToBattleServer(BattleMessageType eMsgType, IExtensible msgBody)
+    public void SendRobotMessageToBattleServer(BattleMessageType eMsgType, IExtensible msgBody = null)
     {
         RobotBattleServerSession vSession = NetworkManager.Instance.mb_vRobotBattleServerSession;
         if (vSession == null)
@@ -288,7 +290,7 @@ public class ToolKitNWHelper
     /// </summary>
     /// <param name="eMsgType"></param>
     /// <param name="msgBody"></param>
-    public void SendRobotMessageToGameServer(GameServerMessageType eMsgType, IExtensible msgBody)
+    public void SendRobotMessageToGameServer(GameServerMessageType eMsgType, IExtensible msgBody = null)
     {
         RobotGameServerSession vSession = NetworkManager.Instance.mb_vRobotGameServerSession;
         if (vSession == null)
@@ -652,7 +654,7 @@ public class ToolKitNWHelper
         SendMessageToGameServer(GameServerMessageType.MSG_C2S_CLAN_DETAIL, msg);
     }
 
-    public void RequestJoinClan(int iClanID, string sTip)
+    public void RequestJoinClan(int iClanID, string sTip = "")
     {
         MSG_C2S_JoinClan_PB msg = new MSG_C2S_JoinClan_PB();
         msg.ClanID = iClanID;

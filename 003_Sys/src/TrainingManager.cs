@@ -13,6 +13,15 @@ public class TrainingManager
         TT_NORMAL       = 1,
     };
 
+    /// <summary>
+    /// Tutorial progress values for StartTrainingTutorial (TutorialManager.RegisterTutorial: 0 is
+    /// the first tutorial); a new player starts at RETRACT.
+    /// </summary>
+    public enum TrainingTutorialStepEnum
+    {
+        RETRACT         = 0,
+    };
+
     // 对外成员
     public long mb_lTrainStart;
     /// <summary>

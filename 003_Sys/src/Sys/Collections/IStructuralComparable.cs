@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Pathfinding.Serialization.JsonFx;
-using Pathfinding.Poly2Tri;
 using UnityEngine;
 namespace Sys.Collections
 {
