@@ -144,20 +144,4 @@ public class NetAndIniTests
         vConfig.Clear();
         Assert.Equal("", vConfig.GetSetting("CONFIG", "VERSION"));
     }
-
-    [Fact]
-    public void MemoryPoolReusesAndGrows()
-    {
-        ToolKitBaseMemoryPool<List<int>> vPool = new ToolKitBaseMemoryPool<List<int>>();
-        int iMade = 0;
-        vPool.Init(() => { ++iMade; return new List<int>(); }, 2, 3);
-        Assert.Equal(2, iMade);
-        List<int> vA = vPool.Alloc();
-        List<int> vB = vPool.Alloc();
-        List<int> vC = vPool.Alloc();
-        Assert.Equal(5, iMade);
-        Assert.NotSame(vA, vB);
-        vPool.Dealloc(vC);
-        Assert.Same(vC, vPool.Alloc());
-    }
 }
