@@ -107,26 +107,44 @@ INSERT INTO "TranslationList" VALUES (95, '投石车', 'Catapult', '投石车', 
 INSERT INTO "TranslationList" VALUES (96, '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.', '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.');
 
 CREATE TABLE "SkillList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "Description" TEXT NOT NULL, "AnimationName" TEXT NOT NULL, "TargetType" INTEGER NOT NULL, "MaxDistance" INTEGER NOT NULL, "MinDistance" INTEGER NOT NULL, "SkillMaxCount" INTEGER NOT NULL, "SkillLength" TEXT NOT NULL /*Fix64 text*/, "HitPointList" TEXT NOT NULL, "HitCollision1" TEXT NOT NULL, "HitCollision2" TEXT NOT NULL, "HitCollision3" TEXT NOT NULL, "HitCollision4" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigSkillList: 16 cols
+INSERT INTO "SkillList" VALUES (100001, '近战', 'Default', '近战攻击：打锁定的目标。', 'ATTACK', 1, 100, 0, 1, '1', '0.5', 'Circle=1|200|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
+INSERT INTO "SkillList" VALUES (100002, '远射', 'Default', '远程攻击：向锁定的目标射出箭矢。', 'ATTACK', 1, 500, 0, 1, '1', '0.4', 'Circle=1|800|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|100|50|0|1200|1|3');
+INSERT INTO "SkillList" VALUES (100003, '塔射', 'Default', '防御塔射击：向锁定的目标射出箭矢。', 'ATTACK', 1, 700, 0, 1, '1', '0.4', 'Circle=1|1000|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|300|0|0|1200|1|3');
 
 CREATE TABLE "SceneList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "Descript" TEXT NOT NULL, "ResPath" TEXT NOT NULL, "BGM" TEXT NOT NULL, "BGM60" TEXT NOT NULL, "AddTime" TEXT NOT NULL, "Loading" TEXT NOT NULL, "CenterPoint" TEXT NOT NULL /*"x y z" ints*/, "BluePointList" TEXT NOT NULL, "RedPointList" TEXT NOT NULL, "SceneLogicType" INTEGER NOT NULL);  -- ConfigSceneList: 12 cols
 INSERT INTO "SceneList" VALUES (1, '主城', '主城', 'MainCity', 'xx', 'xx', 'xx', 'xx', '0 0 0', 'xx', 'xx', 1);
 INSERT INTO "SceneList" VALUES (101, '竞技场', '竞技场', 'Arena01', 'xx', 'xx', 'xx', 'xx', '0 0 0', '0 0 -1300|-550 0 -1000|550 0 -1000', '0 0 1300|-550 0 1000|550 0 1000', 2);
 
 CREATE TABLE "FilterFunc" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "ExcludeFriend" INTEGER NOT NULL /*bool 0/1*/, "ExcludeNonFriend" INTEGER NOT NULL /*bool 0/1*/, "ExcludeSelf" INTEGER NOT NULL /*bool 0/1*/, "OnlySelf" INTEGER NOT NULL /*bool 0/1*/, "ExcludeBorn" INTEGER NOT NULL /*bool 0/1*/, "ExcludeType" TEXT NOT NULL, "ExcludeNonType" TEXT NOT NULL, "ExcludeCharType" TEXT NOT NULL, "ExcludeNonCharType" TEXT NOT NULL);  -- ConfigFilterFunc: 11 cols
+INSERT INTO "FilterFunc" VALUES (1, '敌方单位', 1, 0, 1, 0, 0, 'xx', 'xx', 'xx', 'xx');
 
 CREATE TABLE "AIList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "SearchGuardRadius" INTEGER NOT NULL, "FixGuardRadius" INTEGER NOT NULL, "FilterMask" TEXT NOT NULL, "AISegmentData_0" TEXT NOT NULL, "AISegmentData_1" TEXT NOT NULL, "AISegmentData_2" TEXT NOT NULL);  -- ConfigAIList: 8 cols
+INSERT INTO "AIList" VALUES (1, '士兵：攻击附近的兵和建筑', 600, 700, '1|3', 'Skill=0|1', 'xx', 'xx');
+INSERT INTO "AIList" VALUES (2, '防御塔：只攻击兵', 750, 750, '1', 'Skill=0|1', 'xx', 'xx');
+INSERT INTO "AIList" VALUES (3, '攻城：只攻击建筑', 600, 700, '3', 'Skill=0|1', 'xx', 'xx');
 
 CREATE TABLE "CharType" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "Descript" TEXT NOT NULL, "ResNameFriend" TEXT NOT NULL, "ResNameEnemy" TEXT NOT NULL, "ActiveObjectType" INTEGER NOT NULL, "ShapeRadius" INTEGER NOT NULL, "BuildingSize" INTEGER NOT NULL, "GfxBindType" TEXT NOT NULL, "GfxScale" INTEGER NOT NULL, "SpecDeathRate" INTEGER NOT NULL, "SpecDeathGfx" TEXT NOT NULL, "SpecDeathAudio" TEXT NOT NULL, "BloodType" INTEGER NOT NULL, "ShapeHeight" INTEGER NOT NULL, "ShapeWeight" TEXT NOT NULL /*Fix64 text*/, "ShapeScale" TEXT NOT NULL /*Fix64 text*/, "InitHeight" INTEGER NOT NULL, "ShadowLevel" INTEGER NOT NULL, "RotSpeed" TEXT NOT NULL /*Fix64 text*/, "MoveSpeed" INTEGER NOT NULL, "SkillTypeIDList" TEXT NOT NULL, "BeAttackFlashInterval" TEXT NOT NULL /*Fix64 text*/, "BeAttackInterval" TEXT NOT NULL /*Fix64 text*/, "WorkArea" TEXT NOT NULL, "AIFuncID" INTEGER NOT NULL, "MaxHP_Rate" TEXT NOT NULL /*Fix64 text*/, "Damage_Rate" TEXT NOT NULL /*Fix64 text*/);  -- ConfigCharType: 28 cols
-INSERT INTO "CharType" VALUES (101, '剑士', '可靠的近战步兵。', 'Unit101_Blue', 'Unit101_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (102, '弓箭手', '两名从远处射击的弓手。', 'Unit102_Blue', 'Unit102_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (103, '枪兵', '三名廉价的长枪兵。', 'Unit103_Blue', 'Unit103_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 110, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (104, '骑兵', '快速冲锋的骑手。', 'Unit104_Blue', 'Unit104_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 160, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (105, '盾卫', '生命很高的重甲卫兵。', 'Unit105_Blue', 'Unit105_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 80, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (106, '将军', '统领战场的将领。', 'Unit106_Blue', 'Unit106_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (107, '箭塔', '守护己方半场的箭塔。', 'Unit107_Blue', 'Unit107_Red', 3, 100, 2, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '0', 0, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
-INSERT INTO "CharType" VALUES (108, '投石车', '远程攻击建筑的器械。', 'Unit108_Blue', 'Unit108_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 70, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
+INSERT INTO "CharType" VALUES (101, '剑士', '可靠的近战步兵。', 'Unit101_Blue', 'Unit101_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (102, '弓箭手', '两名从远处射击的弓手。', 'Unit102_Blue', 'Unit102_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, '100002', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (103, '枪兵', '三名廉价的长枪兵。', 'Unit103_Blue', 'Unit103_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 110, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (104, '骑兵', '快速冲锋的骑手。', 'Unit104_Blue', 'Unit104_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 160, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (105, '盾卫', '生命很高的重甲卫兵。', 'Unit105_Blue', 'Unit105_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 80, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (106, '将军', '统领战场的将领。', 'Unit106_Blue', 'Unit106_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (107, '箭塔', '守护己方半场的箭塔。', 'Unit107_Blue', 'Unit107_Red', 3, 100, 2, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '0', 0, '100003', '0.1', '0.5', 'xx', 2, '1', '1');
+INSERT INTO "CharType" VALUES (108, '投石车', '远程攻击建筑的器械。', 'Unit108_Blue', 'Unit108_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 70, '100002', '0.1', '0.5', 'xx', 3, '1', '1');
+INSERT INTO "CharType" VALUES (110, '巨人', '只攻击建筑的高大战士。', 'Unit110_Blue', 'Unit110_Red', 1, 60, 0, 'xx', 100, 0, 'xx', 'xx', 2, 250, '3', '1', 0, 1, '720', 80, '100001', '0.1', '0.5', 'xx', 3, '1', '1');
+INSERT INTO "CharType" VALUES (112, '骑士', '身披重甲的近战骑士。', 'Unit112_Blue', 'Unit112_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, '100001', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (113, '火枪手', '从远处射击的火枪手。', 'Unit113_Blue', 'Unit113_Red', 1, 40, 0, 'xx', 100, 0, 'xx', 'xx', 1, 150, '1', '1', 0, 1, '720', 100, '100002', '0.1', '0.5', 'xx', 1, '1', '1');
+INSERT INTO "CharType" VALUES (10001, '左塔弓手', '站在左公主塔上的弓手。', 'TowerGuard_Blue', 'TowerGuard_Red', 0, 10, 0, 'xx', 100, 0, 'xx', 'xx', 0, 100, '1', '1', 0, 0, '720', 0, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
+INSERT INTO "CharType" VALUES (10002, '右塔弓手', '站在右公主塔上的弓手。', 'TowerGuard_Blue', 'TowerGuard_Red', 0, 10, 0, 'xx', 100, 0, 'xx', 'xx', 0, 100, '1', '1', 0, 0, '720', 0, 'xx', '0.1', '0.5', 'xx', 0, '1', '1');
+INSERT INTO "CharType" VALUES (10003, '国王塔', '己方主城，被摧毁即告负。', 'KingTower_Blue', 'KingTower_Red', 3, 200, 200, 'xx', 100, 0, 'xx', 'xx', 5, 400, '1000', '1', 0, 1, '360', 0, '100003', '0.1', '0.5', 'xx', 2, '1', '1');
+INSERT INTO "CharType" VALUES (10004, '左公主塔', '守护左路的箭塔。', 'PrincessTower_Blue', 'PrincessTower_Red', 3, 150, 150, 'xx', 100, 0, 'xx', 'xx', 4, 300, '1000', '1', 0, 1, '360', 0, '100003', '0.1', '0.5', 'xx', 2, '1', '1');
+INSERT INTO "CharType" VALUES (10005, '右公主塔', '守护右路的箭塔。', 'PrincessTower_Blue', 'PrincessTower_Red', 3, 150, 150, 'xx', 100, 0, 'xx', 'xx', 4, 300, '1000', '1', 0, 1, '360', 0, '100003', '0.1', '0.5', 'xx', 2, '1', '1');
 
 CREATE TABLE "SkillLevelUp" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "Descript" TEXT NOT NULL, "SkillTypeID" INTEGER NOT NULL, "SkillLevel" INTEGER NOT NULL, "CanLevelUp" INTEGER NOT NULL /*bool 0/1*/, "LevelUpNeedLevel" INTEGER NOT NULL, "LevelUpCostItem" TEXT NOT NULL /*"x y z" ints*/, "SkillCD" INTEGER NOT NULL, "NormalDamageRate" TEXT NOT NULL /*Fix64 text*/, "SkillMaxCount" INTEGER NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigSkillLevelUp: 12 cols
+INSERT INTO "SkillLevelUp" VALUES (1, '近战', '近战 1级', 100001, 1, 0, 1, '0 0 0', 1, '1', 1, 'xx');
+INSERT INTO "SkillLevelUp" VALUES (2, '远射', '远射 1级', 100002, 1, 0, 1, '0 0 0', 1, '1', 1, 'xx');
+INSERT INTO "SkillLevelUp" VALUES (3, '塔射', '塔射 1级', 100003, 1, 0, 1, '0 0 0', 1, '1', 1, 'xx');
 
 CREATE TABLE "Formulation" ("ID" INTEGER PRIMARY KEY NOT NULL, "Description" TEXT NOT NULL, "Parameter" TEXT NOT NULL, "RoundType" INTEGER NOT NULL, "Min" INTEGER NOT NULL, "Max" INTEGER NOT NULL);  -- ConfigFormulation: 6 cols
 
@@ -163,6 +181,27 @@ INSERT INTO "CharAttribute" VALUES (1073, 'Arrow Tower 3', 107, 3, 840, 84, 0);
 INSERT INTO "CharAttribute" VALUES (1081, 'Catapult 1', 108, 1, 500, 150, 0);
 INSERT INTO "CharAttribute" VALUES (1082, 'Catapult 2', 108, 2, 550, 165, 0);
 INSERT INTO "CharAttribute" VALUES (1083, 'Catapult 3', 108, 3, 600, 180, 0);
+INSERT INTO "CharAttribute" VALUES (1101, 'Giant 1', 110, 1, 2000, 120, 0);
+INSERT INTO "CharAttribute" VALUES (1102, 'Giant 2', 110, 2, 2200, 132, 0);
+INSERT INTO "CharAttribute" VALUES (1121, 'Knight 1', 112, 1, 900, 100, 0);
+INSERT INTO "CharAttribute" VALUES (1122, 'Knight 2', 112, 2, 990, 110, 0);
+INSERT INTO "CharAttribute" VALUES (1131, 'Musketeer 1', 113, 1, 400, 90, 0);
+INSERT INTO "CharAttribute" VALUES (1132, 'Musketeer 2', 113, 2, 440, 99, 0);
+INSERT INTO "CharAttribute" VALUES (100011, 'Tower Guard 1', 10001, 1, 100, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100012, 'Tower Guard 2', 10001, 2, 110, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100013, 'Tower Guard 3', 10001, 3, 120, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100021, 'Tower Guard 1', 10002, 1, 100, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100022, 'Tower Guard 2', 10002, 2, 110, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100023, 'Tower Guard 3', 10002, 3, 120, 0, 0);
+INSERT INTO "CharAttribute" VALUES (100031, 'King Tower 1', 10003, 1, 2400, 60, 0);
+INSERT INTO "CharAttribute" VALUES (100032, 'King Tower 2', 10003, 2, 2640, 66, 0);
+INSERT INTO "CharAttribute" VALUES (100033, 'King Tower 3', 10003, 3, 2880, 72, 0);
+INSERT INTO "CharAttribute" VALUES (100041, 'Princess Tower 1', 10004, 1, 1400, 50, 0);
+INSERT INTO "CharAttribute" VALUES (100042, 'Princess Tower 2', 10004, 2, 1540, 55, 0);
+INSERT INTO "CharAttribute" VALUES (100043, 'Princess Tower 3', 10004, 3, 1680, 60, 0);
+INSERT INTO "CharAttribute" VALUES (100051, 'Princess Tower 1', 10005, 1, 1400, 50, 0);
+INSERT INTO "CharAttribute" VALUES (100052, 'Princess Tower 2', 10005, 2, 1540, 55, 0);
+INSERT INTO "CharAttribute" VALUES (100053, 'Princess Tower 3', 10005, 3, 1680, 60, 0);
 
 CREATE TABLE "PlayerLevelUp" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "CanLevelUp" INTEGER NOT NULL /*bool 0/1*/, "LevelUpNeedEXP" INTEGER NOT NULL, "DefendLevel" INTEGER NOT NULL, "EmperorAttackRange" REAL NOT NULL, "EmperorAttackRate" REAL NOT NULL, "PrincessAttackRange" REAL NOT NULL, "PrincessAttackRate" REAL NOT NULL);  -- ConfigPlayerLevelUp: 9 cols
 INSERT INTO "PlayerLevelUp" VALUES (1, 'Level 1', 1, 20, 1, 7.0, 1.0, 7.5, 0.8);
@@ -178,6 +217,9 @@ INSERT INTO "CardType" VALUES (105, '盾卫', '生命很高的重甲卫兵。', 
 INSERT INTO "CardType" VALUES (106, '将军', '统领战场的将领。', 'card_106', 'cardinfo_106', 1, 1, 106, 4, 100, '1', '0', 2, 'xx', 0, 'xx', 106);
 INSERT INTO "CardType" VALUES (107, '箭塔', '守护己方半场的箭塔。', 'card_107', 'cardinfo_107', 4, 1, 107, 3, 100, '1', '0', 1, 'xx', 0, 'xx', 107);
 INSERT INTO "CardType" VALUES (108, '投石车', '远程攻击建筑的器械。', 'card_108', 'cardinfo_108', 2, 1, 108, 5, 100, '1', '0', 2, 'xx', 0, 'xx', 108);
+INSERT INTO "CardType" VALUES (110, '巨人', '只攻击建筑的高大战士。', 'card_110', 'cardinfo_110', 1, 1, 110, 5, 100, '1', '0', 2, 'xx', 0, 'xx', 110);
+INSERT INTO "CardType" VALUES (112, '骑士', '身披重甲的近战骑士。', 'card_112', 'cardinfo_112', 1, 1, 112, 3, 100, '1', '0', 1, 'xx', 0, 'xx', 112);
+INSERT INTO "CardType" VALUES (113, '火枪手', '从远处射击的火枪手。', 'card_113', 'cardinfo_113', 1, 1, 113, 4, 100, '1', '0', 2, 'xx', 0, 'xx', 113);
 
 CREATE TABLE "CardInfo" ("ID" INTEGER PRIMARY KEY NOT NULL, "InfoColType1" INTEGER NOT NULL, "Value1" TEXT NOT NULL, "InfoColType2" INTEGER NOT NULL, "Value2" TEXT NOT NULL, "InfoColType3" INTEGER NOT NULL, "Value3" TEXT NOT NULL, "InfoColType4" INTEGER NOT NULL, "Value4" TEXT NOT NULL, "InfoColType5" INTEGER NOT NULL, "Value5" TEXT NOT NULL, "InfoColType6" INTEGER NOT NULL, "Value6" TEXT NOT NULL, "InfoColType7" INTEGER NOT NULL, "Value7" TEXT NOT NULL, "InfoColType8" INTEGER NOT NULL, "Value8" TEXT NOT NULL, "InfoColType9" INTEGER NOT NULL, "Value9" TEXT NOT NULL, "InfoColType10" INTEGER NOT NULL, "Value10" TEXT NOT NULL);  -- ConfigCardInfo: 21 cols
 
@@ -192,6 +234,9 @@ INSERT INTO "CharFunc" VALUES (105, 105, 1, 'xx');
 INSERT INTO "CharFunc" VALUES (106, 106, 1, 'xx');
 INSERT INTO "CharFunc" VALUES (107, 107, 1, 'xx');
 INSERT INTO "CharFunc" VALUES (108, 108, 1, 'xx');
+INSERT INTO "CharFunc" VALUES (110, 110, 1, 'xx');
+INSERT INTO "CharFunc" VALUES (112, 112, 1, 'xx');
+INSERT INTO "CharFunc" VALUES (113, 113, 1, 'xx');
 
 CREATE TABLE "TipList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "SubType" INTEGER NOT NULL, "Content" TEXT NOT NULL);  -- ConfigTipList: 4 cols
 INSERT INTO "TipList" VALUES (1, 0, 0, '升级卡牌可以提高它的生命和伤害。');
@@ -201,6 +246,7 @@ INSERT INTO "TipList" VALUES (3, 0, 0, '摧毁对方的主城即可立刻获胜�
 CREATE TABLE "SpellFunc" ("ID" INTEGER PRIMARY KEY NOT NULL, "Unnamed1" TEXT NOT NULL, "Descript" TEXT NOT NULL, "SpellGfx" TEXT NOT NULL, "SpellFuncPara" TEXT NOT NULL);  -- ConfigSpellFunc: 5 cols
 
 CREATE TABLE "BulletList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "MoveGfxResName" TEXT NOT NULL, "MoveAudioName" TEXT NOT NULL, "ExplosiveGfxResName" TEXT NOT NULL, "MovePathControl" TEXT NOT NULL, "MoveCollision" TEXT NOT NULL, "ExplosiveCollision" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigBulletList: 10 cols
+INSERT INTO "BulletList" VALUES (1, '箭矢', 'StraightMove', 'xx', 'xx', 'xx', '0|0', 'Circle=1|30|0|0|400|0', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
 
 CREATE TABLE "TriggerList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "CreateGfx" TEXT NOT NULL, "TipGfx" TEXT NOT NULL, "LiveGfx" TEXT NOT NULL, "DestroyGfx" TEXT NOT NULL, "FilterFuncID" INTEGER NOT NULL, "TriggerTipTime" TEXT NOT NULL /*Fix64 text*/, "TriggerLiveGfxTime" TEXT NOT NULL /*Fix64 text*/, "TriggerLifeTime" TEXT NOT NULL /*Fix64 text*/, "TriggerDestroyGfxTime" TEXT NOT NULL /*Fix64 text*/, "TriggerCount" INTEGER NOT NULL, "TriggerStepTime" TEXT NOT NULL /*Fix64 text*/, "Once" INTEGER NOT NULL, "TriggerCollision" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigTriggerList: 17 cols
 
@@ -225,6 +271,12 @@ CREATE TABLE "ShopDiamond" ("ID" INTEGER PRIMARY KEY NOT NULL, "ChannelID" INTEG
 CREATE TABLE "ShopGold" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "Icon" TEXT NOT NULL, "Price" INTEGER NOT NULL, "Cropper" INTEGER NOT NULL);  -- ConfigShopGold: 5 cols
 
 CREATE TABLE "TrainingList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ArenaResID" INTEGER NOT NULL, "Type" INTEGER NOT NULL, "Level" INTEGER NOT NULL, "OpenCard" TEXT NOT NULL, "CardLevel" TEXT NOT NULL, "ChestType" INTEGER NOT NULL, "ChestLevel" INTEGER NOT NULL);  -- ConfigTrainingList: 9 cols
+INSERT INTO "TrainingList" VALUES (1, '训练营', 1, 1, 1, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 0, 0);
+INSERT INTO "TrainingList" VALUES (2, '训练营', 1, 1, 2, '101|102|103|104|105|106|107|108', '2|2|2|2|2|2|2|2', 0, 0);
+INSERT INTO "TrainingList" VALUES (3, '训练营', 1, 1, 3, '101|102|103|104|105|106|107|108', '3|3|3|3|3|3|3|3', 0, 0);
+INSERT INTO "TrainingList" VALUES (11, '新兵训练一', 1, 0, 0, '101|103|105|106|110|112', '1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (12, '新兵训练二', 1, 0, 1, '101|102|103|104|110|112', '1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (13, '新兵训练三', 1, 0, 2, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
 
 CREATE TABLE "TalkList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "FaceResName" TEXT NOT NULL, "Word" TEXT NOT NULL, "AudioResName" TEXT NOT NULL);  -- ConfigTalkList: 5 cols
 

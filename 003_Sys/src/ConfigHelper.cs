@@ -123,12 +123,11 @@ public class ConfigHelper
                 return (uint)pEntry.mb_lLevelUpNeedEXP;
             }
 
-            // This only works if the previous level's entry is reached before the current one;
-            // Hashtable order does not promise that, and then the full cumulative value is
-            // returned.
-            if(pEntry.mb_iID == uiCurLevel - 1)
+            // The previous level's entry is looked up by its id, whatever the Hashtable order.
+            ConfigPlayerLevelUp.DataEntry pPrev = pHashTable[(int)uiCurLevel - 1] as ConfigPlayerLevelUp.DataEntry;
+            if(pPrev != null)
             {
-                lNeedTotalExp = pEntry.mb_lLevelUpNeedEXP;
+                lNeedTotalExp = pPrev.mb_lLevelUpNeedEXP;
             }
 
             if( pEntry.mb_iID == uiCurLevel)

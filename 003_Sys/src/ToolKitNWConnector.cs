@@ -245,6 +245,8 @@ public class ToolKitNWConnector
 		try
 		{			
             Socket client = (Socket)iar.AsyncState;
+            // A receive still pending on a socket that a reconnect has replaced must not close the new one.
+            if (client != mb_vClientSocket) return;
 
 	        int bytesRead = client.EndReceive(iar);
 
