@@ -16,84 +16,14 @@ using Xunit;
 /// </summary>
 public class StartTests
 {
-    /// <summary>The repository's data/: walking up from the test's folder, else from this source file's folder.</summary>
-    static string RepoData([CallerFilePath] string sSource = "")
-    {
-        foreach (string sStart in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(sSource) })
-            for (DirectoryInfo d = new DirectoryInfo(sStart); d != null; d = d.Parent)
-            {
-                string s = Path.Combine(d.FullName, "data");
-                if (File.Exists(Path.Combine(s, "GameLogicData.sql"))) return s;
-            }
-        throw new DirectoryNotFoundException("data/GameLogicData.sql");
-    }
-
-    static void CopyDir(string sFrom, string sTo)
-    {
-        Directory.CreateDirectory(sTo);
-        foreach (string f in Directory.GetFiles(sFrom)) File.Copy(f, Path.Combine(sTo, Path.GetFileName(f)), true);
-        foreach (string d in Directory.GetDirectories(sFrom)) CopyDir(d, Path.Combine(sTo, Path.GetFileName(d)));
-    }
-
-    static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int i = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return i;
-    }
-
-    /// <summary>A scratch folder holding data/ (settings pointed at the given ports) and the run folder.</summary>
-    static string MakeWorld(int iHttpPort, int iAuthPort)
-    {
-        string sRoot = Path.Combine(Path.GetTempPath(), "starttest-" + Guid.NewGuid().ToString("N"));
-        CopyDir(RepoData(), Path.Combine(sRoot, "data"));
-        string sIni = Path.Combine(sRoot, "data", "gamesetting.ini");
-        List<string> vLines = new List<string>();
-        foreach (string s in File.ReadAllLines(sIni))
-        {
-            if (s.StartsWith("UPDATE_URL=")) vLines.Add("UPDATE_URL=127.0.0.1:" + iHttpPort);
-            else if (s.StartsWith("AUTH_PORT=")) vLines.Add("AUTH_PORT=" + iAuthPort);
-            else if (s.StartsWith("EXCEPTION_REPORT=")) vLines.Add("EXCEPTION_REPORT=");
-            else vLines.Add(s);
-        }
-        File.WriteAllLines(sIni, vLines.ToArray());
-        return sRoot;
-    }
-
-    /// <summary>Runs Host.exe with the given stdin lines; returns stdout + stderr.</summary>
-    static string RunHost(string sRoot, string sArgs, string sStdin, int iTimeoutMs)
-    {
-        string sExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe");
-        ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + sExe + "\" --data \"" + Path.Combine(sRoot, "data") + "\" --run \"" + Path.Combine(sRoot, "run") + "\" " + sArgs)
-        {
-            UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
-            StandardOutputEncoding = Encoding.UTF8, StandardErrorEncoding = Encoding.UTF8, WorkingDirectory = sRoot,
-        };
-        StringBuilder vOut = new StringBuilder();
-        using (Process p = Process.Start(psi))
-        {
-            p.OutputDataReceived += (o, e) => { if (e.Data != null) lock (vOut) vOut.AppendLine(e.Data); };
-            p.ErrorDataReceived += (o, e) => { if (e.Data != null) lock (vOut) vOut.AppendLine(e.Data); };
-            p.BeginOutputReadLine();
-            p.BeginErrorReadLine();
-            p.StandardInput.Write(sStdin);
-            p.StandardInput.Close();
-            if (!p.WaitForExit(iTimeoutMs)) { p.Kill(); lock (vOut) vOut.AppendLine("[test] host killed after timeout"); }
-            p.WaitForExit();
-        }
-        lock (vOut) return vOut.ToString();
-    }
-
     /// <summary>J1: network check, first-install copy from StreamingAssets, the versionfile from the update server,
     /// then CheckSign refuses the unsigned GameLogicData.db3 and Launcher quits.</summary>
     [Fact]
     public void RealStartCopiesUpdatesAndStopsAtTheSignCheck()
     {
         // A minimal update server: serves data/update and records the paths asked for.
-        int iHttp = FreePort();
-        string sRoot = MakeWorld(iHttp, FreePort());
+        int iHttp = HostRun.FreePort();
+        string sRoot = HostRun.MakeWorld(iHttp, HostRun.FreePort());
         List<string> vAsked = new List<string>();
         HttpListener vHttp = new HttpListener();
         vHttp.Prefixes.Add("http://127.0.0.1:" + iHttp + "/");
@@ -118,7 +48,7 @@ public class StartTests
         vServe.Start();
         try
         {
-            string sOut = RunHost(sRoot, "--fresh", "wait 60\n", 90000);
+            string sOut = HostRun.RunHost(sRoot, "--fresh", "wait 60\n", 90000);
             string sPersistent = Path.Combine(sRoot, "run", "persistent");
             foreach (string sLine in File.ReadAllLines(Path.Combine(sRoot, "data", "android_filelist.txt")))
             {
@@ -148,11 +78,11 @@ public class StartTests
         TcpListener vAuth = new TcpListener(IPAddress.Loopback, 0);
         vAuth.Start();
         int iAuth = ((IPEndPoint)vAuth.LocalEndpoint).Port;
-        string sRoot = MakeWorld(FreePort(), iAuth);
+        string sRoot = HostRun.MakeWorld(HostRun.FreePort(), iAuth);
         IAsyncResult vAccept = vAuth.BeginAcceptTcpClient(null, null);
         try
         {
-            string sOut = RunHost(sRoot, "--from ControlCenter --fresh", "wait 1\nshow\nquit\n", 90000);
+            string sOut = HostRun.RunHost(sRoot, "--from ControlCenter --fresh", "wait 1\nshow\nquit\n", 90000);
             Assert.True(vAccept.IsCompleted || vAccept.AsyncWaitHandle.WaitOne(2000), "no auth connection\n" + sOut);
             Assert.Contains("[host] first install", sOut);
             Assert.Contains("ControlCenter/UI Root/Anchor_Center/GUILogin|", sOut);
