@@ -3,9 +3,10 @@
 -- (SELECT *, GetInt32(0), GetString(1), ...), so only column order, count and storage type matter.
 -- INTEGER for GetInt32/GetBoolean (0/1), TEXT for GetString, Fix64 text ("1.5") and "x y z" vectors,
 -- REAL for GetFloat. Every cell NOT NULL: Mono.Data.Sqlite throws InvalidCastException on NULL or a wrong type.
--- "xx" means none. Tables may be empty; rows are only what the start (login, loading, main city) needs.
+-- "xx" means none. Tables may be empty; rows are only what the jobs need.
 -- Ids: main city scene 1 (GameControllerHelper.MAIN_CITY_RES_ID), battle scene 101, arena levels 1-2,
--- first-deck cards 101-108 (CardType = CharFunc = CharType id), CharAttribute id = CharType*10 + level.
+-- cards 101-113 (CardType = CharFunc = CharType id; a new player's first deck is 102, 103, 104, 110, 112, 113),
+-- towers 10001-10005, CharAttribute id = CharType*10 + level.
 BEGIN TRANSACTION;
 
 CREATE TABLE "TranslationList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Chineses" TEXT NOT NULL, "Vietnam" TEXT NOT NULL, "TraditionalChinese" TEXT NOT NULL, "Bahasa" TEXT NOT NULL);  -- ConfigTranslationList: 5 cols
@@ -105,15 +106,103 @@ INSERT INTO "TranslationList" VALUES (93, '箭塔', 'Arrow Tower', '箭塔', 'Ar
 INSERT INTO "TranslationList" VALUES (94, '守护己方半场的箭塔。', 'A tower that guards your side.', '守护己方半场的箭塔。', 'A tower that guards your side.');
 INSERT INTO "TranslationList" VALUES (95, '投石车', 'Catapult', '投石车', 'Catapult');
 INSERT INTO "TranslationList" VALUES (96, '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.', '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.');
+INSERT INTO "TranslationList" VALUES (11001, '已签到', 'Signed in', '已签到', 'Signed in');
+INSERT INTO "TranslationList" VALUES (11002, '签到', 'Sign in', '签到', 'Sign in');
+INSERT INTO "TranslationList" VALUES (11003, '第{*}天', 'Day {*}', '第{*}天', 'Day {*}');
+INSERT INTO "TranslationList" VALUES (11004, '天', ' days', '天', ' days');
+INSERT INTO "TranslationList" VALUES (11005, '签到奖励', 'Sign-in reward', '签到奖励', 'Sign-in reward');
+INSERT INTO "TranslationList" VALUES (11006, '累计签到奖励', 'Sign-in streak reward', '累计签到奖励', 'Sign-in streak reward');
+INSERT INTO "TranslationList" VALUES (11007, '获得如下奖励：', 'You received:', '获得如下奖励：', 'You received:');
+INSERT INTO "TranslationList" VALUES (11008, '成功领取如下物品：', 'Received:', '成功领取如下物品：', 'Received:');
+INSERT INTO "TranslationList" VALUES (11009, '礼包码领取成功！', 'Gift code redeemed!', '礼包码领取成功！', 'Gift code redeemed!');
+INSERT INTO "TranslationList" VALUES (11010, '礼包码无效', 'This gift code is not valid', '礼包码无效', 'This gift code is not valid');
+INSERT INTO "TranslationList" VALUES (11011, '礼包码已使用', 'This gift code has already been used', '礼包码已使用', 'This gift code has already been used');
+INSERT INTO "TranslationList" VALUES (11012, '已开启', 'On', '已开启', 'On');
+INSERT INTO "TranslationList" VALUES (11013, '已关闭', 'Off', '已关闭', 'Off');
+INSERT INTO "TranslationList" VALUES (11014, '今日已完成', 'Done', '今日已完成', 'Done');
+INSERT INTO "TranslationList" VALUES (11015, '领取失败', 'Could not claim the reward', '领取失败', 'Could not claim the reward');
+INSERT INTO "TranslationList" VALUES (11016, '欢迎来到竞技场！', 'Welcome to the arena! Sign in every day for rewards.', '欢迎来到竞技场！', 'Welcome to the arena! Sign in every day for rewards.');
+INSERT INTO "TranslationList" VALUES (11101, '领取', 'Claim', '领取', 'Claim');
+INSERT INTO "TranslationList" VALUES (11102, '已领取', 'Claimed', '已领取', 'Claimed');
+INSERT INTO "TranslationList" VALUES (11103, '进行中', 'In progress', '进行中', 'In progress');
+INSERT INTO "TranslationList" VALUES (11104, '进度：', 'Progress: ', '进度：', 'Progress: ');
+INSERT INTO "TranslationList" VALUES (11105, '无限制', 'No time limit', '无限制', 'No time limit');
+INSERT INTO "TranslationList" VALUES (11106, '删除', 'Delete', '删除', 'Delete');
+INSERT INTO "TranslationList" VALUES (11107, '剩余时间:', 'Time left: ', '剩余时间:', 'Time left: ');
+INSERT INTO "TranslationList" VALUES (11108, '小时', ' h', '小时', ' h');
+INSERT INTO "TranslationList" VALUES (11109, '去充值', 'Recharge', '去充值', 'Recharge');
+INSERT INTO "TranslationList" VALUES (11201, '距比赛开始还有', 'Starts in ', '距比赛开始还有', 'Starts in ');
+INSERT INTO "TranslationList" VALUES (11202, '本次比赛已结束，下次开赛时间还有', 'This tournament is over. The next starts in ', '本次比赛已结束，下次开赛时间还有', 'This tournament is over. The next starts in ');
+INSERT INTO "TranslationList" VALUES (11203, '距比赛结束还有', 'Ends in ', '距比赛结束还有', 'Ends in ');
+INSERT INTO "TranslationList" VALUES (11204, '初级赛', 'Junior tournament', '初级赛', 'Junior tournament');
+INSERT INTO "TranslationList" VALUES (11205, '中级赛', 'Middle tournament', '中级赛', 'Middle tournament');
+INSERT INTO "TranslationList" VALUES (11206, '高级赛', 'Senior tournament', '高级赛', 'Senior tournament');
+INSERT INTO "TranslationList" VALUES (11207, '冠军赛', 'Final', '冠军赛', 'Final');
+INSERT INTO "TranslationList" VALUES (11208, '四强赛', 'Semi-final', '四强赛', 'Semi-final');
+INSERT INTO "TranslationList" VALUES (11209, '八强赛', 'Quarter-final', '八强赛', 'Quarter-final');
+INSERT INTO "TranslationList" VALUES (11210, '正在等待对手', 'Waiting for an opponent', '正在等待对手', 'Waiting for an opponent');
+INSERT INTO "TranslationList" VALUES (11211, '秒后，自动获胜', ' s, then you win by default', '秒后，自动获胜', ' s, then you win by default');
+INSERT INTO "TranslationList" VALUES (11212, '秒不备战，自动弃权', ' s to fight, or you forfeit', '秒不备战，自动弃权', ' s to fight, or you forfeit');
+INSERT INTO "TranslationList" VALUES (11213, '最多还需要', 'At most ', '最多还需要', 'At most ');
+INSERT INTO "TranslationList" VALUES (11214, '轮空', 'Bye', '轮空', 'Bye');
+INSERT INTO "TranslationList" VALUES (11215, '冠军', 'Champion', '冠军', 'Champion');
+INSERT INTO "TranslationList" VALUES (11216, '亚军', 'Runner-up', '亚军', 'Runner-up');
+INSERT INTO "TranslationList" VALUES (11217, '四强', 'Last four', '四强', 'Last four');
+INSERT INTO "TranslationList" VALUES (11218, '八强', 'Last eight', '八强', 'Last eight');
+INSERT INTO "TranslationList" VALUES (11219, '领取并退出', 'Claim and leave', '领取并退出', 'Claim and leave');
+INSERT INTO "TranslationList" VALUES (11220, '退出', 'Leave', '退出', 'Leave');
+INSERT INTO "TranslationList" VALUES (11221, '分', ' min', '分', ' min');
+INSERT INTO "TranslationList" VALUES (11222, '前往充值', 'Recharge now', '前往充值', 'Recharge now');
+INSERT INTO "TranslationList" VALUES (11223, '领取奖励', 'Claim reward', '领取奖励', 'Claim reward');
+INSERT INTO "TranslationList" VALUES (11224, '骑士', 'Knight', '骑士', 'Knight');
+-- issue 10 (clan and profile): ids 10001-10099
+INSERT INTO "TranslationList" VALUES (10001, '盟主', 'Leader', '盟主', 'Leader');
+INSERT INTO "TranslationList" VALUES (10002, '副盟主', 'Co-leader', '副盟主', 'Co-leader');
+INSERT INTO "TranslationList" VALUES (10003, '长老', 'Elder', '长老', 'Elder');
+INSERT INTO "TranslationList" VALUES (10004, '成员', 'Member', '成员', 'Member');
+INSERT INTO "TranslationList" VALUES (10005, '允许任何人', 'Anyone can join', '允许任何人', 'Anyone can join');
+INSERT INTO "TranslationList" VALUES (10006, '需要批准', 'Invite only', '需要批准', 'Invite only');
+INSERT INTO "TranslationList" VALUES (10007, '不可加入', 'Closed', '不可加入', 'Closed');
+INSERT INTO "TranslationList" VALUES (10008, '联盟信息', 'Clan info', '联盟信息', 'Clan info');
+INSERT INTO "TranslationList" VALUES (10009, '加入了联盟', ' joined the clan', '加入了联盟', ' joined the clan');
+INSERT INTO "TranslationList" VALUES (10010, '未加入联盟', 'No clan', '未加入联盟', 'No clan');
+INSERT INTO "TranslationList" VALUES (10011, '我的资料', 'My profile', '我的资料', 'My profile');
+INSERT INTO "TranslationList" VALUES (10012, '玩家资料', 'Player profile', '玩家资料', 'Player profile');
+INSERT INTO "TranslationList" VALUES (10013, '聊天', 'Chat', '聊天', 'Chat');
+INSERT INTO "TranslationList" VALUES (10014, '发送', 'Send', '发送', 'Send');
+INSERT INTO "TranslationList" VALUES (10015, '等级', 'Level ', '等级', 'Level ');
+INSERT INTO "TranslationList" VALUES (10016, '解锁', 'unlocks', '解锁', 'unlocks');
+INSERT INTO "TranslationList" VALUES (10017, '可否与我一战！', 'Fancy a friendly battle?', '可否与我一战！', 'Fancy a friendly battle?');
+INSERT INTO "TranslationList" VALUES (10018, '亚洲', 'Asia', '亚洲', 'Asia');
+INSERT INTO "TranslationList" VALUES (10019, '欧洲', 'Europe', '欧洲', 'Europe');
+INSERT INTO "TranslationList" VALUES (10020, '北美洲', 'North America', '北美洲', 'North America');
+INSERT INTO "TranslationList" VALUES (10021, '南美洲', 'South America', '南美洲', 'South America');
+INSERT INTO "TranslationList" VALUES (10022, '非洲', 'Africa', '非洲', 'Africa');
+INSERT INTO "TranslationList" VALUES (10023, '大洋洲', 'Oceania', '大洋洲', 'Oceania');
+INSERT INTO "TranslationList" VALUES (10024, '任何地区', 'Anywhere', '任何地区', 'Anywhere');
+INSERT INTO "TranslationList" VALUES (10025, '友谊战', 'Friendly battle', '友谊战', 'Friendly battle');
+INSERT INTO "TranslationList" VALUES (10026, '战斗中', 'In battle', '战斗中', 'In battle');
+INSERT INTO "TranslationList" VALUES (10027, '两军激战中', 'The battle is on', '两军激战中', 'The battle is on');
+INSERT INTO "TranslationList" VALUES (10101, '音效_通用_倒计时1_玩家t', 'countdown_1', 'countdown_1', 'countdown_1');
+INSERT INTO "TranslationList" VALUES (10102, '音效_通用_倒计时2_玩家t', 'countdown_2', 'countdown_2', 'countdown_2');
+INSERT INTO "TranslationList" VALUES (10103, '音效_通用_倒计时3_玩家t', 'countdown_3', 'countdown_3', 'countdown_3');
+INSERT INTO "TranslationList" VALUES (10104, '音效_通用_倒计时4_玩家t', 'countdown_4', 'countdown_4', 'countdown_4');
+INSERT INTO "TranslationList" VALUES (10105, '音效_通用_倒计时5_玩家t', 'countdown_5', 'countdown_5', 'countdown_5');
+INSERT INTO "TranslationList" VALUES (10106, '音效_通用_倒计时6_玩家t', 'countdown_6', 'countdown_6', 'countdown_6');
+INSERT INTO "TranslationList" VALUES (10107, '音效_通用_倒计时7_玩家t', 'countdown_7', 'countdown_7', 'countdown_7');
+INSERT INTO "TranslationList" VALUES (10108, '音效_通用_倒计时8_玩家t', 'countdown_8', 'countdown_8', 'countdown_8');
+INSERT INTO "TranslationList" VALUES (10109, '音效_通用_倒计时9_玩家t', 'countdown_9', 'countdown_9', 'countdown_9');
+INSERT INTO "TranslationList" VALUES (10110, '音效_通用_倒计时10_玩家t', 'countdown_10', 'countdown_10', 'countdown_10');
 
 CREATE TABLE "SkillList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "Description" TEXT NOT NULL, "AnimationName" TEXT NOT NULL, "TargetType" INTEGER NOT NULL, "MaxDistance" INTEGER NOT NULL, "MinDistance" INTEGER NOT NULL, "SkillMaxCount" INTEGER NOT NULL, "SkillLength" TEXT NOT NULL /*Fix64 text*/, "HitPointList" TEXT NOT NULL, "HitCollision1" TEXT NOT NULL, "HitCollision2" TEXT NOT NULL, "HitCollision3" TEXT NOT NULL, "HitCollision4" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigSkillList: 16 cols
-INSERT INTO "SkillList" VALUES (100001, '近战', 'Default', '近战攻击：打锁定的目标。', 'ATTACK', 1, 100, 0, 1, '1', '0.5', 'Circle=1|200|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
-INSERT INTO "SkillList" VALUES (100002, '远射', 'Default', '远程攻击：向锁定的目标射出箭矢。', 'ATTACK', 1, 500, 0, 1, '1', '0.4', 'Circle=1|800|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|100|50|0|1200|1|3');
-INSERT INTO "SkillList" VALUES (100003, '塔射', 'Default', '防御塔射击：向锁定的目标射出箭矢。', 'ATTACK', 1, 700, 0, 1, '1', '0.4', 'Circle=1|1000|0|0|400|0', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|300|0|0|1200|1|3');
+INSERT INTO "SkillList" VALUES (100001, '近战', 'Default', '近战攻击：打锁定的目标。', 'ATTACK', 1, 100, 0, 1, '1', '0.5', 'Circle=1|200|0|0|0|400', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
+INSERT INTO "SkillList" VALUES (100002, '远射', 'Default', '远程攻击：向锁定的目标射出箭矢。', 'ATTACK', 1, 500, 0, 1, '1', '0.4', 'Circle=1|800|0|0|0|400', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|100|50|0|1200|1|3');
+INSERT INTO "SkillList" VALUES (100003, '塔射', 'Default', '防御塔射击：向锁定的目标射出箭矢。', 'ATTACK', 1, 700, 0, 1, '1', '0.4', 'Circle=1|1000|0|0|0|400', 'xx', 'xx', 'xx', '1:Filter=1;Count=1;Effect=Bullet|1|LockTarget|0|300|0|0|1200|1|3');
 
 CREATE TABLE "SceneList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "Descript" TEXT NOT NULL, "ResPath" TEXT NOT NULL, "BGM" TEXT NOT NULL, "BGM60" TEXT NOT NULL, "AddTime" TEXT NOT NULL, "Loading" TEXT NOT NULL, "CenterPoint" TEXT NOT NULL /*"x y z" ints*/, "BluePointList" TEXT NOT NULL, "RedPointList" TEXT NOT NULL, "SceneLogicType" INTEGER NOT NULL);  -- ConfigSceneList: 12 cols
 INSERT INTO "SceneList" VALUES (1, '主城', '主城', 'MainCity', 'xx', 'xx', 'xx', 'xx', '0 0 0', 'xx', 'xx', 1);
-INSERT INTO "SceneList" VALUES (101, '竞技场', '竞技场', 'Arena01', 'xx', 'xx', 'xx', 'xx', '0 0 0', '0 0 -1300|-550 0 -1000|550 0 -1000', '0 0 1300|-550 0 1000|550 0 1000', 2);
+INSERT INTO "SceneList" VALUES (2, '竞技场', '战斗音乐', 'Arena01', 'bgm_battle', 'bgm_battle_60s', 'bgm_battle_add_time', 'xx', '705 0 945', '705 0 245|420 0 495|990 0 495', '705 0 1645|990 0 1395|420 0 1395', 2);
+INSERT INTO "SceneList" VALUES (101, '竞技场', '竞技场', 'Arena01', 'xx', 'xx', 'xx', 'xx', '705 0 945', '705 0 245|420 0 495|990 0 495', '705 0 1645|990 0 1395|420 0 1395', 2);
 
 CREATE TABLE "FilterFunc" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "ExcludeFriend" INTEGER NOT NULL /*bool 0/1*/, "ExcludeNonFriend" INTEGER NOT NULL /*bool 0/1*/, "ExcludeSelf" INTEGER NOT NULL /*bool 0/1*/, "OnlySelf" INTEGER NOT NULL /*bool 0/1*/, "ExcludeBorn" INTEGER NOT NULL /*bool 0/1*/, "ExcludeType" TEXT NOT NULL, "ExcludeNonType" TEXT NOT NULL, "ExcludeCharType" TEXT NOT NULL, "ExcludeNonCharType" TEXT NOT NULL);  -- ConfigFilterFunc: 11 cols
 INSERT INTO "FilterFunc" VALUES (1, '敌方单位', 1, 0, 1, 0, 0, 'xx', 'xx', 'xx', 'xx');
@@ -149,8 +238,13 @@ INSERT INTO "SkillLevelUp" VALUES (3, '塔射', '塔射 1级', 100003, 1, 0, 1, 
 CREATE TABLE "Formulation" ("ID" INTEGER PRIMARY KEY NOT NULL, "Description" TEXT NOT NULL, "Parameter" TEXT NOT NULL, "RoundType" INTEGER NOT NULL, "Min" INTEGER NOT NULL, "Max" INTEGER NOT NULL);  -- ConfigFormulation: 6 cols
 
 CREATE TABLE "IllegalLang_Chinese" ("ID" INTEGER PRIMARY KEY NOT NULL, "Item" TEXT NOT NULL);  -- ConfigIllegalLang_Chinese: 2 cols
+INSERT INTO "IllegalLang_Chinese" VALUES (1, '管理员');
+INSERT INTO "IllegalLang_Chinese" VALUES (2, '客服');
+INSERT INTO "IllegalLang_Chinese" VALUES (3, 'admin');
+INSERT INTO "IllegalLang_Chinese" VALUES (4, 'moderator');
 
 CREATE TABLE "IllegalLang_Vietnam" ("ID" INTEGER PRIMARY KEY NOT NULL, "Vietnam" TEXT NOT NULL);  -- ConfigIllegalLang_Vietnam: 2 cols
+INSERT INTO "IllegalLang_Vietnam" VALUES (1, 'quantri');
 
 CREATE TABLE "SkillGfxList" ("ID" INTEGER PRIMARY KEY NOT NULL, "GfxResName" TEXT NOT NULL, "Descript" TEXT NOT NULL, "Time" TEXT NOT NULL /*Fix64 text*/, "Bind" INTEGER NOT NULL /*bool 0/1*/, "GfxBindNodeName" TEXT NOT NULL, "Postion" TEXT NOT NULL /*"x y z" ints*/, "Rotation" TEXT NOT NULL /*"x y z" ints*/, "Scale" TEXT NOT NULL /*Fix64 text*/);  -- ConfigSkillGfxList: 9 cols
 
@@ -187,6 +281,10 @@ INSERT INTO "CharAttribute" VALUES (1121, 'Knight 1', 112, 1, 900, 100, 0);
 INSERT INTO "CharAttribute" VALUES (1122, 'Knight 2', 112, 2, 990, 110, 0);
 INSERT INTO "CharAttribute" VALUES (1131, 'Musketeer 1', 113, 1, 400, 90, 0);
 INSERT INTO "CharAttribute" VALUES (1132, 'Musketeer 2', 113, 2, 440, 99, 0);
+INSERT INTO "CharAttribute" VALUES (100001, 'King 1 (player level-up panel)', 10000, 1, 2400, 60, 0);
+INSERT INTO "CharAttribute" VALUES (100002, 'King 2 (player level-up panel)', 10000, 2, 2640, 66, 0);
+INSERT INTO "CharAttribute" VALUES (100003, 'King 3 (player level-up panel)', 10000, 3, 2880, 72, 0);
+INSERT INTO "CharAttribute" VALUES (100004, 'King 4 (player level-up panel)', 10000, 4, 3120, 78, 0);
 INSERT INTO "CharAttribute" VALUES (100011, 'Tower Guard 1', 10001, 1, 100, 0, 0);
 INSERT INTO "CharAttribute" VALUES (100012, 'Tower Guard 2', 10001, 2, 110, 0, 0);
 INSERT INTO "CharAttribute" VALUES (100013, 'Tower Guard 3', 10001, 3, 120, 0, 0);
@@ -222,8 +320,26 @@ INSERT INTO "CardType" VALUES (112, '骑士', '身披重甲的近战骑士。', 
 INSERT INTO "CardType" VALUES (113, '火枪手', '从远处射击的火枪手。', 'card_113', 'cardinfo_113', 1, 1, 113, 4, 100, '1', '0', 2, 'xx', 0, 'xx', 113);
 
 CREATE TABLE "CardInfo" ("ID" INTEGER PRIMARY KEY NOT NULL, "InfoColType1" INTEGER NOT NULL, "Value1" TEXT NOT NULL, "InfoColType2" INTEGER NOT NULL, "Value2" TEXT NOT NULL, "InfoColType3" INTEGER NOT NULL, "Value3" TEXT NOT NULL, "InfoColType4" INTEGER NOT NULL, "Value4" TEXT NOT NULL, "InfoColType5" INTEGER NOT NULL, "Value5" TEXT NOT NULL, "InfoColType6" INTEGER NOT NULL, "Value6" TEXT NOT NULL, "InfoColType7" INTEGER NOT NULL, "Value7" TEXT NOT NULL, "InfoColType8" INTEGER NOT NULL, "Value8" TEXT NOT NULL, "InfoColType9" INTEGER NOT NULL, "Value9" TEXT NOT NULL, "InfoColType10" INTEGER NOT NULL, "Value10" TEXT NOT NULL);  -- ConfigCardInfo: 21 cols
+INSERT INTO "CardInfo" VALUES (101, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (102, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (103, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (104, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (105, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (106, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (107, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (108, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (110, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (112, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
+INSERT INTO "CardInfo" VALUES (113, 13, '1', 14, '1', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0', 0, '0');
 
 CREATE TABLE "CardLevelUp" ("ID" INTEGER PRIMARY KEY NOT NULL, "Rarity" INTEGER NOT NULL, "Level" INTEGER NOT NULL, "CanLevelUp" INTEGER NOT NULL /*bool 0/1*/, "LevelUpCostFragment" INTEGER NOT NULL, "LevelUpCostGold" INTEGER NOT NULL, "Exp" INTEGER NOT NULL);  -- ConfigCardLevelUp: 7 cols
+INSERT INTO "CardLevelUp" VALUES (101, 1, 1, 1, 2, 20, 10);
+INSERT INTO "CardLevelUp" VALUES (102, 1, 2, 1, 4, 50, 10);
+INSERT INTO "CardLevelUp" VALUES (103, 1, 3, 1, 10, 150, 25);
+INSERT INTO "CardLevelUp" VALUES (104, 1, 4, 0, 20, 400, 0);
+INSERT INTO "CardLevelUp" VALUES (201, 2, 1, 1, 2, 50, 15);
+INSERT INTO "CardLevelUp" VALUES (202, 2, 2, 1, 4, 150, 20);
+INSERT INTO "CardLevelUp" VALUES (203, 2, 3, 0, 10, 400, 0);
 
 CREATE TABLE "CharFunc" ("ID" INTEGER PRIMARY KEY NOT NULL, "TargetType" INTEGER NOT NULL, "TargetCount" INTEGER NOT NULL, "PointList" TEXT NOT NULL);  -- ConfigCharFunc: 4 cols
 INSERT INTO "CharFunc" VALUES (101, 101, 1, 'xx');
@@ -246,7 +362,7 @@ INSERT INTO "TipList" VALUES (3, 0, 0, '摧毁对方的主城即可立刻获胜�
 CREATE TABLE "SpellFunc" ("ID" INTEGER PRIMARY KEY NOT NULL, "Unnamed1" TEXT NOT NULL, "Descript" TEXT NOT NULL, "SpellGfx" TEXT NOT NULL, "SpellFuncPara" TEXT NOT NULL);  -- ConfigSpellFunc: 5 cols
 
 CREATE TABLE "BulletList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "MoveGfxResName" TEXT NOT NULL, "MoveAudioName" TEXT NOT NULL, "ExplosiveGfxResName" TEXT NOT NULL, "MovePathControl" TEXT NOT NULL, "MoveCollision" TEXT NOT NULL, "ExplosiveCollision" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigBulletList: 10 cols
-INSERT INTO "BulletList" VALUES (1, '箭矢', 'StraightMove', 'xx', 'xx', 'xx', '0|0', 'Circle=1|30|0|0|400|0', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
+INSERT INTO "BulletList" VALUES (1, '箭矢', 'StraightMove', 'ArrowMove', 'xx', 'xx', '0|0', 'Circle=1|30|0|0|0|400', 'xx', '1:Filter=1;Count=1;Effect=SkillDamage|100');
 
 CREATE TABLE "TriggerList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ProtoType" TEXT NOT NULL, "CreateGfx" TEXT NOT NULL, "TipGfx" TEXT NOT NULL, "LiveGfx" TEXT NOT NULL, "DestroyGfx" TEXT NOT NULL, "FilterFuncID" INTEGER NOT NULL, "TriggerTipTime" TEXT NOT NULL /*Fix64 text*/, "TriggerLiveGfxTime" TEXT NOT NULL /*Fix64 text*/, "TriggerLifeTime" TEXT NOT NULL /*Fix64 text*/, "TriggerDestroyGfxTime" TEXT NOT NULL /*Fix64 text*/, "TriggerCount" INTEGER NOT NULL, "TriggerStepTime" TEXT NOT NULL /*Fix64 text*/, "Once" INTEGER NOT NULL, "TriggerCollision" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigTriggerList: 17 cols
 
@@ -255,8 +371,17 @@ CREATE TABLE "SpellAttribute" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEX
 CREATE TABLE "LogicEventList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Description" TEXT NOT NULL, "CharType" INTEGER NOT NULL, "EventType" INTEGER NOT NULL, "EventPara" TEXT NOT NULL, "HitCollision" TEXT NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigLogicEventList: 7 cols
 
 CREATE TABLE "ChestDetail" ("ID" INTEGER PRIMARY KEY NOT NULL, "ChestType" INTEGER NOT NULL, "Level" INTEGER NOT NULL, "OpenTime" INTEGER NOT NULL, "BuyPrice" TEXT NOT NULL /*"x y z" ints*/, "AccPrice" TEXT NOT NULL /*"x y z" ints*/, "MinCopper" INTEGER NOT NULL, "MaxCopper" INTEGER NOT NULL, "Diamond" TEXT NOT NULL, "DiamondRate" TEXT NOT NULL, "CardCount" INTEGER NOT NULL, "CardTypeCount" INTEGER NOT NULL, "MaxRare" INTEGER NOT NULL, "MaxEpic" INTEGER NOT NULL, "RareRate" INTEGER NOT NULL, "EpicRate" INTEGER NOT NULL, "BonusCard" INTEGER NOT NULL);  -- ConfigChestDetail: 17 cols
+INSERT INTO "ChestDetail" VALUES (101, 1, 1, 3600, '1 2 20', '1 2 20', 20, 40, '0', '0', 6, 2, 1, 0, 30, 0, 0);
+INSERT INTO "ChestDetail" VALUES (102, 1, 2, 3600, '1 2 30', '1 2 30', 40, 60, '0', '0', 8, 2, 1, 0, 30, 0, 0);
+INSERT INTO "ChestDetail" VALUES (901, 9, 1, 10800, '1 2 30', '1 2 30', 60, 90, '0', '0', 10, 3, 1, 0, 50, 0, 0);
+INSERT INTO "ChestDetail" VALUES (1001, 10, 1, 28800, '1 2 60', '1 2 60', 120, 180, '0', '0', 20, 3, 2, 0, 80, 0, 0);
+INSERT INTO "ChestDetail" VALUES (1101, 11, 1, 43200, '1 2 120', '1 2 120', 300, 400, '0', '0', 40, 4, 2, 0, 100, 0, 0);
 
 CREATE TABLE "ChestInfo" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "Rarity" INTEGER NOT NULL, "Icon" TEXT NOT NULL, "Desc" TEXT NOT NULL);  -- ConfigChestInfo: 5 cols
+INSERT INTO "ChestInfo" VALUES (1, '木宝箱', 1, 'chest_1', '战斗胜利获得的宝箱。');
+INSERT INTO "ChestInfo" VALUES (9, '银宝箱', 1, 'chest_9', '商店出售的宝箱。');
+INSERT INTO "ChestInfo" VALUES (10, '金宝箱', 2, 'chest_10', '商店出售的宝箱。');
+INSERT INTO "ChestInfo" VALUES (11, '巨型宝箱', 3, 'chest_11', '商店出售的宝箱。');
 
 CREATE TABLE "BuffList" ("ID" INTEGER PRIMARY KEY NOT NULL, "ProtoType" TEXT NOT NULL, "Name" TEXT NOT NULL, "Descript" TEXT NOT NULL, "AttributeFunc" TEXT NOT NULL, "AudioName" TEXT NOT NULL, "GfxResName" TEXT NOT NULL, "GfxBindNodeName" TEXT NOT NULL, "RimParameter" TEXT NOT NULL, "FlashParameter" TEXT NOT NULL, "OvelappedCount" INTEGER NOT NULL, "OverlapResetLifeTime" INTEGER NOT NULL /*bool 0/1*/, "StateConstParameter1" TEXT NOT NULL, "StateConstParameter2" TEXT NOT NULL, "StateConstParameter3" TEXT NOT NULL, "StateConstParameter4" TEXT NOT NULL, "StateConstParameter5" TEXT NOT NULL, "StateConstParameter6" TEXT NOT NULL, "StateConstParameter7" TEXT NOT NULL);  -- ConfigBuffList: 19 cols
 
@@ -265,10 +390,21 @@ INSERT INTO "ArenaList" VALUES (1, '一阶战场', '青铜竞技场', 'UI_arena_
 INSERT INTO "ArenaList" VALUES (2, '二阶战场', '白银竞技场', 'UI_arena_2', 101, 400, 300, 'xx');
 
 CREATE TABLE "ShopCard" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "Rarity" INTEGER NOT NULL, "InitPrice" INTEGER NOT NULL, "Multiple" INTEGER NOT NULL, "Count" INTEGER NOT NULL);  -- ConfigShopCard: 6 cols
+INSERT INTO "ShopCard" VALUES (1, '普通卡牌', 1, 20, 20, 10);
+INSERT INTO "ShopCard" VALUES (2, '稀有卡牌', 2, 200, 200, 5);
 
 CREATE TABLE "ShopDiamond" ("ID" INTEGER PRIMARY KEY NOT NULL, "ChannelID" INTEGER NOT NULL, "Index" INTEGER NOT NULL, "ChannelName" TEXT NOT NULL, "ProductID" TEXT NOT NULL, "Icon" TEXT NOT NULL, "Title" TEXT NOT NULL, "Price" TEXT NOT NULL, "BuyPrice" INTEGER NOT NULL, "Recharge" INTEGER NOT NULL);  -- ConfigShopDiamond: 10 cols
+INSERT INTO "ShopDiamond" VALUES (5, 0, 1, 'Shop', 'diamond_60', 'diamond_1', '一把元宝', 'IDR 15000', 15000, 60);
+INSERT INTO "ShopDiamond" VALUES (6, 0, 2, 'Shop', 'diamond_300', 'diamond_2', '一袋元宝', 'IDR 70000', 70000, 300);
+INSERT INTO "ShopDiamond" VALUES (1, 1, 1, 'Google', 'diamond_60', 'diamond_1', '一把元宝', 'IDR 15000', 15000, 60);
+INSERT INTO "ShopDiamond" VALUES (2, 1, 2, 'Google', 'diamond_300', 'diamond_2', '一袋元宝', 'IDR 70000', 70000, 300);
+INSERT INTO "ShopDiamond" VALUES (3, 2, 1, 'Beldara', 'ind_diamond_60', 'diamond_1', '一把元宝', 'IDR 15000', 15000, 60);
+INSERT INTO "ShopDiamond" VALUES (4, 2, 2, 'Beldara', 'ind_diamond_300', 'diamond_2', '一袋元宝', 'IDR 70000', 70000, 300);
 
 CREATE TABLE "ShopGold" ("ID" INTEGER PRIMARY KEY NOT NULL, "Descript" TEXT NOT NULL, "Icon" TEXT NOT NULL, "Price" INTEGER NOT NULL, "Cropper" INTEGER NOT NULL);  -- ConfigShopGold: 5 cols
+INSERT INTO "ShopGold" VALUES (1, '一袋铜板', 'gold_1', 10, 1000);
+INSERT INTO "ShopGold" VALUES (2, '一箱铜板', 'gold_2', 50, 5500);
+INSERT INTO "ShopGold" VALUES (3, '一车铜板', 'gold_3', 100, 12000);
 
 CREATE TABLE "TrainingList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "ArenaResID" INTEGER NOT NULL, "Type" INTEGER NOT NULL, "Level" INTEGER NOT NULL, "OpenCard" TEXT NOT NULL, "CardLevel" TEXT NOT NULL, "ChestType" INTEGER NOT NULL, "ChestLevel" INTEGER NOT NULL);  -- ConfigTrainingList: 9 cols
 INSERT INTO "TrainingList" VALUES (1, '训练营', 1, 1, 1, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 0, 0);
@@ -277,25 +413,94 @@ INSERT INTO "TrainingList" VALUES (3, '训练营', 1, 1, 3, '101|102|103|104|105
 INSERT INTO "TrainingList" VALUES (11, '新兵训练一', 1, 0, 0, '101|103|105|106|110|112', '1|1|1|1|1|1', 1, 1);
 INSERT INTO "TrainingList" VALUES (12, '新兵训练二', 1, 0, 1, '101|102|103|104|110|112', '1|1|1|1|1|1', 1, 1);
 INSERT INTO "TrainingList" VALUES (13, '新兵训练三', 1, 0, 2, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (14, '新兵训练四', 1, 0, 3, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (15, '新兵训练五', 1, 0, 4, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (16, '新兵训练六', 1, 0, 5, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
+INSERT INTO "TrainingList" VALUES (17, '新兵训练七', 1, 0, 6, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
 
 CREATE TABLE "TalkList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "FaceResName" TEXT NOT NULL, "Word" TEXT NOT NULL, "AudioResName" TEXT NOT NULL);  -- ConfigTalkList: 5 cols
 
 CREATE TABLE "TaskList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "TaskType" INTEGER NOT NULL, "SubTaskType" INTEGER NOT NULL, "TaskDescript" TEXT NOT NULL, "TaskIcon" TEXT NOT NULL, "TaskStartCondition" TEXT NOT NULL, "TaskFinishCondition" TEXT NOT NULL /*"x y z" ints*/, "ConditionCount" INTEGER NOT NULL, "Reward" TEXT NOT NULL /*"x y z" ints*/);  -- ConfigTaskList: 10 cols
+INSERT INTO "TaskList" VALUES (1101, 'Win 3 battles', 1, 1, 'Win 3 battles in the arena', 'UI_任务_胜利', '', '1 0 0', 3, '2 1 200');
+INSERT INTO "TaskList" VALUES (1102, 'Reach level 3', 1, 2, 'Raise your king to level 3', 'UI_任务_等级', '', '2 0 0', 3, '2 2 10');
+INSERT INTO "TaskList" VALUES (1103, 'Collect 8 cards', 1, 3, 'Own 8 different cards', 'UI_任务_卡牌', '', '4 0 0', 8, '1 1 1');
+INSERT INTO "TaskList" VALUES (1104, 'Reach 500 honor', 1, 5, 'Earn 500 honor', 'UI_任务_荣誉', '', '3 0 0', 500, '2 1 500');
 
 CREATE TABLE "TournamentList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "NormalLimit" INTEGER NOT NULL, "RareLimit" INTEGER NOT NULL, "EpicLimit" INTEGER NOT NULL, "LegendLimit" INTEGER NOT NULL, "Cost" INTEGER NOT NULL, "PlayerCount" INTEGER NOT NULL, "Award" TEXT NOT NULL);  -- ConfigTournamentList: 9 cols
+INSERT INTO "TournamentList" VALUES (1, 0, 3, 2, 1, 1, 10, 8, '60|30|15|5');
+INSERT INTO "TournamentList" VALUES (2, 1, 6, 4, 2, 1, 50, 8, '300|150|75|25');
+INSERT INTO "TournamentList" VALUES (3, 2, 9, 7, 4, 2, 100, 8, '600|300|150|50');
 
 CREATE TABLE "ClanFlagList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Icon" TEXT NOT NULL);  -- ConfigClanFlagList: 2 cols
+INSERT INTO "ClanFlagList" VALUES (1, 'UI_图标_盟徽_1');
+INSERT INTO "ClanFlagList" VALUES (2, 'UI_图标_盟徽_2');
+INSERT INTO "ClanFlagList" VALUES (3, 'UI_图标_盟徽_3');
+INSERT INTO "ClanFlagList" VALUES (4, 'UI_图标_盟徽_4');
+INSERT INTO "ClanFlagList" VALUES (5, 'UI_图标_盟徽_5');
+INSERT INTO "ClanFlagList" VALUES (6, 'UI_图标_盟徽_6');
 
 CREATE TABLE "ClanLocationList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Location" TEXT NOT NULL);  -- ConfigClanLocationList: 2 cols
+INSERT INTO "ClanLocationList" VALUES (1, '亚洲');
+INSERT INTO "ClanLocationList" VALUES (2, '欧洲');
+INSERT INTO "ClanLocationList" VALUES (3, '北美洲');
+INSERT INTO "ClanLocationList" VALUES (4, '南美洲');
+INSERT INTO "ClanLocationList" VALUES (5, '非洲');
+INSERT INTO "ClanLocationList" VALUES (6, '大洋洲');
+INSERT INTO "ClanLocationList" VALUES (999999, '任何地区');
 
 CREATE TABLE "TriggerLevelUp" ("ID" INTEGER PRIMARY KEY NOT NULL, "TriggerID" INTEGER NOT NULL, "Level" INTEGER NOT NULL, "CreateGfx" TEXT NOT NULL, "TriggerLifeTime" TEXT NOT NULL /*Fix64 text*/, "TriggerDestroyGfxTime" TEXT NOT NULL /*Fix64 text*/, "TriggerCount" INTEGER NOT NULL, "TriggerStepTime" TEXT NOT NULL /*Fix64 text*/, "Once" INTEGER NOT NULL, "CollisionFunc" TEXT NOT NULL);  -- ConfigTriggerLevelUp: 10 cols
 
 CREATE TABLE "CardContribute" ("ID" INTEGER PRIMARY KEY NOT NULL, "NormalContribute" INTEGER NOT NULL, "RareContribute" INTEGER NOT NULL, "NormalRequest" INTEGER NOT NULL, "RareRequest" INTEGER NOT NULL, "NormalGold" INTEGER NOT NULL, "NormalExp" INTEGER NOT NULL, "RareGold" INTEGER NOT NULL, "RareExp" INTEGER NOT NULL, "ContributeMax" INTEGER NOT NULL);  -- ConfigCardContribute: 10 cols
+INSERT INTO "CardContribute" VALUES (1, 4, 1, 10, 1, 5, 1, 50, 10, 60);
+INSERT INTO "CardContribute" VALUES (2, 4, 1, 20, 2, 10, 2, 100, 20, 80);
 
 CREATE TABLE "SignRewardList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Period" INTEGER NOT NULL, "Reward" TEXT NOT NULL /*"x y z" ints*/, "Count" INTEGER NOT NULL, "AccReward" TEXT NOT NULL /*"x y z" ints*/);  -- ConfigSignRewardList: 5 cols
+INSERT INTO "SignRewardList" VALUES (1, 1, '1 1 50', 1, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (2, 1, '1 1 100', 2, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (3, 1, '1 1 150', 3, '1 2 5');
+INSERT INTO "SignRewardList" VALUES (4, 1, '1 1 200', 4, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (5, 1, '1 1 250', 5, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (6, 1, '1 1 300', 6, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (7, 1, '1 2 10', 7, '3 1 1');
+INSERT INTO "SignRewardList" VALUES (8, 1, '1 1 400', 8, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (9, 1, '1 1 450', 9, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (10, 1, '1 1 500', 10, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (11, 1, '1 1 550', 11, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (12, 1, '1 1 600', 12, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (13, 1, '1 1 650', 13, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (14, 1, '1 2 10', 14, '1 2 20');
+INSERT INTO "SignRewardList" VALUES (15, 1, '1 1 750', 15, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (16, 1, '1 1 800', 16, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (17, 1, '1 1 850', 17, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (18, 1, '1 1 900', 18, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (19, 1, '1 1 950', 19, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (20, 1, '1 1 1000', 20, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (21, 1, '1 2 10', 21, '1 1 2000');
+INSERT INTO "SignRewardList" VALUES (22, 1, '1 1 1100', 22, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (23, 1, '1 1 1150', 23, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (24, 1, '1 1 1200', 24, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (25, 1, '1 1 1250', 25, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (26, 1, '1 1 1300', 26, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (27, 1, '1 1 1350', 27, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (28, 1, '1 2 10', 28, '1 2 50');
+INSERT INTO "SignRewardList" VALUES (29, 1, '1 1 1450', 29, '0 0 0');
+INSERT INTO "SignRewardList" VALUES (30, 1, '1 1 1500', 30, '0 0 0');
 
 CREATE TABLE "Bot" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "BaseHonor" INTEGER NOT NULL, "LowHonor" INTEGER NOT NULL, "HighHonor" INTEGER NOT NULL, "OpenCard" TEXT NOT NULL, "CardLevel" TEXT NOT NULL, "Exp" INTEGER NOT NULL);  -- ConfigBot: 8 cols
+INSERT INTO "Bot" VALUES (1, 'RoboAyu', 200, 100, 500, '101|102|103|104|105|106|107|108', '2|2|2|2|1|1|1|1', 10);
+INSERT INTO "Bot" VALUES (2, 'RoboBayu', 250, 150, 550, '101|102|103|104|106|107|108|110|112|113', '1|2|1|2|1|1|2|1|1|1', 20);
+INSERT INTO "Bot" VALUES (3, 'RoboCahya', 150, 50, 450, '101|102|103|104|105|106|107|108', '2|2|2|2|1|1|1|1', 30);
+INSERT INTO "Bot" VALUES (4, 'RoboDian', 200, 100, 500, '101|102|103|104|106|107|108|110|112|113', '1|2|1|2|1|1|2|1|1|1', 40);
+INSERT INTO "Bot" VALUES (5, 'RoboEka', 250, 150, 550, '101|102|103|104|105|106|107|108', '2|2|2|2|1|1|1|1', 50);
+INSERT INTO "Bot" VALUES (6, 'RoboFajar', 150, 50, 450, '101|102|103|104|106|107|108|110|112|113', '1|2|1|2|1|1|2|1|1|1', 60);
+INSERT INTO "Bot" VALUES (7, 'RoboGita', 200, 100, 500, '101|102|103|104|105|106|107|108', '2|2|2|2|1|1|1|1', 70);
+INSERT INTO "Bot" VALUES (8, 'RoboHadi', 250, 150, 550, '101|102|103|104|106|107|108|110|112|113', '1|2|1|2|1|1|2|1|1|1', 80);
+INSERT INTO "Bot" VALUES (9, 'RoboIndah', 150, 50, 450, '101|102|103|104|105|106|107|108', '2|2|2|2|1|1|1|1', 90);
+INSERT INTO "Bot" VALUES (10, 'RoboJaya', 200, 100, 500, '101|102|103|104|106|107|108|110|112|113', '1|2|1|2|1|1|2|1|1|1', 100);
 
 CREATE TABLE "BuyEnergyInfo" ("ID" INTEGER PRIMARY KEY NOT NULL, "BuyEnergyCount" INTEGER NOT NULL, "CostDiamond" INTEGER NOT NULL);  -- ConfigBuyEnergyInfo: 3 cols
+INSERT INTO "BuyEnergyInfo" VALUES (1, 10, 10);
+INSERT INTO "BuyEnergyInfo" VALUES (2, 10, 20);
+INSERT INTO "BuyEnergyInfo" VALUES (3, 10, 40);
 
 COMMIT;

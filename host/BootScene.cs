@@ -42,6 +42,7 @@ namespace Host
             Make("ToolKitBaseTimeManager", vDebug.transform, true, typeof(ToolKitBaseTimeManager));
 
             mb_vGameCamera = Make("GameCamera", null, false, typeof(Camera), typeof(ShadingCamera), typeof(Animation));
+            mb_vGameCamera.tag = "MainCamera";
             mb_vGameCamera.GetComponent<ShadingCamera>().mb_vAnimation = mb_vGameCamera.GetComponent<Animation>();
 
             mb_vControlCenter = Make("ControlCenter", null, false, typeof(ControlCenter), typeof(GameStateController));
@@ -52,12 +53,20 @@ namespace Host
             mb_vUIRoot = Make("UI Root", cc, true, typeof(UIRoot), typeof(GUIAutoScale));
             Make("Camera", mb_vUIRoot.transform, true, typeof(Camera));
             foreach (string sAnchor in mb_vAnchorNames) Make(sAnchor, mb_vUIRoot.transform, true, typeof(UIAnchor));
+            // The frame-rate HUD, a scene component no code creates (ToolKitHUDFPS): its label in the top-left corner.
+            GameObject vFPS = Make("HUDFPS", mb_vUIRoot.transform.Find("Anchor_TopLeft"), true, typeof(UILabel), typeof(ToolKitHUDFPS));
+            vFPS.GetComponent<ToolKitHUDFPS>().mb_vFPSLabel = vFPS.GetComponent<UILabel>();
             // Where GUIManager hangs the in-scene GUI (HP bars, clock, food cost, pre-born marks).
             vGUIManager.GetComponent<GUIManager>().mb_vSceneGUINode = Make("SceneGUINode", mb_vUIRoot.transform, true);
             Make("ShadingSceneManager", cc, true, typeof(ShadingSceneManager)).GetComponent<ShadingSceneManager>().mb_vMainCamera = mb_vGameCamera.GetComponent<ShadingCamera>();
             Make("ShadingGFXManager", cc, true, typeof(ShadingGfxManager));
             Make("AudioNode", cc, true);
             Make("PoolNode", cc, true);
+            // WorldManager's roots (it finds them by name, else makes them at the scene root, where the first level
+            // load would destroy them and AddLogicObjectToWorld would find no parent for the battle's units).
+            Transform vSceneRoot = Make("SceneRoot", cc, true).transform;
+            foreach (string sNode in new[] { "GameNPCRoot", "SpellRoot", "BulletRoot", "TriggerRoot" }) Make(sNode, vSceneRoot, true);
+            Make("GfxNode", cc, true);
             Make("GUIPoolNode", cc, true);
             Make("ToolKitSceneLoader", cc, true, typeof(ToolKitSceneLoader));
 
@@ -79,6 +88,45 @@ namespace Host
             vDebug.SetActive(true);
             mb_vGameCamera.SetActive(true);
             PlayerLoop.AutoFill = true;
+            PlayerLoop.LevelBuilder = BuildLevel;
+        }
+
+        /// <summary>A loaded level: the stand-in's placeholders (Map, Map/Animation, Pathing), the ground that taps on the
+        /// battlefield hit (GameControllerHelper.FindHitPoint casts on layer "Ground": a flat box whose top is y = 0) and the
+        /// tagged areas of the path graph that WorldManager.RefreshPathing applies (GraphUpdateScene children of Pathing).
+        /// The arena is the game's own (WorldManager: centre 7.05/9.45 m, 10 x 17 m): blue's half below the river
+        /// (z 8.95-9.95), red's above; left and right as each side sees them, the bridges named as blue sees them.</summary>
+        public static void BuildLevel(string sLevel)
+        {
+            PlayerLoop.BuildDefaultLevel(sLevel);
+            if (GameObject.Find("Ground") == null)
+            {
+                GameObject vGround = Make("Ground", null, true, typeof(BoxCollider));
+                vGround.layer = LayerMask.NameToLayer("Ground");
+                BoxCollider vBox = vGround.GetComponent<BoxCollider>();
+                vBox.center = new Vector3(7.05f, -0.05f, 9.45f);
+                vBox.size = new Vector3(200f, 0.1f, 200f);
+            }
+            GameObject vPathing = GameObject.Find("Pathing");
+            if (vPathing == null || vPathing.GetComponentsInChildren<Pathfinding.GraphUpdateScene>(true).Length > 0) return;
+            Area(vPathing, "BlueLeft", GameControllerHelper.BLUE_LEFT_WALKABLE_MASK, 2.05f, 7.05f, 0.95f, 8.95f);
+            Area(vPathing, "BlueRight", GameControllerHelper.BLUE_RIGHT_WALKABLE_MASK, 7.05f, 12.05f, 0.95f, 8.95f);
+            Area(vPathing, "RedRight", GameControllerHelper.RED_RIGHT_WALKABLE_MASK, 2.05f, 7.05f, 9.95f, 17.95f);
+            Area(vPathing, "RedLeft", GameControllerHelper.RED_LEFT_WALKABLE_MASK, 7.05f, 12.05f, 9.95f, 17.95f);
+            Area(vPathing, "River", 1 << 13, -40f, 50f, 8.95f, 9.95f); // wide: no way round its ends
+            Area(vPathing, "BridgeLeft", GameControllerHelper.BRIDGE_LEFT_WALKABLE_MASK, 3.65f, 4.65f, 8.95f, 9.95f);
+            Area(vPathing, "BridgeRight", GameControllerHelper.BRIDGE_RIGHT_WALKABLE_MASK, 9.3f, 10.3f, 8.95f, 9.95f);
+        }
+
+        /// <summary>A GraphUpdateScene tagging the rectangle with the tag of the one-bit mask (a later area wins).</summary>
+        static void Area(GameObject vPathing, string sName, int iMask, float fMinX, float fMaxX, float fMinZ, float fMaxZ)
+        {
+            Pathfinding.GraphUpdateScene vArea = Make(sName, vPathing.transform, true, typeof(Pathfinding.GraphUpdateScene)).GetComponent<Pathfinding.GraphUpdateScene>();
+            vArea.points = new[] { new Vector3(fMinX, 0f, fMinZ), new Vector3(fMaxX, 0f, fMinZ), new Vector3(fMaxX, 0f, fMaxZ), new Vector3(fMinX, 0f, fMaxZ) };
+            vArea.modifyTag = true;
+            int iTag = 0;
+            while ((1 << iTag) != iMask) iTag++;
+            vArea.setTag = iTag;
         }
 
         /// <summary>The robot's boot scene: `UI Root (2D)` holding RobotMainUI (its inputs, toggles and labels are blank
@@ -90,7 +138,10 @@ namespace Host
             Make("ToolKitBaseTimeManager", vDebug.transform, true, typeof(ToolKitBaseTimeManager));
             mb_vUIRoot = Make("UI Root (2D)", null, false, typeof(UIRoot));
             Make("Camera", mb_vUIRoot.transform, true, typeof(Camera));
-            Make("RobotMainUI", mb_vUIRoot.transform, true, typeof(RobotMainUI));
+            // The control panel's view (data/views/Robot/RobotMainUI.txt): its inputs, labels and Run/Show/mode buttons.
+            GameObject vPanel = UnityEngine.Object.Instantiate(Resources.Load("Robot/RobotMainUI")) as GameObject;
+            vPanel.name = "RobotMainUI";
+            vPanel.transform.SetParent(mb_vUIRoot.transform, false);
             GameObject vCenter = Make("RobotCenter", null, false, typeof(RobotCenter));
             PlayerLoop.AutoFill = true;
             vDebug.SetActive(true);

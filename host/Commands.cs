@@ -32,15 +32,27 @@ namespace Host
                     case "type": Type(sArg); break;
                     case "show": Show(); break;
                     case "tree": Tree(sArg); break;
-                    default: Out.WriteLine("[host] unknown command '" + sCmd + "' (click, type, wait, show, tree, quit)"); break;
+                    default: Out.WriteLine("[host] unknown command '" + sCmd + "' (click [x y], type, wait, show, tree, quit)"); break;
                 }
             }
             catch (Exception ex) { Out.WriteLine("[host] " + sCmd + ": " + ex.Message); }
             return true;
         }
 
-        static void Click(string sPath)
+        /// <summary>click &lt;path&gt; [&lt;x&gt; &lt;y&gt;]: a tap on the object; with a screen point (pixels from the bottom left,
+        /// Screen.width x Screen.height) the touch is there, as Input.mousePosition reads it during the tap.</summary>
+        static void Click(string sArg)
         {
+            string sPath = sArg;
+            string[] vWords = sArg.Split(' ');
+            float fX, fY;
+            if (vWords.Length >= 3
+                && float.TryParse(vWords[vWords.Length - 2], NumberStyles.Float, CultureInfo.InvariantCulture, out fX)
+                && float.TryParse(vWords[vWords.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out fY))
+            {
+                sPath = string.Join(" ", vWords, 0, vWords.Length - 2);
+                Input.mousePosition = new Vector3(fX, fY, 0f);
+            }
             GameObject go = Resolve(sPath, null);
             if (go == null) return;
             go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -77,14 +89,18 @@ namespace Host
         static GameObject Resolve(string sPath, System.Type vNeed, bool bQuiet = false)
         {
             string sTrim = sPath.Trim().TrimStart('/');
+            // "<path>#n": the n-th of the active objects the path names (pooled rows share one name), in scene order.
+            int iHash = sTrim.LastIndexOf('#'), iNth = 0;
+            if (iHash > 0 && int.TryParse(sTrim.Substring(iHash + 1), out iNth)) sTrim = sTrim.Substring(0, iHash);
             List<GameObject> vHits = new List<GameObject>();
             foreach (GameObject go in ActiveObjects())
             {
                 if (vNeed != null && go.GetComponent(vNeed) == null) continue;
                 string p = PathOf(go.transform);
-                if (p == sTrim) return go;
-                if (p.EndsWith("/" + sTrim, StringComparison.Ordinal) || go.name == sTrim) vHits.Add(go);
+                if (p == sTrim && iNth == 0) return go;
+                if (p == sTrim || p.EndsWith("/" + sTrim, StringComparison.Ordinal) || go.name == sTrim) vHits.Add(go);
             }
+            if (iNth > 0 && iNth <= vHits.Count) return vHits[iNth - 1];
             if (vHits.Count == 1) return vHits[0];
             if (bQuiet) return null;
             if (vHits.Count == 0) Out.WriteLine("[host] no active object '" + sPath + "'");
@@ -172,6 +188,10 @@ namespace Host
             if (vLabel != null && vLabel.enabled && !string.IsNullOrEmpty(vLabel.text)) v.Add("label \"" + vLabel.text.Replace("\n", "\\n") + "\"");
             UITextList vList = go.GetComponent<UITextList>();
             if (vList != null && vList.paragraphs.Count > 0) v.Add("text list \"" + string.Join("\\n", vList.paragraphs.ToArray()) + "\"");
+            UISprite vIcon = go.GetComponent<UISprite>();
+            if (vIcon != null && go.name == "icon" && !string.IsNullOrEmpty(vIcon.spriteName)) v.Add("sprite \"" + vIcon.spriteName + "\"");
+            // A crown (battle result, score): lit, or greyed by GUIHelper.SetBlack when not won.
+            if (vIcon != null && go.name.Contains("Crown")) v.Add(vIcon.color.r < 0.5f ? "crown dark" : "crown lit");
             UIButton vButton = go.GetComponent<UIButton>();
             if (vButton != null) v.Add(vButton.isEnabled ? "[button]" : "[button, disabled]");
             else if (go.GetComponent<ViewClick>() != null || go.GetComponent<UIEventListener>() != null) v.Add("[tap]");

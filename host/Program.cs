@@ -1,7 +1,8 @@
 // The host: the short example that does what the Unity player does, and no more. It prepares a run folder,
 // builds the boot scene, runs frames and reads taps from stdin.
 //   Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--verbose]
-// stdin commands: click <path> | type <path> <text> | wait <seconds> | show | tree [<path>] | quit
+// stdin commands: click <path> [<x> <y>] | type <path> <text> | wait <seconds> | show | tree [<path>] | quit
+//   a <path> that names several objects (pooled rows share a name, e.g. "GUIClanScrollingFB|/btnPlay") takes "#n": the n-th, from 1, in scene order (the list the host prints for such a path)
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -34,6 +35,7 @@ namespace Host
                     case "--verbose": bVerbose = true; break;
                     default:
                         Console.Error.WriteLine("usage: Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--verbose]");
+                        Console.Error.WriteLine("stdin: click <path>[#n] [<x> <y>] | type <path>[#n] <text> | wait <seconds> | show | tree [<path>] | quit (#n: the n-th of several matches, from 1)");
                         return 2;
                 }
             }

@@ -186,7 +186,7 @@ public class GUIClanScrollingRequest : GUIBase
 	/// </summary>
 	private void RefreshTime(int timeStamp)
 	{
-		mb_vTimeStamp = ToolKitBaseTimeManager.Instance.GetCurrentSec() -timeStamp;
+		mb_vTimeStamp = timeStamp; // the session already made the event time an age
 		if (mb_vWatchTimeRoutine != null)
 		{
 			StopCoroutine (mb_vWatchTimeRoutine);

@@ -26,7 +26,7 @@ public class GUIINDRecharge : GUIBase {
 	private string mb_sItem;
 	private bool mb_bGotSMS;
 	private readonly string mb_sSecretToken = "YOUR_SECRET_TOKEN";
-	private readonly string mb_sCallbackUrl = "http://203.0.113.10/channel/ind/callback";
+	private readonly string mb_sCallbackUrl = "http://" + GameSetting.Instance.IndPayServer + "/channel/ind/callback";
 	private readonly string mb_sMerchant = "Sample Studio Inc.";
 
 	#region event
@@ -99,7 +99,7 @@ public class GUIINDRecharge : GUIBase {
 
 	private IEnumerator GetSMSCode()
 	{
-		string sUrl = "http://203.0.113.10/api/generate"; 
+		string sUrl = "http://" + GameSetting.Instance.IndPayServer + "/api/generate"; 
 		WWWForm formData = new WWWForm();
 		Debug.Log( mb_sPhoneNum + "," + mb_sOrderId + "," + mb_iAmount + "," + mb_sItem );
 		formData.AddField("phone_number", mb_sPhoneNum);

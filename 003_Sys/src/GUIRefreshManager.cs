@@ -176,6 +176,7 @@ public class GUIRefreshManager
 			if (CheckRefreshFlag((int)GUIRefreshDataType.GUIST_CLAN_USERASSET))
 			{
 				GUIClanManager.Instance.Refresh ();
+				GUITopBottomManager.Instance.Refresh();
 			}
 
             if (CheckRefreshFlag((int)GUIRefreshDataType.GUIST_MAIL_ASSET))

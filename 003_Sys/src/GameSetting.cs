@@ -161,6 +161,15 @@ public class GameSetting
         }
     }
 
+    /// <summary>Host (and port) of the telco SMS payment gateway that GUIINDRecharge posts to.</summary>
+    public string IndPayServer
+    {
+        get
+        {
+            return mb_vSetting.GetSetting(mb_vSection, "IND_PAY_SERVER");
+        }
+    }
+
     public string Announcement
     {
         get

@@ -22,7 +22,8 @@ public class LangLocalize
 
 	public static string Get(string key)
 	{
-		if (!IsChinese(mb_sLocalLang))
+		// A null key (a tutorial player's name before the server sends it) comes back as it is, as in Chinese mode.
+		if (!IsChinese(mb_sLocalLang) && key != null)
 		{
 			// Line breaks are turned into the two-character sequence backslash-n so the key
 			// matches table entries stored that way; "\r\n" goes first so it becomes one escape,

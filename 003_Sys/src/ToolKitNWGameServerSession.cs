@@ -1325,16 +1325,19 @@ public class ToolKitNWGameServerSession : ToolKitNWConnector
         Protocol.MSG_S2C_ClanAsset_PB vMessage = mb_vPBSerializer.Deserialize(vMessageStream, null, typeof(Protocol.MSG_S2C_ClanAsset_PB)) as Protocol.MSG_S2C_ClanAsset_PB;
         AssetHelper.ClanAsset vClanAsset = ControlCenter.Instance.mb_vPlayer.mb_vClanAsset;
 
-        // A null ClanInfo means the player has no clan. Only the flag is cleared, and no refresh
-        // is sent.
+        // A null ClanInfo means the player has no clan: the flag and the alliance are cleared.
         if (vMessage.ClanInfo == null)
         {
             vClanAsset.mb_vUserHaveClanAsset = false;
+            ControlCenter.Instance.mb_vPlayer.mb_vAllianceAsset.ReuseAllianceAsset();
+            GUIRefreshManager.Instance.RefreshData(GUIRefreshManager.GUIRefreshDataType.GUIST_CLAN_USERASSET);
             return;
         }
 
         vClanAsset.mb_vUserHaveClanAsset = true;
         vClanAsset.mb_vUserClanAsset = vMessage.ClanInfo;
+        ControlCenter.Instance.mb_vPlayer.mb_vAllianceAsset.mb_iAllianceID = vMessage.ClanInfo.CommonInfo.ClanID;
+        ControlCenter.Instance.mb_vPlayer.mb_vAllianceAsset.mb_vAllianceName = vMessage.ClanInfo.CommonInfo.Name;
         for (int index = 0; index < vClanAsset.mb_vUserClanAsset.EventList.Count; ++index)
         {
             Protocol.ST_ClanEventEntry_PB entry = vClanAsset.mb_vUserClanAsset.EventList[index];

@@ -56,6 +56,7 @@ public static class AssetPushes
                 CardType = c.mb_iType,
                 CardLevel = c.mb_iLevel,
                 CardFragment = c.mb_iFragment,
+                CardState = (int)ST_CardAssetEntry_PB.ECardState.ECARDSTATE_NORMAL,
                 NewCard = c.mb_bNew,
             });
         }

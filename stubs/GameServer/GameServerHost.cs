@@ -58,6 +58,8 @@ public class GameServerHost
     public bool mb_bVerbose = true;
 
     public readonly PlayerStore Players = new PlayerStore();
+    /// <summary>Answers to HTTP POSTs by path (a feature's web callbacks): the form in, the reply text out; run under the lock.</summary>
+    public readonly Dictionary<string, Func<Dictionary<string, byte[]>, string>> HttpPosts = new Dictionary<string, Func<Dictionary<string, byte[]>, string>>();
     /// <summary>All handlers and pushes run under this lock.</summary>
     public readonly object Lock = new object();
 

@@ -14,6 +14,9 @@ public class LoginFeature : IServerFeature
     /// <summary>Any non-zero code makes the client exit to the login screen.</summary>
     public const uint LOGIN_BAD_SESSION_KEY = 1;
 
+    /// <summary>Whether a player logs in with a battle to go back to (set by the battle feature).</summary>
+    public Func<ServerPlayer, bool> RecoverOffLine = p => false;
+
     private GameServerHost mb_vHost;
     private int mb_iTick;
 
@@ -53,7 +56,7 @@ public class LoginFeature : IServerFeature
         vSession.mb_vPlayer = vPlayer;
         vReply.ResultCode = 0;
         vReply.UserID = vPlayer.mb_uiUID;
-        vReply.RecoverOffLine = false;
+        vReply.RecoverOffLine = RecoverOffLine(vPlayer);
         vReply.PlayerState = vPlayer.mb_iPlayerState;
         mb_vHost.Log(vSession + ": game log in, uid " + vPlayer.mb_uiUID + ", state " + (GameControllerHelper.PlayerState)vPlayer.mb_iPlayerState);
         vSession.SendGame(GameServerMessageType.MSG_S2C_REQ_LOGIN, vReply);

@@ -48,6 +48,8 @@ public class ServerPlayer
     public int mb_iHonor;
     public int mb_iHighestHonor;
     public int mb_iArenaLevel = 1;
+    /// <summary>The arena before a battle result changed it, until the next sync shows ARENA_CHANGE (0: none).</summary>
+    public int mb_iArenaChangeFrom;
     public int mb_iWinCount;
     public int mb_iThreeCrownWinCount;
     public int mb_iFavoriteCard;
@@ -57,6 +59,8 @@ public class ServerPlayer
     public List<List<int>> mb_vDecks = new List<List<int>>();
     public int mb_iCurDeck;
     public List<ServerChest> mb_vChests = new List<ServerChest>();
+    /// <summary>A test or robot account: the server runs its debug commands (DebugFeature).</summary>
+    public bool mb_bDebug;
 
     public ServerCard FindCard(int iType)
     {
@@ -74,8 +78,10 @@ public class ServerPlayer
 /// </summary>
 public class PlayerStore
 {
-    /// <summary>Card types a new player starts with (rows of CardType in data/GameLogicData.sql).</summary>
-    public static readonly int[] NEW_PLAYER_CARDS = { 101, 102, 103, 104, 105, 106, 107, 108 };
+    /// <summary>Card types a new player starts with, also its first deck (six cards, two slots free): the
+    /// client's tutorial battle (TrainingManager.mb_vTutorialCard) and the robot program (Robot.DefaultCard,
+    /// whose CARD_USE swaps fill the free slots and replace these) both take them as the first deck.</summary>
+    public static readonly int[] NEW_PLAYER_CARDS = { 102, 103, 104, 110, 112, 113 };
     public const int DECK_COUNT = 3;
     public const ulong NEW_PLAYER_GOLD = 1000;
     public const ulong NEW_PLAYER_DIAMOND = 100;
@@ -151,7 +157,7 @@ public class PlayerStore
     }
 
     /// <summary>
-    /// Gives a player DECK_COUNT decks, the missing ones made of its first eight cards.
+    /// Gives a player DECK_COUNT decks, the missing ones made of its first eight cards (a new player's six).
     /// </summary>
     public static void FillDecks(ServerPlayer vPlayer)
     {
@@ -223,6 +229,7 @@ public class PlayerStore
             case "honor": p.mb_iHonor = int.Parse(sValue); p.mb_iHighestHonor = Math.Max(p.mb_iHighestHonor, p.mb_iHonor); break;
             case "arena": p.mb_iArenaLevel = int.Parse(sValue); break;
             case "wins": p.mb_iWinCount = int.Parse(sValue); break;
+            case "debug": p.mb_bDebug = sValue == "1"; break;
             case "cards":
                 // type:level:fragments, ...
                 foreach (string sCard in _split(sValue, ','))

@@ -112,6 +112,17 @@ public class UpdateHttpServer
                     _respond(vStream, 200, "OK", Encoding.UTF8.GetBytes("OK"));
                     return;
                 }
+                Func<Dictionary<string, byte[]>, string> vPost;
+                if (sMethod == "POST" && mb_vHost.HttpPosts.TryGetValue(sPath, out vPost))
+                {
+                    string sType;
+                    vHeaders.TryGetValue("Content-Type", out sType);
+                    string sReply;
+                    lock (mb_vHost.Lock)
+                        sReply = vPost(ParseForm(sType, bBody));
+                    _respond(vStream, 200, "OK", Encoding.UTF8.GetBytes(sReply));
+                    return;
+                }
                 if ((sMethod == "GET" || sMethod == "HEAD") && sPath.StartsWith("/android/"))
                 {
                     byte[] bFile = _file(sPath);

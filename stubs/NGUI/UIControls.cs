@@ -276,7 +276,11 @@ public class UIInput : MonoBehaviour
 
     string mValue = "";
 
-    /// <summary>The text; null is kept as "".</summary>
+    /// <summary>The label that shows the text (GUIClanNotJoinedCreate reads the slogan from it): when unset,
+    /// the input's first child label.</summary>
+    public UILabel label;
+
+    /// <summary>The text; null is kept as "". The label shows it.</summary>
     public string value
     {
         get { return mValue; }
@@ -285,6 +289,8 @@ public class UIInput : MonoBehaviour
             string v = value ?? "";
             if (v == mValue) return;
             mValue = v;
+            if (label == null) label = GetComponentInChildren<UILabel>();
+            if (label != null) label.text = v;
             Run(onChange);
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's rendering, audio, animation, particle, physics and IMGUI types (UnityEngine),
-// not the engine: blank placeholders that keep what is set on them and draw nothing. AnimationCurve and Gradient
+// not the engine: blank placeholders that keep what is set on them and draw nothing (rays hit box colliders). AnimationCurve and Gradient
 // evaluate for real; Texture2D.EncodeToPNG writes a valid blank PNG.
 using System;
 using System.Collections;
@@ -362,7 +362,8 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
         public AnimationCullingType cullingType { get; set; }
         public bool animatePhysics { get; set; }
-        public AnimationState this[string name] { get { return State(name, false); } }
+        /// <summary>As Play: a clip name the missing art would hold is a blank clip's state.</summary>
+        public AnimationState this[string name] { get { return State(name, true); } }
         AnimationState State(string name, bool bCreate)
         {
             if (name == null) return null;
@@ -651,9 +652,42 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        /// <summary>World bounds: a box's centre and size through the transform's position and scale (rotation ignored); other shapes a point.</summary>
+        public Bounds bounds
+        {
+            get
+            {
+                BoxCollider vBox = this as BoxCollider;
+                if (vBox == null) return new Bounds(transform.position, Vector3.zero);
+                Vector3 s = Vector3.Scale(transform.lossyScale, vBox.size);
+                return new Bounds(transform.TransformPoint(vBox.center), new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+            }
+        }
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
+        /// <summary>Only box colliders are hit: the ray's entry into their world bounds within the distance.</summary>
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
+        {
+            hitInfo = new RaycastHit();
+            if (!(this is BoxCollider)) return false;
+            Bounds b = bounds;
+            float tNear = 0f, tFar = distance;
+            for (int i = 0; i < 3; i++)
+            {
+                float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
+                if (Math.Abs(d) < 1e-9f)
+                {
+                    if (o < lo || o > hi) return false;
+                    continue;
+                }
+                float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                tNear = Math.Max(tNear, t1);
+                tFar = Math.Min(tFar, t2);
+                if (tNear > tFar) return false;
+            }
+            hitInfo = new RaycastHit { point = ray.GetPoint(tNear), distance = tNear, normal = -ray.direction, collider = this };
+            return true;
+        }
     }
     public sealed class BoxCollider : Collider
     {
@@ -690,26 +724,42 @@ namespace UnityEngine
     }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-    /// <summary>Headless: no colliders are hit.</summary>
+    /// <summary>Headless: rays hit the enabled box colliders of active objects on the mask's layers (see Collider.Raycast).</summary>
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool Raycast(Ray ray) { return false; }
-        public static bool Raycast(Ray ray, float distance) { return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { hitInfo = new RaycastHit(); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return new RaycastHit[0]; }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return new RaycastHit[0]; }
+        public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
+        /// <summary>The nearest hit along the ray.</summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+        {
+            RaycastHit[] v = RaycastAll(ray, distance, layerMask);
+            hitInfo = new RaycastHit();
+            foreach (RaycastHit h in v) if (hitInfo.collider == null || h.distance < hitInfo.distance) hitInfo = h;
+            return hitInfo.collider != null;
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction)); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(new Ray(origin, direction), distance); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
+        public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
+        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
+        {
+            List<RaycastHit> v = new List<RaycastHit>();
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                RaycastHit h;
+                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out h, distance)) v.Add(h);
+            }
+            return v.ToArray();
+        }
         public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
     }

@@ -11,7 +11,8 @@ using Xunit;
 /// The least of the boot scene that ControlCenter.OnStart needs (gaps/data.md §4.6, §6), built as the
 /// host builds it: a run folder with GameLogicData.db3 made from data/GameLogicData.sql and SinLut.txt,
 /// the views of data/views, the pool lists of data/pools.txt, the scene objects the code finds by name,
-/// then ControlCenter activated so its Start runs OnStart. Built once per process.
+/// then ControlCenter activated so its Start runs OnStart. Built once per process: a test that builds it is an
+/// [OwnProcessFact], so that it starts from a clean game whatever ran before it.
 /// </summary>
 public static class BattleBoot
 {
@@ -33,7 +34,7 @@ public static class BattleBoot
                     }
                 }
             }
-            return "/work/main/data";
+            throw new DirectoryNotFoundException("data/GameLogicData.sql");
         }
     }
 
@@ -47,6 +48,7 @@ public static class BattleBoot
         string sData = DataDir;
         string sRun = Path.Combine(Path.GetTempPath(), "battle-run-" + System.Diagnostics.Process.GetCurrentProcess().Id);
         Directory.CreateDirectory(sRun);
+        AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { Directory.Delete(sRun, true); } catch (Exception) { } };
         Application.persistentDataPath = sRun;
         Application.streamingAssetsPath = sRun;
         File.Copy(Path.Combine(sData, "SinLut.txt"), Path.Combine(sRun, "SinLut.txt"), true);
@@ -82,7 +84,10 @@ public static class BattleBoot
         vControl.SetActive(false);
         Transform vRoot = vControl.transform;
         GameObject vCamera = Child(vRoot, "GameCamera");
+        vCamera.tag = "MainCamera";
         vCamera.AddComponent<Camera>();
+        // The battle level as the host loads it: the ground that taps hit and the tagged areas of the path graph.
+        PlayerLoop.LevelBuilder = Host.BootScene.BuildLevel;
         ShadingCamera vShadingCamera = vCamera.AddComponent<ShadingCamera>();
 
         ToolKitBasePrefabPoolManager vPoolManager = Child(vRoot, "ToolKitBasePrefabPoolManager").AddComponent<ToolKitBasePrefabPoolManager>();
@@ -238,8 +243,8 @@ public static class BattleBoot
     }
 
     /// <summary>
-    /// Plays the hand's card of that type at a world point the way a tap on the field does once the
-    /// ground is hit: GUIBattleBottom.ClickCard, then its preview (PreCard) and placing (ActionCard).
+    /// Plays the hand's card of that type at a world point by taps, as the host's `click` does: the card (select),
+    /// then the battlefield with the touch at the point's screen position (GUIBattleBottom.Press, TryActionCard).
     /// </summary>
     public static bool PlaceCard(int iCardType, Vector3 vPoint)
     {
@@ -248,13 +253,19 @@ public static class BattleBoot
         {
             if (vBottom.mb_vCardList[i].CardType == iCardType && vBottom.mb_vCardList[i].gameObject.activeSelf)
             {
-                vBottom.ClickCard(i);
-                typeof(GUIBattleBottom).GetMethod("PreCard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vBottom, new object[] { vPoint });
-                typeof(GUIBattleBottom).GetMethod("ActionCard", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vBottom, new object[] { vPoint });
+                vBottom.mb_vCardList[i].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                Input.mousePosition = Camera.main.WorldToScreenPoint(vPoint);
+                vBottom.transform.Find("Field").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 return true;
             }
         }
         return false;
+    }
+
+    /// <summary>True once the battle started by the last call runs and its hand is dealt (after the opening).</summary>
+    public static bool HandDealt()
+    {
+        return InBattle() && BattleManager.Instance.Frame >= 300 && GUIBattleManager.Instance.BattleBottom.mb_vCardList[0].CardType != 0;
     }
 
     /// <summary>HP of every tower (CharType 10001-10005) by side and type, in a fixed order.</summary>
@@ -280,23 +291,24 @@ public static class BattleBoot
 [Collection("GameRules")]
 public class BattleTests
 {
-    private const string PENDING = "skills reach their state but hit no target yet (SkillDamage/Bullet give no damage; see helper L's report)";
+    /// <summary>In front of the player's left princess tower (the game's arena: centre 7.05/9.45 m, blue below the river).</summary>
+    private static readonly Vector3 LEFT_LANE = new Vector3(4.2f, 0f, 6f);
 
-    [Fact(Skip = PENDING)]
+    [OwnProcessFact]
     public void TrainingBattle_PlacedCardSpawnsAUnitAndTheBattleEnds()
     {
         BattleBoot.Build();
         BattleBoot.NewPlayer(1000, 7);
         TrainingManager.Instance.StartTrainingFight();
         Assert.True(BattleBoot.RunUntil(BattleBoot.InBattle, 20f));
-        Assert.True(BattleBoot.RunUntil(() => NPCManager.Instance.FindByCharType(10003, 0) != null, 5f));
-        Assert.True(BattleBoot.PlaceCard(101, new Vector3(0f, 0f, -5f)));
+        Assert.True(BattleBoot.RunUntil(BattleBoot.HandDealt, 10f));
+        Assert.True(BattleBoot.PlaceCard(101, LEFT_LANE));
         Assert.True(BattleBoot.RunUntil(() => NPCManager.Instance.FindByCharType(101, 0) != null, 5f));
         Assert.True(BattleBoot.RunUntil(() => BattleManager.Instance.Stage == BattleManager.BattleStageType.BST_END, 300f));
         Assert.True(GUIBattleManager.Instance.BattleResult.gameObject.activeInHierarchy);
     }
 
-    [Fact(Skip = PENDING)]
+    [OwnProcessFact]
     public void SameSeedAndActions_GiveTheSameTowers()
     {
         BattleBoot.Build();
@@ -309,11 +321,14 @@ public class BattleTests
             Assert.True(BattleBoot.RunUntil(BattleBoot.InBattle, 20f));
             // The training opponent picks points with a time-seeded LocalRandom: keep it out.
             TrainingManager.Instance.PauseGenerate(true);
-            BattleBoot.RunUntil(() => BattleManager.Instance.Frame >= 100, 10f);
-            BattleBoot.PlaceCard(101, new Vector3(-5.5f, 0f, 3f));
+            Assert.True(BattleBoot.RunUntil(BattleBoot.HandDealt, 10f));
+            BattleBoot.RunUntil(() => BattleManager.Instance.Frame >= 400, 10f);
+            Assert.True(BattleBoot.PlaceCard(101, LEFT_LANE));
             BattleBoot.RunUntil(() => BattleManager.Instance.Frame >= 3000, 120f);
             vRuns[iRun] = BattleBoot.TowerState() + " " + BattleManager.Instance.MineCrown + ":" + BattleManager.Instance.EnemyCrown;
         }
         Assert.Equal(vRuns[0], vRuns[1]);
+        // The placed swordsman reached the enemy's left princess tower (red's right as red sees it) and hit it.
+        Assert.DoesNotContain("1:10005=1400", vRuns[0]);
     }
 }

@@ -57,6 +57,7 @@ public static class HostRun
         {
             if (s.StartsWith("UPDATE_URL=")) vLines.Add("UPDATE_URL=127.0.0.1:" + iHttpPort);
             else if (s.StartsWith("AUTH_PORT=")) vLines.Add("AUTH_PORT=" + iAuthPort);
+            else if (s.StartsWith("IND_PAY_SERVER=")) vLines.Add("IND_PAY_SERVER=127.0.0.1:" + iHttpPort);
             else if (s.StartsWith("EXCEPTION_REPORT=")) vLines.Add("EXCEPTION_REPORT=");
             else vLines.Add(s);
         }
@@ -76,7 +77,7 @@ public static class HostRun
         return vHost;
     }
 
-    /// <summary>Runs Host.exe with the given stdin lines; returns stdout + stderr.</summary>
+    /// <summary>Runs Host.exe with the given stdin lines (after a first wait for the first screen); returns stdout + stderr.</summary>
     public static string RunHost(string sRoot, string sArgs, string sStdin, int iTimeoutMs)
     {
         string sExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe");
@@ -92,7 +93,9 @@ public static class HostRun
             p.ErrorDataReceived += (o, e) => { if (e.Data != null) lock (vOut) vOut.AppendLine(e.Data); };
             p.BeginOutputReadLine();
             p.BeginErrorReadLine();
-            p.StandardInput.Write(sStdin);
+            // The first screen shows a few frames after the start, and stdin is read from the start: taps wait
+            // for 15 frames (0.5 s of game time at the host's fixed 30 frames a second) as a player would.
+            p.StandardInput.Write("wait 0.5\n" + sStdin);
             p.StandardInput.Close();
             if (!p.WaitForExit(iTimeoutMs)) { p.Kill(); lock (vOut) vOut.AppendLine("[test] host killed after timeout"); }
             p.WaitForExit();
