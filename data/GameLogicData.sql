@@ -106,6 +106,7 @@ INSERT INTO "TranslationList" VALUES (93, '箭塔', 'Arrow Tower', '箭塔', 'Ar
 INSERT INTO "TranslationList" VALUES (94, '守护己方半场的箭塔。', 'A tower that guards your side.', '守护己方半场的箭塔。', 'A tower that guards your side.');
 INSERT INTO "TranslationList" VALUES (95, '投石车', 'Catapult', '投石车', 'Catapult');
 INSERT INTO "TranslationList" VALUES (96, '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.', '远程攻击建筑的器械。', 'A siege engine that hits buildings from afar.');
+INSERT INTO "TranslationList" VALUES (97, '打得好！', 'Well played!', '打得好！', 'Well played!');
 INSERT INTO "TranslationList" VALUES (11001, '已签到', 'Signed in', '已签到', 'Signed in');
 INSERT INTO "TranslationList" VALUES (11002, '签到', 'Sign in', '签到', 'Sign in');
 INSERT INTO "TranslationList" VALUES (11003, '第{*}天', 'Day {*}', '第{*}天', 'Day {*}');
@@ -419,6 +420,8 @@ INSERT INTO "TrainingList" VALUES (16, '新兵训练六', 1, 0, 5, '101|102|103|
 INSERT INTO "TrainingList" VALUES (17, '新兵训练七', 1, 0, 6, '101|102|103|104|105|106|107|108', '1|1|1|1|1|1|1|1', 1, 1);
 
 CREATE TABLE "TalkList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "FaceResName" TEXT NOT NULL, "Word" TEXT NOT NULL, "AudioResName" TEXT NOT NULL);  -- ConfigTalkList: 5 cols
+INSERT INTO "TalkList" VALUES (1, 0, 'face_smile', '', 'chat_smile');
+INSERT INTO "TalkList" VALUES (2, 1, '', '打得好！', 'chat_word');
 
 CREATE TABLE "TaskList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "TaskType" INTEGER NOT NULL, "SubTaskType" INTEGER NOT NULL, "TaskDescript" TEXT NOT NULL, "TaskIcon" TEXT NOT NULL, "TaskStartCondition" TEXT NOT NULL, "TaskFinishCondition" TEXT NOT NULL /*"x y z" ints*/, "ConditionCount" INTEGER NOT NULL, "Reward" TEXT NOT NULL /*"x y z" ints*/);  -- ConfigTaskList: 10 cols
 INSERT INTO "TaskList" VALUES (1101, 'Win 3 battles', 1, 1, 'Win 3 battles in the arena', 'UI_任务_胜利', '', '1 0 0', 3, '2 1 200');

@@ -15,30 +15,8 @@ namespace MiscUtil.IO
 
         public EndianBinaryReader(EndianBitConverter vConverter, Stream vStream)
         {
-            if (vConverter == null)
-            {
-                throw new ArgumentNullException("vConverter");
-            }
-            if (vStream == null)
-            {
-                throw new ArgumentNullException("vStream");
-            }
-            if (!vStream.CanRead)
-            {
-                throw new ArgumentException("Stream isn't readable", "vStream");
-            }
             mb_vConverter = vConverter;
             mb_vStream = vStream;
-        }
-
-        public EndianBitConverter BitConverter
-        {
-            get { return mb_vConverter; }
-        }
-
-        public Stream BaseStream
-        {
-            get { return mb_vStream; }
         }
 
         public byte ReadByte()

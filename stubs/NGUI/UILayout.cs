@@ -225,14 +225,20 @@ public class UIGrid : UIWidgetContainer
     /// <summary>The children the grid lays out, in layout order.</summary>
     public List<Transform> GetChildList()
     {
+        return ChildList(transform, hideInactive, (int)sorting);
+    }
+
+    /// <summary>The children of t (the active ones if hideInactive) in the order a Sorting value of either
+    /// container gives (both list None, Alphabetic, Horizontal, Vertical, Custom).</summary>
+    internal static List<Transform> ChildList(Transform t, bool hideInactive, int iSorting)
+    {
         List<Transform> vList = new List<Transform>();
-        Transform t = transform;
         for (int i = 0; i < t.childCount; i++)
         {
             Transform child = t.GetChild(i);
             if (!hideInactive || child.gameObject.activeSelf) vList.Add(child);
         }
-        switch (sorting)
+        switch ((Sorting)iSorting)
         {
             case Sorting.Alphabetic:
                 vList = vList.OrderBy(c => c.name, System.StringComparer.Ordinal).ToList();
@@ -342,17 +348,7 @@ public class UITable : UIWidgetContainer
     /// <summary>The children the table lays out, in layout order.</summary>
     public List<Transform> GetChildList()
     {
-        List<Transform> vList = new List<Transform>();
-        Transform t = transform;
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform child = t.GetChild(i);
-            if (!hideInactive || child.gameObject.activeSelf) vList.Add(child);
-        }
-        if (sorting == Sorting.Alphabetic) vList = vList.OrderBy(c => c.name, System.StringComparer.Ordinal).ToList();
-        else if (sorting == Sorting.Horizontal) vList = vList.OrderBy(c => c.localPosition.x).ToList();
-        else if (sorting == Sorting.Vertical) vList = vList.OrderByDescending(c => c.localPosition.y).ToList();
-        return vList;
+        return UIGrid.ChildList(transform, hideInactive, (int)sorting);
     }
 
     /// <summary>Places the children now.</summary>

@@ -325,6 +325,16 @@ namespace UnityEngine
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
         public bool legacy { get; set; } = true;
+        readonly List<AnimationEvent> m_vEvents = new List<AnimationEvent>();
+        public AnimationEvent[] events { get { return m_vEvents.ToArray(); } set { m_vEvents.Clear(); if (value != null) m_vEvents.AddRange(value); } }
+        public void AddEvent(AnimationEvent evt) { m_vEvents.Add(evt); }
+    }
+
+    /// <summary>A clip's event: at its time the playing Animation sends functionName to its GameObject.</summary>
+    public sealed class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
     }
 
     public class TrackedReference
@@ -351,12 +361,16 @@ namespace UnityEngine
         public AnimationBlendMode blendMode { get; set; }
     }
 
-    /// <summary>Legacy Animation: keeps its clips and which one plays; clips "finish" after their length in game time.</summary>
+    /// <summary>Legacy Animation: keeps its clips and which one plays; clips "finish" after their length in game time,
+    /// and the playing clip's events are sent as its time passes them (Tick, once a frame).</summary>
     public sealed class Animation : Behaviour, IEnumerable
     {
+        static readonly List<Animation> s_vPlaying = new List<Animation>();
         readonly Dictionary<string, AnimationState> m_vStates = new Dictionary<string, AnimationState>();
         string m_sPlaying;
         float m_fStarted;
+        float m_fSent;
+        /// <summary>The default clip; it is one of the clips under its name, as in a prefab.</summary>
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
@@ -370,7 +384,7 @@ namespace UnityEngine
             AnimationState s;
             if (!m_vStates.TryGetValue(name, out s) && bCreate)
             {
-                s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                s = new AnimationState { name = name, clip = clip != null && clip.name == name ? clip : new AnimationClip { name = name } };
                 m_vStates[name] = s;
             }
             return s;
@@ -382,8 +396,25 @@ namespace UnityEngine
         {
             AnimationState s = State(animation, true);
             s.enabled = true; s.time = 0f; s.weight = 1f;
-            m_sPlaying = animation; m_fStarted = Time.time;
+            m_sPlaying = animation; m_fStarted = Time.time; m_fSent = -1f;
+            if (!s_vPlaying.Contains(this)) s_vPlaying.Add(this);
             return true;
+        }
+
+        /// <summary>Sends the events of each playing clip whose time has come since the last frame; a clip that is
+        /// done, stopped or on an inactive object leaves the list.</summary>
+        internal static void Tick()
+        {
+            foreach (Animation a in s_vPlaying.ToArray())
+            {
+                AnimationState s = a.m_sPlaying != null && !a.m_bDestroyed && a.isActiveAndEnabled ? a.State(a.m_sPlaying, false) : null;
+                if (s == null || !s.enabled) { s_vPlaying.Remove(a); continue; }
+                float fTime = Math.Min((Time.time - a.m_fStarted) * Math.Abs(s.speed == 0f ? 1f : s.speed), s.length);
+                foreach (AnimationEvent e in s.clip.events)
+                    if (e.time > a.m_fSent && e.time <= fTime) a.gameObject.SendMessage(e.functionName, SendMessageOptions.DontRequireReceiver);
+                a.m_fSent = fTime;
+                if (fTime >= s.length) s_vPlaying.Remove(a);
+            }
         }
         public bool Play(PlayMode mode) { return Play(); }
         public void CrossFade(string animation) { Play(animation); }

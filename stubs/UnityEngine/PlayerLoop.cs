@@ -1,6 +1,6 @@
 // Stand-in for the Unity player's frame loop (no such public class in Unity): the host program calls
 // PlayerLoop.RunFrame() once per frame. It advances Time, runs FixedUpdate at fixedDeltaTime steps, pending Start,
-// Update, coroutines, LateUpdate, OnGUI, end-of-frame coroutines, delayed destroys and level loads. Messages
+// Update, coroutines, animation events, LateUpdate, OnGUI, end-of-frame coroutines, delayed destroys and level loads. Messages
 // (Awake, OnEnable, Start, Update, ...) are found by name via reflection, private or public, as Unity does.
 using System;
 using System.Collections;
@@ -65,6 +65,7 @@ namespace UnityEngine
                 RunPendingStarts();
                 foreach (MonoBehaviour b in s_vBehaviours.ToArray()) if (IsLive(b) && b.m_bStarted) CallMessage(b, "Update", null);
                 RunCoroutines(false);
+                Animation.Tick();
                 RunPendingStarts();
                 foreach (MonoBehaviour b in s_vBehaviours.ToArray()) if (IsLive(b) && b.m_bStarted) CallMessage(b, "LateUpdate", null);
                 foreach (MonoBehaviour b in s_vBehaviours.ToArray()) if (IsLive(b) && b.m_bStarted) CallMessage(b, "OnGUI", null);

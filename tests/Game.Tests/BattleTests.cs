@@ -237,6 +237,38 @@ public static class BattleBoot
         return vDone();
     }
 
+    /// <summary>Runs frames a few milliseconds of real time apart, so that replies over the network come in, until the
+    /// condition holds or the wall-clock time runs out.</summary>
+    public static bool RunReal(Func<bool> vDone, double dSeconds)
+    {
+        System.Diagnostics.Stopwatch vClock = System.Diagnostics.Stopwatch.StartNew();
+        while (vClock.Elapsed.TotalSeconds < dSeconds)
+        {
+            if (vDone())
+                return true;
+            PlayerLoop.RunFrame();
+            System.Threading.Thread.Sleep(5);
+        }
+        return vDone();
+    }
+
+    /// <summary>Logs a listed player in through the game's own auth and game sessions, as the login screen does;
+    /// returns once the game server has taken them and the sync is in.</summary>
+    public static void LogIn(GameServerHost vServer, string sUser, string sPassword, uint uiUID)
+    {
+        NetworkManager.Instance.ExitGame();
+        GUILoginManager.Instance.Login.mb_bIsDefaultPassword = false;
+        ToolKitNWAuthServerSession vAuth = NetworkManager.Instance.mb_vAuthServerSession;
+        vAuth.mb_vAuthServerIP = "127.0.0.1";
+        vAuth.mb_iAuthServerPort = vServer.mb_vPorts.mb_iAuth;
+        vAuth.mb_vUserName = sUser;
+        vAuth.mb_vUserPassword = sPassword;
+        vAuth.SetSendMessageType(AuthMessageType.MSG_C2A_GETUID);
+        vAuth.ConnectToServer();
+        Assert.True(RunReal(() => NetworkManager.Instance.mb_vGameServerSession.mb_uiUserID == uiUID, 15), "game log in");
+        RunReal(() => false, 2);
+    }
+
     public static bool InBattle()
     {
         return ControlCenter.Instance.mb_vGameStateController.mb_eCurrentStateType == GameControllerHelper.GAME_STATE_BATTLE_UINT_TYPEID;

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 // The host runs are real-time child processes: run the test classes one after another so their timing holds.
@@ -117,5 +118,25 @@ public static class HostRun
         {
             try { Directory.Delete(sRoot, true); } catch (Exception) { }
         }
+    }
+
+    /// <summary>Runs one host per script at the same time, each in a world of its own; returns their outputs.</summary>
+    public static string[] RunAll(GameServerHost vServer, int iTimeoutMs, params string[] vScripts)
+    {
+        Task<string>[] vRuns = new Task<string>[vScripts.Length];
+        for (int i = 0; i < vScripts.Length; i++)
+        {
+            string sScript = vScripts[i];
+            vRuns[i] = Task.Run(() =>
+            {
+                string sRoot = MakeWorld(vServer.mb_vPorts.mb_iHttp, vServer.mb_vPorts.mb_iAuth);
+                try { return RunHost(sRoot, "--from ControlCenter --fresh", sScript + "quit\n", iTimeoutMs); }
+                finally { try { Directory.Delete(sRoot, true); } catch (Exception) { } }
+            });
+        }
+        string[] vOut = new string[vRuns.Length];
+        for (int i = 0; i < vRuns.Length; i++)
+            vOut[i] = vRuns[i].Result;
+        return vOut;
     }
 }

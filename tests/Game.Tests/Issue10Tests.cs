@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
-using System.Threading.Tasks;
 using Protocol;
 using Xunit;
 
@@ -24,26 +22,6 @@ public class Issue10Tests : IDisposable
 
     private ClanFeature Clans { get { return mb_vHost.Feature<ClanFeature>(); } }
 
-    /// <summary>Runs one host per script at the same time, each in a world of its own; returns their outputs.</summary>
-    private string[] _run(int iTimeoutMs, params string[] vScripts)
-    {
-        Task<string>[] vRuns = new Task<string>[vScripts.Length];
-        for (int i = 0; i < vScripts.Length; i++)
-        {
-            string sScript = vScripts[i];
-            vRuns[i] = Task.Run(() =>
-            {
-                string sRoot = HostRun.MakeWorld(mb_vHost.mb_vPorts.mb_iHttp, mb_vHost.mb_vPorts.mb_iAuth);
-                try { return HostRun.RunHost(sRoot, "--from ControlCenter --fresh", sScript + "quit\n", iTimeoutMs); }
-                finally { try { Directory.Delete(sRoot, true); } catch (Exception) { } }
-            });
-        }
-        string[] vOut = new string[vRuns.Length];
-        for (int i = 0; i < vRuns.Length; i++)
-            vOut[i] = vRuns[i].Result;
-        return vOut;
-    }
-
     /// <summary>
     /// J20–J22: the chief creates a clan (gold spent), a second player finds it in the list, opens it and joins,
     /// both chat and see both lines, the second asks for a card and the chief donates it: the chief loses the
@@ -52,7 +30,7 @@ public class Issue10Tests : IDisposable
     [Fact]
     public void TwoPlayersCreateJoinChatAndDonate()
     {
-        string[] v = _run(180000, string.Format(LOGIN, "clanchief", "clanchief1") +
+        string[] v = HostRun.RunAll(mb_vHost, 180000, string.Format(LOGIN, "clanchief", "clanchief1") +
             "click tabCreate\nwait 1\ntype create/nameInput Garuda\nclick create/btnCreate\nwait 30\n" +
             "click chat/btnChat\ntype chat/input Welcome Sekar\nwait 2\nclick btnDonate\nwait 4\nshow\n",
             "wait 14\n" + string.Format(LOGIN, "clanmate", "clanmate1") +
@@ -91,7 +69,7 @@ public class Issue10Tests : IDisposable
     [Fact]
     public void ChiefChangesSettingsAndSeesProfile()
     {
-        string sOut = _run(120000, string.Format(LOGIN, "clanchief", "clanchief1") +
+        string sOut = HostRun.RunAll(mb_vHost, 120000, string.Format(LOGIN, "clanchief", "clanchief1") +
             "click tabCreate\nwait 1\ntype create/nameInput Rajawali\ntype create/descInput Fly high together\nclick create/btnCreate\nwait 3\n" +
             "click chat/top/btnInfo\nwait 1\nclick btnSetting\nwait 1\nclick typeRight\nclick honorRight\nclick btnSave\nwait 2\nshow\n" +
             "click btnClose\nclick btnShop/collider\nwait 1\nclick btnBattle/collider\nwait 1\nclick btnProfile\nwait 2\nshow\n")[0];
@@ -116,7 +94,7 @@ public class Issue10Tests : IDisposable
     [Fact]
     public void ChiefPromotesDemotesAndKicksFromTheProfile()
     {
-        string[] v = _run(150000, string.Format(LOGIN, "clanchief", "clanchief1") +
+        string[] v = HostRun.RunAll(mb_vHost, 150000, string.Format(LOGIN, "clanchief", "clanchief1") +
             "click tabCreate\nwait 1\ntype create/nameInput Garuda\nclick create/btnCreate\nwait 22\n" +
             "click chat/top/btnInfo\nwait 1\nclick member1\nwait 2\nshow\nclick btnPromote\nwait 2\nclick member1\nwait 2\nshow\n" +
             "click btnDemote\nwait 2\nclick member1\nwait 2\nclick btnKick\nwait 3\nshow\n",
@@ -174,7 +152,7 @@ public class Issue10Tests : IDisposable
             }
         }) { IsBackground = true };
         vEnder.Start();
-        string[] v = _run(240000, string.Format(LOGIN, "clanchief", "clanchief1") +
+        string[] v = HostRun.RunAll(mb_vHost, 240000, string.Format(LOGIN, "clanchief", "clanchief1") +
             "click tabCreate\nwait 1\ntype create/nameInput Garuda\nclick create/btnCreate\nwait 24\n" +
             "click chat/btnFriendly\nwait 1\ntype input Come fight\nclick GUIClanFriendlyBattleDialog|/btnBattle\nwait 25\nshow\nwait 60\nshow\n" +
             "click GUIClanScrollingFBRecord|/btnInfo\nwait 3\nshow\nclick GUIClanFBResult|/btnClose\nclick GUIClanScrollingFBRecord|/btnWatch\nwait 8\nshow\n",
@@ -217,7 +195,7 @@ public class Issue10Tests : IDisposable
     [Fact]
     public void Refusals()
     {
-        string[] v = _run(150000, string.Format(LOGIN, "clanchief", "clanchief1") +
+        string[] v = HostRun.RunAll(mb_vHost, 150000, string.Format(LOGIN, "clanchief", "clanchief1") +
             "click tabCreate\nwait 1\ntype create/nameInput Garuda\nclick create/btnCreate\nwait 12\n" +
             "click chat/top/btnInfo\nwait 1\nclick btnSetting\nwait 1\nclick typeRight\nclick typeRight\nclick btnSave\nwait 2\nshow\nwait 14\n",
             "wait 6\n" + string.Format(LOGIN, "clanrival", "clanrival1") +

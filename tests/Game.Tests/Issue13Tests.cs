@@ -57,20 +57,6 @@ public class Issue13Tests : IDisposable
         return vAuth;
     }
 
-    /// <summary>Runs frames, a few milliseconds of real time apart so that replies over the network come in, until the condition holds.</summary>
-    private static bool RunUntilReal(Func<bool> vDone, float fSeconds)
-    {
-        System.Diagnostics.Stopwatch vClock = System.Diagnostics.Stopwatch.StartNew();
-        while (vClock.Elapsed.TotalSeconds < fSeconds)
-        {
-            if (vDone())
-                return true;
-            PlayerLoop.RunFrame();
-            System.Threading.Thread.Sleep(10);
-        }
-        return vDone();
-    }
-
     private static string DialogText()
     {
         GUIDialog vDialog = GUICommonManager.Instance.Dialog;
@@ -84,7 +70,7 @@ public class Issue13Tests : IDisposable
         QuickRegisterFeature vFeature = mb_vHost.Feature<QuickRegisterFeature>();
         Auth(AuthMessageType.MSG_C2A_QUICKREGISTER);
         ServerPlayer vGuest = null;
-        Assert.True(RunUntilReal(() => { lock (mb_vHost.Lock) return (vGuest = vFeature.FindGuest(SystemInfo.deviceUniqueIdentifier)) != null; }, 10f));
+        Assert.True(BattleBoot.RunReal(() => { lock (mb_vHost.Lock) return (vGuest = vFeature.FindGuest(SystemInfo.deviceUniqueIdentifier)) != null; }, 10f));
         Assert.StartsWith(QuickRegisterFeature.GUEST_PREFIX, vGuest.mb_sUserName);
         Assert.Equal((int)GameControllerHelper.PlayerState.PS_NEW, vGuest.mb_iPlayerState);
 
@@ -99,7 +85,7 @@ public class Issue13Tests : IDisposable
         vAuth.mb_vServerInfo.Port = (uint)mb_vHost.mb_vPorts.mb_iGame;
         Auth(AuthMessageType.MSG_C2A_BINDACCOUNT);
         // The reply's session key logs the same player in at the game server.
-        Assert.True(RunUntilReal(() => NetworkManager.Instance.mb_vGameServerSession.mb_uiUserID == vGuest.mb_uiUID, 10f));
+        Assert.True(BattleBoot.RunReal(() => NetworkManager.Instance.mb_vGameServerSession.mb_uiUserID == vGuest.mb_uiUID, 10f));
         lock (mb_vHost.Lock)
         {
             Assert.Same(vGuest, mb_vHost.Players.FindByName("bound13"));
@@ -118,12 +104,12 @@ public class Issue13Tests : IDisposable
         NetworkManager.Instance.mb_vAuthServerSession.mb_vUserName = "taken13";
         NetworkManager.Instance.mb_vAuthServerSession.mb_vUserPassword = "secret13";
         Auth(AuthMessageType.MSG_C2A_BINDACCOUNT);
-        Assert.True(RunUntilReal(() => DialogText() == "用户不是游客，不能绑定！", 10f));
+        Assert.True(BattleBoot.RunReal(() => DialogText() == "用户不是游客，不能绑定！", 10f));
         GUICommonManager.Instance.Dialog.Hide();
 
         UserInfo.Instance.Password = MD5Algorithm.Encrypt("not-the-password");
         Auth(AuthMessageType.MSG_C2A_BINDACCOUNT);
-        Assert.True(RunUntilReal(() => DialogText() == "用户密码错误，请重新输入！", 10f));
+        Assert.True(BattleBoot.RunReal(() => DialogText() == "用户密码错误，请重新输入！", 10f));
         GUICommonManager.Instance.Dialog.Hide();
         lock (mb_vHost.Lock)
         {
@@ -166,7 +152,7 @@ public class Issue13Tests : IDisposable
         {
             vListener.Stop();
             NetworkStream vStream = vServer.GetStream();
-            Assert.True(RunUntilReal(() => vGame.mb_bConnected && vServer.Available >= 4, 5f));
+            Assert.True(BattleBoot.RunReal(() => vGame.mb_bConnected && vServer.Available >= 4, 5f));
             Read(vStream, 4);
 
             int iAsked = GooglePlayStore.PayRequests.Count;
@@ -174,14 +160,14 @@ public class Issue13Tests : IDisposable
             Assert.Equal(iAsked + 1, GooglePlayStore.PayRequests.Count);
             Assert.Contains("\"orderId\":\"order-13\"", GooglePlayStore.PayRequests[iAsked]);
             Assert.Contains("\"userId\":\"10013\"", GooglePlayStore.PayRequests[iAsked]);
-            Assert.True(RunUntilReal(() => DialogText() == LangLocalize.Get("充值失败，提示:") + GooglePlayStore.UNPAID_INFO, 5f));
+            Assert.True(BattleBoot.RunReal(() => DialogText() == LangLocalize.Get("充值失败，提示:") + GooglePlayStore.UNPAID_INFO, 5f));
             GUICommonManager.Instance.Dialog.Hide();
             vServer.Client.Poll(100000, SelectMode.SelectRead);
             Assert.Equal(0, vServer.Available);
 
             GooglePlayStore.SetPaid("token-13", "signature-13");
             Assert.True(vBridge.PaySDK(new MSG_S2C_PreRecharge_PB { ProductId = vProduct.mb_vProductID, CPOrderID = "order-13b", Amount = vProduct.mb_vBuyPrice, TransactionID = 2 }));
-            Assert.True(RunUntilReal(() => vServer.Available > 0, 5f));
+            Assert.True(BattleBoot.RunReal(() => vServer.Available > 0, 5f));
             EndianBinaryReader vReader = new EndianBinaryReader(EndianBitConverter.Big, new MemoryStream(Read(vStream, 12)));
             CS_MG_HEAD vHead = new CS_MG_HEAD();
             vHead.CSDecode(vReader);

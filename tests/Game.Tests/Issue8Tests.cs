@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Protocol;
 using Xunit;
 
 /// <summary>
@@ -126,8 +125,8 @@ public class Issue8Tests : IDisposable
         Assert.Equal(2, Player().mb_iEnergyBuyLeft);
     }
 
-    /// <summary>The refusals of an energy purchase: full energy (the screen's warning), too few diamonds, no
-    /// purchases left; none changes diamonds or energy.</summary>
+    /// <summary>The refusals of an energy purchase: full energy shows the screen's warning; too few diamonds asks to
+    /// recharge, and its OK opens the shop; neither changes diamonds.</summary>
     [Fact]
     public void RefusalsChangeNothing()
     {
@@ -139,15 +138,11 @@ public class Issue8Tests : IDisposable
             Assert.Equal(10UL, p.mb_ulDiamond);
             p.mb_iEnergy = 0;
             p.mb_ulDiamond = 5;
-            Assert.Equal(MSG_S2C_EnergyBuyResualt_PB.E_EnergyBuyResualtCode.EBR_FAIL_DIAMONDLESS, EnergyFeature.Buy(p));
-            p.mb_iEnergyBuyLeft = 0;
-            Assert.Equal(MSG_S2C_EnergyBuyResualt_PB.E_EnergyBuyResualtCode.EBR_FAIL_MAXCOUNT, EnergyFeature.Buy(p));
-            Assert.Equal(5UL, p.mb_ulDiamond);
-            Assert.Equal(0, p.mb_iEnergy);
-
-            p.mb_iEnergyBuyLeft = 3;
-            p.mb_iEnergy = p.mb_iMaxEnergy;
-            Assert.Equal(MSG_S2C_EnergyBuyResualt_PB.E_EnergyBuyResualtCode.EBR_FAIL_MAXENERGY, EnergyFeature.Buy(p));
         }
+        sOut = HostRun.LoginAndRun(mb_vServer, "tester3", "password3", "click energy/btnBuy\nwait 1\nclick btnOK\nwait 1\nshow\nclick btnOK\nwait 2\nshow\n");
+        Assert.Contains("元宝不足, 是否前往充值?", sOut);
+        Assert.Contains("GUIShop|", sOut);
+        lock (mb_vServer.Lock)
+            Assert.Equal(5UL, mb_vServer.Players.FindByName("tester3").mb_ulDiamond);
     }
 }

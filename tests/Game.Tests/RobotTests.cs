@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Protocol;
 using UnityEngine;
 using Xunit;
 
@@ -140,19 +139,6 @@ public class DebugToolTests
         }
     }
 
-    private static bool RunUntilReal(Func<bool> vDone, double dSeconds)
-    {
-        System.Diagnostics.Stopwatch vClock = System.Diagnostics.Stopwatch.StartNew();
-        while (vClock.Elapsed.TotalSeconds < dSeconds)
-        {
-            if (vDone())
-                return true;
-            PlayerLoop.RunFrame();
-            System.Threading.Thread.Sleep(10);
-        }
-        return vDone();
-    }
-
     private static bool s_bDevice;
 
     private static void Submit(GUIDebugLine vLine, string sCommand)
@@ -178,17 +164,7 @@ public class DebugToolTests
         ServerPlayer p = vServer.Players.FindByName("tester1");
         try
         {
-            NetworkManager.Instance.ExitGame();
-            GUILoginManager.Instance.Login.mb_bIsDefaultPassword = false;
-            ToolKitNWAuthServerSession vAuth = NetworkManager.Instance.mb_vAuthServerSession;
-            vAuth.mb_vAuthServerIP = "127.0.0.1";
-            vAuth.mb_iAuthServerPort = vServer.mb_vPorts.mb_iAuth;
-            vAuth.mb_vUserName = "tester1";
-            vAuth.mb_vUserPassword = "password1";
-            vAuth.SetSendMessageType(AuthMessageType.MSG_C2A_GETUID);
-            vAuth.ConnectToServer();
-            Assert.True(RunUntilReal(() => NetworkManager.Instance.mb_vGameServerSession.mb_uiUserID == p.mb_uiUID, 15), "game log in");
-            RunUntilReal(() => false, 2);
+            BattleBoot.LogIn(vServer, "tester1", "password1", p.mb_uiUID);
 
             GUIMainCityManager.Instance.RegisterGUIDebug();
             GUIDebugLine vLine = GUIMainCityManager.Instance.DebugLine;
@@ -207,16 +183,16 @@ public class DebugToolTests
             Submit(vLine, "showfight");
 
             Submit(vLine, "addcash 1 500");
-            Assert.True(RunUntilReal(() => { lock (vServer.Lock) return p.mb_ulGold == ulGold + 500; }, 10), "addcash");
+            Assert.True(BattleBoot.RunReal(() => { lock (vServer.Lock) return p.mb_ulGold == ulGold + 500; }, 10), "addcash");
 
             Submit(vLine, "senior");
-            Assert.True(RunUntilReal(() => { lock (vServer.Lock) return p.mb_ulDiamond == ulDiamond + 1000000 && p.FindCard(102).mb_iFragment == iFragment + 1000; }, 10), "senior");
+            Assert.True(BattleBoot.RunReal(() => { lock (vServer.Lock) return p.mb_ulDiamond == ulDiamond + 1000000 && p.FindCard(102).mb_iFragment == iFragment + 1000; }, 10), "senior");
             lock (vServer.Lock)
                 Assert.Equal(ulGold + 500 + 1000000, p.mb_ulGold);
 
             Submit(vLine, "quit");
             Assert.Null(ControlCenter.Instance.mb_vPlayer);
-            Assert.True(RunUntilReal(() => { lock (vServer.Lock) return vServer.Sessions(ServerSessionKind.Game).Count == 0; }, 10), "game session closed");
+            Assert.True(BattleBoot.RunReal(() => { lock (vServer.Lock) return vServer.Sessions(ServerSessionKind.Game).Count == 0; }, 10), "game session closed");
         }
         finally
         {
