@@ -13,9 +13,6 @@ public static class AssetPushes
     public const int CREATE_CLAN_COST = 1000;
     /// <summary>Seconds for one energy point to come back.</summary>
     public const int ENERGY_SECONDS = 600;
-    /// <summary>Purchases a daily shop card allows.</summary>
-    public const int SHOP_CARD_COUNT = 10;
-    public const int SHOP_CARDS = 3;
 
     /// <summary>MSG_S2C_PLAYER_PROPERTY: level, exp, name, creation time.</summary>
     public static void PlayerProperty(ServerSession s, ServerPlayer p)
@@ -118,37 +115,5 @@ public static class AssetPushes
         MSG_S2C_BuyAssetInfo_PB m = new MSG_S2C_BuyAssetInfo_PB();
         m.EnergyRemainBuyCount = p.mb_iEnergyBuyLeft;
         s.SendGame(GameServerMessageType.MSG_S2C_BUY_ASSET_INFO, m);
-    }
-
-    /// <summary>
-    /// MSG_S2C_SHOP_ASSET_INFO: today's cards for sale, taken from the player's own cards
-    /// (the day picks which), priced in gold by level, until the next UTC midnight.
-    /// </summary>
-    public static void Shop(ServerSession s, ServerPlayer p)
-    {
-        MSG_S2C_ShopAsset_PB m = new MSG_S2C_ShopAsset_PB();
-        ST_CardSell_PB vSell = new ST_CardSell_PB();
-        DateTime vNow = DateTime.UtcNow;
-        vSell.LeftTime = (int)(vNow.Date.AddDays(1) - vNow).TotalSeconds;
-        int iDay = (int)(vNow - new DateTime(1970, 1, 1)).TotalDays;
-        for (int i = 0; i < SHOP_CARDS && i < p.mb_vCards.Count; ++i)
-        {
-            ServerCard c = p.mb_vCards[(iDay + i) % p.mb_vCards.Count];
-            vSell.List.Add(new ST_CardSellEntry_PB
-            {
-                CardID = c.mb_iType,
-                Price = new ST_Vector3Int_PB { X = (int)AssetHelper.CurrencyEnum.MONEY, Y = 0, Z = 20 * c.mb_iLevel },
-                LeftCount = SHOP_CARD_COUNT,
-            });
-        }
-        m.CardList = vSell;
-        s.SendGame(GameServerMessageType.MSG_S2C_SHOP_ASSET_INFO, m);
-    }
-
-    /// <summary>MSG_S2C_TASK_ASSET_INFO: no tasks yet (the quests issue fills it).</summary>
-    public static void Tasks(ServerSession s, ServerPlayer p)
-    {
-        MSG_S2C_TaskAssetInfo_PB m = new MSG_S2C_TaskAssetInfo_PB();
-        s.SendGame(GameServerMessageType.MSG_S2C_TASK_ASSET_INFO, m);
     }
 }

@@ -54,9 +54,7 @@ public class AuthFeature : IServerFeature
     private void _getUID(ServerSession vSession, byte[] bBody)
     {
         MSG_C2A_Login_PB vRequest = vSession.Read<MSG_C2A_Login_PB>(bBody);
-        MSG_A2C_Login_PB vReply = new MSG_A2C_Login_PB();
-        vReply.SessionKey = new byte[0];
-        vReply.GameServerIP = "";
+        MSG_A2C_Login_PB vReply = EmptyLogin();
         ServerPlayer vPlayer = mb_vHost.Players.FindByName(vRequest.UserName);
         if (vPlayer == null)
         {
@@ -69,13 +67,28 @@ public class AuthFeature : IServerFeature
         else
         {
             vReply.ResultCode = LOGIN_SUCCESS;
-            vReply.SessionKey = mb_vHost.NewSessionKey(vPlayer);
-            vReply.GameServerIP = "127.0.0.1";
-            vReply.GameServerPort = mb_vHost.mb_vPorts.mb_iGame;
-            vReply.GameServerID = GAME_SERVER_ID;
+            Admit(vReply, vPlayer);
         }
         mb_vHost.Log(vSession + ": log in " + vRequest.UserName + " -> " + vReply.ResultCode);
         vSession.SendAuth(AuthMessageType.MSG_A2C_GETUID, vReply);
+    }
+
+    /// <summary>A login reply that lets no one in yet.</summary>
+    public static MSG_A2C_Login_PB EmptyLogin()
+    {
+        MSG_A2C_Login_PB vReply = new MSG_A2C_Login_PB();
+        vReply.SessionKey = new byte[0];
+        vReply.GameServerIP = "";
+        return vReply;
+    }
+
+    /// <summary>Lets the player in: a new session key and the game server's address.</summary>
+    public void Admit(MSG_A2C_Login_PB vReply, ServerPlayer vPlayer)
+    {
+        vReply.SessionKey = mb_vHost.NewSessionKey(vPlayer);
+        vReply.GameServerIP = "127.0.0.1";
+        vReply.GameServerPort = mb_vHost.mb_vPorts.mb_iGame;
+        vReply.GameServerID = GAME_SERVER_ID;
     }
 
     private void _register(ServerSession vSession, byte[] bBody)

@@ -200,12 +200,6 @@ public class ClanFeature : IServerFeature
         return vBest;
     }
 
-    private static int _rarity(int iCardType)
-    {
-        object[] r = ConfigRows.Instance.Rows("CardType").Find(v => ConfigRows.Int(v[0]) == iCardType);
-        return r == null ? 0 : ConfigRows.Int(r[12]);
-    }
-
     private void _tip(ServerSession s, string sText)
     {
         mb_vHost.Log(s + ": refused: " + sText);
@@ -674,7 +668,7 @@ public class ClanFeature : IServerFeature
         ServerClanLog l = Log(p);
         if (l.mb_lCardRequestTime != 0 && Now() - l.mb_lCardRequestTime < CARD_REQUEST_SECONDS) { _tip(s, "wait before the next request"); return; }
         if (p.FindCard(r.CardTypeID) == null) { _tip(s, "you do not own this card"); return; }
-        int iRarity = _rarity(r.CardTypeID);
+        int iRarity = CardsFeature.Rarity(r.CardTypeID);
         object[] vRow = _contributeRow(p.mb_iArenaLevel);
         if (vRow == null || (iRarity != RARITY_NORMAL && iRarity != RARITY_RARE)) { _tip(s, "this card cannot be requested"); return; }
         int iMax = ConfigRows.Int(iRarity == RARITY_NORMAL ? vRow[3] : vRow[4]);
@@ -713,7 +707,7 @@ public class ClanFeature : IServerFeature
         ServerPlayer vTo = mb_vHost.Players.FindByUID((uint)e.SourceUID);
         ServerClanMember vToMember = vTo != null ? c.Find(vTo.mb_uiUID) : null;
         if (vToMember == null) { _tip(s, "the requester left the clan"); return; }
-        int iRarity = _rarity(iType);
+        int iRarity = CardsFeature.Rarity(iType);
         object[] vRow = _contributeRow(p.mb_iArenaLevel);
         bool bRare = iRarity == RARITY_RARE;
         int iPerRequest = ConfigRows.Int(bRare ? vRow[2] : vRow[1]);
@@ -910,11 +904,6 @@ public class ClanFeature : IServerFeature
         ServerBattleRecord vRecord = _friendlyRecord(p, r.RecordID);
         if (vRecord == null) { _tip(s, "no such friendly battle"); return; }
         ++vRecord.mb_iWatchCount;
-        MSG_S2C_PlayRecord_PB m = new MSG_S2C_PlayRecord_PB();
-        m.RecordID = vRecord.mb_iRecordID;
-        m.RandomSeed = vRecord.mb_iSeed;
-        m.KeyFrameStep = BattleFeature.KEY_FRAME_STEP;
-        m.EventList.AddRange(vRecord.mb_vEvents);
-        s.SendGame(GameServerMessageType.MSG_S2C_BATTLE_REPLAY, m);
+        s.SendGame(GameServerMessageType.MSG_S2C_BATTLE_REPLAY, vRecord.ToPlayRecord());
     }
 }

@@ -79,6 +79,12 @@ public class ConfigRows
         return mb_vTables.TryGetValue(sTable, out vRows) ? vRows : new List<object[]>();
     }
 
+    /// <summary>The row of a table whose first column (its ID) is iID, or null.</summary>
+    public object[] Row(string sTable, int iID)
+    {
+        return Rows(sTable).Find(vRow => Int(vRow[0]) == iID);
+    }
+
     public static int Int(object o) { return o == null ? 0 : Convert.ToInt32(o); }
     public static string Text(object o) { return o == null ? "" : Convert.ToString(o, System.Globalization.CultureInfo.InvariantCulture); }
 

@@ -36,8 +36,8 @@ public class ProgressionFeature : IServerFeature
         int iOld = p.mb_iLevel;
         while (true)
         {
-            object[] vRow = _row("PlayerLevelUp", p.mb_iLevel);
-            object[] vNext = _row("PlayerLevelUp", p.mb_iLevel + 1);
+            object[] vRow = ConfigRows.Instance.Row("PlayerLevelUp", p.mb_iLevel);
+            object[] vNext = ConfigRows.Instance.Row("PlayerLevelUp", p.mb_iLevel + 1);
             if (vRow == null || vNext == null || ConfigRows.Int(vRow[2]) == 0 || p.mb_iExp < ConfigRows.Int(vRow[3]))
                 break;
             ++p.mb_iLevel;
@@ -91,15 +91,5 @@ public class ProgressionFeature : IServerFeature
                 iArena = ConfigRows.Int(vRow[0]);
         }
         return iArena;
-    }
-
-    private static object[] _row(string sTable, int iID)
-    {
-        foreach (object[] vRow in ConfigRows.Instance.Rows(sTable))
-        {
-            if (ConfigRows.Int(vRow[0]) == iID)
-                return vRow;
-        }
-        return null;
     }
 }

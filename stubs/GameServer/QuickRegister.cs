@@ -109,7 +109,7 @@ public class QuickRegisterFeature : IServerFeature
     private void _thirdPartyLogin(ServerSession vSession, byte[] bBody)
     {
         MSG_C2A_ThirdPartyLogin_PB vRequest = vSession.Read<MSG_C2A_ThirdPartyLogin_PB>(bBody);
-        MSG_A2C_Login_PB vReply = _emptyLogin();
+        MSG_A2C_Login_PB vReply = AuthFeature.EmptyLogin();
         vReply.ResultCode = vRequest == null || string.IsNullOrEmpty(vRequest.Parameter) ? CODE_THIRD_PART_VARIFY_FAILED : CODE_UNKNOWN_THIRD_CHANNEL;
         mb_vHost.Log(vSession + ": third-party login TPID " + (vRequest != null ? vRequest.TPID : 0) + " -> " + vReply.ResultCode);
         vSession.SendAuth(AuthMessageType.MSG_A2C_THIRDPARTYLOGIN, vReply);
@@ -121,7 +121,7 @@ public class QuickRegisterFeature : IServerFeature
     private void _thirdPartyQuickLogin(ServerSession vSession, byte[] bBody)
     {
         MSG_C2A_ThirdPartyLogin_PB vRequest = vSession.Read<MSG_C2A_ThirdPartyLogin_PB>(bBody);
-        MSG_A2C_Login_PB vReply = _emptyLogin();
+        MSG_A2C_Login_PB vReply = AuthFeature.EmptyLogin();
         ServerPlayer vPlayer = vRequest != null && vRequest.DeviceInfo != null ? FindGuest(vRequest.DeviceInfo.udid) : null;
         if (vPlayer == null)
         {
@@ -130,10 +130,7 @@ public class QuickRegisterFeature : IServerFeature
         else
         {
             vReply.ResultCode = CODE_SUCCESS;
-            vReply.SessionKey = mb_vHost.NewSessionKey(vPlayer);
-            vReply.GameServerIP = "127.0.0.1";
-            vReply.GameServerPort = mb_vHost.mb_vPorts.mb_iGame;
-            vReply.GameServerID = AuthFeature.GAME_SERVER_ID;
+            mb_vHost.Feature<AuthFeature>().Admit(vReply, vPlayer);
         }
         mb_vHost.Log(vSession + ": third-party quick login -> " + vReply.ResultCode + (vPlayer != null ? " " + vPlayer.mb_sUserName : ""));
         vSession.SendAuth(AuthMessageType.MSG_A2C_THIRDPARTYQUICKLOGIN, vReply);
@@ -196,13 +193,5 @@ public class QuickRegisterFeature : IServerFeature
         byte[] bBytes = new byte[6];
         mb_vRandom.NextBytes(bBytes);
         return BitConverter.ToString(bBytes).Replace("-", "").ToLowerInvariant();
-    }
-
-    private static MSG_A2C_Login_PB _emptyLogin()
-    {
-        MSG_A2C_Login_PB vReply = new MSG_A2C_Login_PB();
-        vReply.SessionKey = new byte[0];
-        vReply.GameServerIP = "";
-        return vReply;
     }
 }

@@ -31,6 +31,17 @@ public class ServerBattleRecord
         return -1;
     }
 
+    /// <summary>The replay message: the seed, the key-frame step and the log for the client to run again.</summary>
+    public MSG_S2C_PlayRecord_PB ToPlayRecord()
+    {
+        MSG_S2C_PlayRecord_PB m = new MSG_S2C_PlayRecord_PB();
+        m.RecordID = mb_iRecordID;
+        m.RandomSeed = mb_iSeed;
+        m.KeyFrameStep = BattleFeature.KEY_FRAME_STEP;
+        m.EventList.AddRange(mb_vEvents);
+        return m;
+    }
+
     /// <summary>The record as seat iSeat sees it (MyInfo its own entry).</summary>
     public ST_Record_PB ToPB(int iSeat)
     {
@@ -133,11 +144,6 @@ public class ReplayFeature : IServerFeature
         }
         if (bTV)
             ++r.mb_iWatchCount;
-        MSG_S2C_PlayRecord_PB m = new MSG_S2C_PlayRecord_PB();
-        m.RecordID = r.mb_iRecordID;
-        m.RandomSeed = r.mb_iSeed;
-        m.KeyFrameStep = BattleFeature.KEY_FRAME_STEP;
-        m.EventList.AddRange(r.mb_vEvents);
-        vSession.SendGame(GameServerMessageType.MSG_S2C_BATTLE_REPLAY, m);
+        vSession.SendGame(GameServerMessageType.MSG_S2C_BATTLE_REPLAY, r.ToPlayRecord());
     }
 }

@@ -19,6 +19,9 @@ public class ShopFeature : IServerFeature
         public Dictionary<int, int> mb_vCount = new Dictionary<int, int>();
     }
 
+    /// <summary>Cards on sale a day.</summary>
+    public const int SHOP_CARDS = 3;
+
     private static readonly ConditionalWeakTable<ServerPlayer, Bought> mb_vBought = new ConditionalWeakTable<ServerPlayer, Bought>();
     private GameServerHost mb_vHost;
 
@@ -42,6 +45,16 @@ public class ShopFeature : IServerFeature
         return b;
     }
 
+    /// <summary>Today's cards on sale: SHOP_CARDS of the player's own cards, the day picks which.</summary>
+    private static List<int> _todaysCards(ServerPlayer p)
+    {
+        int iDay = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays;
+        List<int> vCards = new List<int>();
+        for (int i = 0; i < SHOP_CARDS && i < p.mb_vCards.Count; ++i)
+            vCards.Add(p.mb_vCards[(iDay + i) % p.mb_vCards.Count].mb_iType);
+        return vCards;
+    }
+
     /// <summary>The ShopCard row of a rarity, or null.</summary>
     private static object[] _shopCardRow(int iRarity)
     {
@@ -53,27 +66,13 @@ public class ShopFeature : IServerFeature
         return null;
     }
 
-    private static object[] _row(string sTable, int iID)
-    {
-        foreach (object[] vRow in ConfigRows.Instance.Rows(sTable))
-        {
-            if (ConfigRows.Int(vRow[0]) == iID)
-                return vRow;
-        }
-        return null;
-    }
-
     /// <summary>
     /// Today's offer for one card: gold price and purchases left, or null when the card is not on
     /// sale today or its rarity has no ShopCard row.
     /// </summary>
     public static ST_CardSellEntry_PB Offer(ServerPlayer p, int iCardType)
     {
-        int iDay = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays;
-        bool bToday = false;
-        for (int i = 0; i < AssetPushes.SHOP_CARDS && i < p.mb_vCards.Count; ++i)
-            bToday |= p.mb_vCards[(iDay + i) % p.mb_vCards.Count].mb_iType == iCardType;
-        object[] vRow = bToday ? _shopCardRow(CardsFeature.Rarity(iCardType)) : null;
+        object[] vRow = _todaysCards(p).Contains(iCardType) ? _shopCardRow(CardsFeature.Rarity(iCardType)) : null;
         if (vRow == null)
             return null;
         int iBought;
@@ -86,7 +85,7 @@ public class ShopFeature : IServerFeature
         };
     }
 
-    /// <summary>MSG_S2C_SHOP_ASSET_INFO: today's cards (AssetPushes' pick of the player's own cards)
+    /// <summary>MSG_S2C_SHOP_ASSET_INFO: today's cards (a pick of the player's own cards)
     /// with their ShopCard prices and counts left, until the next UTC midnight.</summary>
     public static void Push(ServerSession s, ServerPlayer p)
     {
@@ -94,10 +93,9 @@ public class ShopFeature : IServerFeature
         ST_CardSell_PB vSell = new ST_CardSell_PB();
         DateTime vNow = DateTime.UtcNow;
         vSell.LeftTime = (int)(vNow.Date.AddDays(1) - vNow).TotalSeconds;
-        int iDay = (int)(vNow - new DateTime(1970, 1, 1)).TotalDays;
-        for (int i = 0; i < AssetPushes.SHOP_CARDS && i < p.mb_vCards.Count; ++i)
+        foreach (int iCardType in _todaysCards(p))
         {
-            ST_CardSellEntry_PB e = Offer(p, p.mb_vCards[(iDay + i) % p.mb_vCards.Count].mb_iType);
+            ST_CardSellEntry_PB e = Offer(p, iCardType);
             if (e != null)
                 vSell.List.Add(e);
         }
@@ -149,7 +147,7 @@ public class ShopFeature : IServerFeature
                 }
             case GameControllerHelper.ShopType.ST_GOLD:
                 {
-                    object[] vRow = _row("ShopGold", vRequest.ShopItem);
+                    object[] vRow = ConfigRows.Instance.Row("ShopGold", vRequest.ShopItem);
                     if (vRow == null)
                     {
                         _refuse(s, vRequest, "no such gold pack");

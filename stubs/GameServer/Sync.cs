@@ -19,7 +19,6 @@ public class SyncFeature : IServerFeature
         (s, p) => { AssetPushes.PlayerProperty(s, p); AssetPushes.Cash(s, p); AssetPushes.SystemConfig(s); },
         (s, p) => { AssetPushes.Cards(s, p); AssetPushes.Battle(s, p); AssetPushes.Training(s, p); },
         (s, p) => { AssetPushes.Chests(s, p); AssetPushes.Energy(s, p); AssetPushes.BuyAsset(s, p); },
-        (s, p) => { AssetPushes.Shop(s, p); AssetPushes.Tasks(s, p); },
     };
 
     public void Register(GameServerHost vHost)

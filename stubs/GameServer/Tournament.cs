@@ -444,7 +444,7 @@ public class TournamentFeature : IServerFeature
                 vSide.mb_vEntry.PlayerName = b.mb_sName;
             foreach (ST_CardAssetEntry_PB c in vSide.mb_vEntry.CardList)
             {
-                int iRarity = _rarity(c.CardType);
+                int iRarity = CardsFeature.Rarity(c.CardType);
                 if (iRarity >= 1 && iRarity <= vLimits.Length && vLimits[iRarity - 1] > 0)
                     c.CardLevel = Math.Min(c.CardLevel, vLimits[iRarity - 1]);
             }
@@ -467,16 +467,6 @@ public class TournamentFeature : IServerFeature
             t.Recovery = false;
             s.SendGame(GameServerMessageType.MSG_S2C_TRANSFER2BATTLESERVER, t);
         }
-    }
-
-    private static int _rarity(int iCardType)
-    {
-        foreach (object[] vRow in ConfigRows.Instance.Rows("CardType"))
-        {
-            if (ConfigRows.Int(vRow[0]) == iCardType)
-                return ConfigRows.Int(vRow[12]);
-        }
-        return 0;
     }
 
     /// <summary>A tournament battle ended: its winner goes on (a draw against a stand-in goes to the player,
