@@ -8,7 +8,8 @@ using Protocol;
 
 /// <summary>
 /// MSG_S2C_MAIL_ASSET_INFO lists the player's mails; MSG_C2S_RECV_MAIL_CONTENT {MailID} gives
-/// that mail's attachment once (the mail stays, without its attachment).
+/// that mail's attachment once (the mail stays, without its attachment), and deletes a mail that
+/// has none.
 /// </summary>
 public class MailFeature : IServerFeature
 {
@@ -80,9 +81,16 @@ public class MailFeature : IServerFeature
         int iID = s.Read<MSG_C2S_MailEntryInfo_PB>(bBody).MailID;
         ST_MailAssetEntry_PB vMail = Box(p).Find(e => e.MailID == iID);
         ProgressStore.Progress g = ProgressStore.Of(p);
-        if (vMail == null || vMail.Accessory.Count == 0 || g.mb_vClaimedMails.Contains(iID))
+        if (vMail == null)
         {
             StuffGiver.SendRefusal(s, GameServerMessageType.MSG_C2S_RECV_MAIL_CONTENT, 1, "领取失败");
+            Push(s, p);
+            return;
+        }
+        if (vMail.Accessory.Count == 0 || g.mb_vClaimedMails.Contains(iID))
+        {
+            // the mail's button then reads Delete (GUIActivityMailItem) and sends the same request
+            Box(p).Remove(vMail);
             Push(s, p);
             return;
         }

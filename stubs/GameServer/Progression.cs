@@ -1,7 +1,8 @@
 // Stand-in for the game's game server (the player's progression rules), not the server itself:
 // exp from card level-ups raises the player's level by the PlayerLevelUp rows, honor moves the
 // arena by the ArenaList rows, and gold handed out flies in; each change is pushed as the client's
-// feedback messages (PLAYER_LEVELUP, ADD_EXP/ADD_GOLD_ANIMATION, ARENA_CHANGE) before the assets.
+// feedback messages (PLAYER_LEVELUP, ADD_EXP/ADD_GOLD_ANIMATION, ARENA_CHANGE) before the assets
+// (exp after the PLAYER_PROPERTY push that the top bar's count-up starts from).
 using System;
 using System.Collections.Generic;
 using Protocol;
@@ -23,14 +24,16 @@ public class ProgressionFeature : IServerFeature
     }
 
     /// <summary>
-    /// Adds exp: ADD_EXP_ANIMATION, then a level-up for each PlayerLevelUp row whose exp is
-    /// reached (exp counts in total, as the client's ConfigHelper reads it), PLAYER_LEVELUP with the
-    /// old and new level, and the PLAYER_PROPERTY push.
+    /// Adds exp: the PLAYER_PROPERTY push of the exp and level before the gain, ADD_EXP_ANIMATION
+    /// (the client's top bar counts the gain up from there and keeps the result), then a level-up
+    /// for each PlayerLevelUp row whose exp is reached (exp counts in total, as the client's
+    /// ConfigHelper reads it) and PLAYER_LEVELUP with the old and new level.
     /// </summary>
     public static void AddExp(ServerSession s, ServerPlayer p, int iExp)
     {
         if (iExp <= 0)
             return;
+        AssetPushes.PlayerProperty(s, p);
         s.SendGame(GameServerMessageType.MSG_S2C_ADD_EXP_ANIMATION, new MSG_S2C_AddExpAnimation_PB { AddCount = iExp });
         p.mb_iExp += iExp;
         int iOld = p.mb_iLevel;
@@ -50,7 +53,6 @@ public class ProgressionFeature : IServerFeature
             m.LevelUpTime = (ulong)StuffGiver.Now();
             s.SendGame(GameServerMessageType.MSG_S2C_PLAYER_LEVELUP, m);
         }
-        AssetPushes.PlayerProperty(s, p);
     }
 
     /// <summary>

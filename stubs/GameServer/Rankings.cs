@@ -38,11 +38,14 @@ public class RankingsFeature : IServerFeature
                 v.Add(p);
         }
         v.Sort((a, b) => a.mb_iHonor != b.mb_iHonor ? b.mb_iHonor.CompareTo(a.mb_iHonor) : a.mb_iLevel != b.mb_iLevel ? b.mb_iLevel.CompareTo(a.mb_iLevel) : a.mb_uiUID.CompareTo(b.mb_uiUID));
+        ClanFeature vClans = mb_vHost.Feature<ClanFeature>();
         List<ST_HonorRankEntry_PB> r = new List<ST_HonorRankEntry_PB>();
         for (int i = 0; i < v.Count && i < MAX_RANKS; ++i)
         {
             ServerPlayer p = v[i];
-            r.Add(new ST_HonorRankEntry_PB { UID = (int)p.mb_uiUID, Name = p.mb_sCharName ?? "", Honor = p.mb_iHonor, Level = p.mb_iLevel, Rank = i + 1, DiffRank = 0, AllianceName = "", Exp = p.mb_iExp });
+            ServerClan c = vClans.ClanOf(p);
+            r.Add(new ST_HonorRankEntry_PB { UID = (int)p.mb_uiUID, Name = p.mb_sCharName ?? "", Honor = p.mb_iHonor, Level = p.mb_iLevel, Rank = i + 1, DiffRank = 0,
+                AllianceName = c != null ? c.mb_sName : "", AllianceIcon = c != null ? c.mb_iFlag : 0, Exp = p.mb_iExp });
         }
         return r;
     }

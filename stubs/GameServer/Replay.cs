@@ -14,6 +14,7 @@ public class ServerBattleRecord
     public int mb_iSeed;
     public int mb_iArenaLevel;
     public int mb_iFightTime;
+    public int mb_iResultMode;
     public int mb_iWinner;
     public int mb_iWatchCount;
     public ST_BattelePlayerEntry_PB[] mb_vEntries = new ST_BattelePlayerEntry_PB[2];
@@ -54,8 +55,9 @@ public class ServerBattleRecord
         r.MyCrown = mb_vCrowns[iSeat];
         r.OppCrown = mb_vCrowns[iOpp];
         r.HonorChange = mb_vHonorChange[iSeat];
-        // Sent as the battle's age in seconds: the log's session handler turns it into a time and
-        // its item back into an age; Battle TV's item shows it as is.
+        // Sent as the battle's age in seconds: the log's and the friendly record's session handlers
+        // turn it into a time, and their items and the friendly result back into an age; Battle TV's
+        // item shows it as is (so a friendly result must not find its record there).
         r.FightTime = Math.Max(0, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - mb_iFightTime);
         r.ArenaLevel = mb_iArenaLevel;
         return r;
@@ -64,7 +66,7 @@ public class ServerBattleRecord
 
 /// <summary>
 /// MSG_S2C_BATTLERECORD_ASSET_INFO (the player's own battles) and MSG_S2C_BATTLE_TV_RECORD (the
-/// latest battles of anyone) in the sync; MSG_C2S_BATTLE_REPLAY / MSG_C2S_BATTLE_TV_REPLAY
+/// latest battles of anyone but clan friendly ones) in the sync; MSG_C2S_BATTLE_REPLAY / MSG_C2S_BATTLE_TV_REPLAY
 /// {RecordID} → MSG_S2C_BATTLE_REPLAY {RecordID, RandomSeed, KeyFrameStep, EventList}.
 /// </summary>
 public class ReplayFeature : IServerFeature
@@ -90,6 +92,7 @@ public class ReplayFeature : IServerFeature
         r.mb_iSeed = vBattle.mb_iSeed;
         r.mb_iArenaLevel = vBattle.mb_iArenaLevel;
         r.mb_iFightTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        r.mb_iResultMode = vBattle.mb_iResultMode;
         r.mb_iWinner = vBattle.mb_iWinner;
         for (int i = 0; i < 2; ++i)
         {
@@ -118,7 +121,8 @@ public class ReplayFeature : IServerFeature
             int iSeat = r.Seat(vPlayer.mb_uiUID);
             if (iSeat >= 0 && vMine.List.Count < LIST_SIZE)
                 vMine.List.Add(r.ToPB(iSeat));
-            if (vTV.List.Count < LIST_SIZE)
+            // Battle TV shows the ladder's battles, not a clan's friendly ones.
+            if (vTV.List.Count < LIST_SIZE && r.mb_iResultMode != (int)BattleManager.BattleResultMode.BRM_CLANFRIENDLY)
             {
                 ST_Record_PB t = r.ToPB(0);
                 // Battle TV's items show the watch count in this field.

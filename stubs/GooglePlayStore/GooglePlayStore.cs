@@ -9,13 +9,13 @@ using UnityEngine;
 
 /// <summary>
 /// Installed on AndroidJavaObject.CallHandler (asking any handler installed before it first). The
-/// answer is queued and sent on the next frame to the object named ReceiverName, as the phone's
-/// UnitySendMessage does.
+/// answer is queued and sent on the next frame to the object that holds the game's bridge component
+/// (RECEIVER_COMPONENT), as the phone's UnitySendMessage does.
 /// </summary>
 public class GooglePlayStore : MonoBehaviour
 {
-    /// <summary>The object AndrGooglePlay sits on: GUIShopManager adds it to the shop screen, GUIShop.</summary>
-    public static string ReceiverName = "GUIShop";
+    /// <summary>The bridge the answer goes to: GUIShopManager adds it to the pooled shop screen.</summary>
+    public const string RECEIVER_COMPONENT = "AndrGooglePlay";
     public const string RECEIVER_METHOD = "OnRecvAndrCall";
     /// <summary>retInfo of the unpaid answer; the game shows it after its "recharge failed" line.</summary>
     public const string UNPAID_INFO = "payment not made";
@@ -87,10 +87,15 @@ public class GooglePlayStore : MonoBehaviour
         while (s_vAnswers.Count > 0)
         {
             string sAnswer = s_vAnswers.Dequeue();
-            GameObject vReceiver = GameObject.Find(ReceiverName);
+            GameObject vReceiver = null;
+            foreach (MonoBehaviour vBehaviour in FindObjectsOfType<MonoBehaviour>())
+            {
+                if (vBehaviour.GetType().Name == RECEIVER_COMPONENT)
+                    vReceiver = vBehaviour.gameObject;
+            }
             if (vReceiver == null)
             {
-                Debug.Log("GooglePlayStore: no object " + ReceiverName + " for " + RECEIVER_METHOD);
+                Debug.Log("GooglePlayStore: no object with " + RECEIVER_COMPONENT + " for " + RECEIVER_METHOD);
                 continue;
             }
             vReceiver.SendMessage(RECEIVER_METHOD, sAnswer);

@@ -125,7 +125,7 @@ public class Issue10Tests : IDisposable
     /// <summary>
     /// J23: the chief posts a challenge, the member takes it, both are sent to the battle server in a friendly
     /// battle (ResultMode BRM_CLANFRIENDLY); once it has begun the test ends it at the server, both come back to
-    /// the clan, the feed lists the record, its result opens and it replays. No honor, gold or chest changes hands.
+    /// the clan, the feed lists the record, its result opens (the battle minutes old) and it replays. No honor, gold or chest changes hands.
     /// </summary>
     [Fact]
     public void FriendlyBattleIsFoughtListedAndWatched()
@@ -176,6 +176,7 @@ public class Issue10Tests : IDisposable
         Assert.Contains(c.mb_vEvents, e => e.Type == ClanFeature.EVENT_BATTLE && e.Para == vBattle.mb_iID.ToString() && e.TargetUIDList.Contains((int)vRival.mb_uiUID));
         // The result and the replay.
         Assert.Contains("GUIClanFBResult|", sA);
+        Assert.Matches("GUIClanFBResult\\|\n(  .*\n)*?  time  label \"(刚刚|\\d+分钟前)\"", sA.Replace("\r", ""));
         Assert.Equal(1, mb_vHost.Feature<ReplayFeature>().Find(vBattle.mb_iID).mb_iWatchCount);
         Assert.Contains("GUIBattleReplayLeft|", sA.Substring(sA.LastIndexOf("> show", StringComparison.Ordinal)));
         // A friendly battle gives nothing.

@@ -77,19 +77,21 @@ public class Issue11Tests : IDisposable
         }
     }
 
-    /// <summary>J25, J29 and J30 in one run: the world honor ranks (a row opens that player's profile) and the clan
+    /// <summary>J25, J29 and J30 in one run: the world honor ranks (a row names the player's clan and opens that player's profile) and the clan
     /// ranks on request; the events screen's tabs and steps, a finished step claimed (the marquee tells of it) and its
     /// button then reads Claimed; the mail tab's list and an attachment claimed (the server's tip shows); a second tap
-    /// on either claim gives nothing more.</summary>
+    /// on either claim gives nothing more, and on the mail it deletes it.</summary>
     [Fact]
     public void J25_J29_J30_RankingsEventsAndMail()
     {
         ClanFeature vClans = mb_vServer.Feature<ClanFeature>();
         lock (mb_vServer.Lock)
         {
-            // a clan to rank (made as the clan screens would: its chief is tester1)
+            // a clan to rank (made as the clan screens would: its chief is clanchief, the top of the honor ranks)
             ServerClan c = new ServerClan { mb_iID = 1001, mb_sName = "Garuda", mb_iFlag = 1, mb_iLocation = 1 };
-            c.mb_vMembers.Add(new ServerClanMember { mb_vPlayer = mb_vServer.Players.FindByName("tester1"), mb_iTitle = ClanFeature.TITLE_CHIEF });
+            ServerPlayer vChief = mb_vServer.Players.FindByName("clanchief");
+            c.mb_vMembers.Add(new ServerClanMember { mb_vPlayer = vChief, mb_iTitle = ClanFeature.TITLE_CHIEF });
+            vClans.Log(vChief).mb_iClanID = c.mb_iID;
             ((System.Collections.Generic.Dictionary<int, ServerClan>)typeof(ClanFeature).GetField("mb_vClans", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(vClans))[c.mb_iID] = c;
         }
         ulong ulGold = Player.mb_ulGold, ulDiamond = Player.mb_ulDiamond;
@@ -97,7 +99,7 @@ public class Issue11Tests : IDisposable
             "click GUISignIn|/btnClose\nclick btnRanking\nwait 1\nshow\nclick players/wrap/row0\nwait 2\nshow\nclick GUIProfile|/btnClose\n" +
             "click tabClans\nwait 2\nshow\nclick GUIRanking|/btnClose\n" +
             "click btnActivity\nwait 1\nclick GUIActivityPageItem|/btnGet/bg#1\nwait 1\nshow\nclick GUIGetReward|/btnOK\nclick GUIActivityPageItem|/btnGet/bg#1\nwait 2\nclick panel/btn_close\n" +
-            "click btnReport\nwait 1\nclick tabMail\nwait 1\nshow\nclick mail/scroll/wrap/mail1/btnGet\nwait 2\nshow\nclick mail/scroll/wrap/mail1/btnGet\nwait 2\n");
+            "click btnReport\nwait 1\nclick tabMail\nwait 1\nshow\nclick mail/scroll/wrap/mail1/btnGet\nwait 2\nshow\nclick mail/scroll/wrap/mail1/btnGet\nwait 2\nshow\n");
         int iRanking = sOut.IndexOf("GUIRanking|", StringComparison.Ordinal);
         int iProfile = sOut.IndexOf("GUIProfile|", StringComparison.Ordinal);
         Assert.True(iRanking >= 0 && iProfile > iRanking, sOut);
@@ -105,6 +107,8 @@ public class Issue11Tests : IDisposable
         string sTop = _between(sOut.Substring(iRanking), "row0", "row1");
         string sName = _between(sTop, "name  label \"", "\"");
         Assert.Contains("name  label \"" + sName + "\"", _between(sOut.Substring(iProfile), "player", "history"));
+        // the top row names its player's clan
+        Assert.Contains("clanName  label \"Garuda\"", sTop);
         Assert.Contains("clanName  label \"Garuda\"", sOut);
         // events: the first level step claimed once, the marquee tells of it
         Assert.Contains("txt_title  label \"Reach level 2\"", sOut);
@@ -115,6 +119,10 @@ public class Issue11Tests : IDisposable
         // mail: the notice and the welcome mail; its attachment claimed once, the server's tip shown
         Assert.Contains("title  label \"Server notice\"", sOut);
         Assert.Contains("Attachment received: 300 gold, 10 diamonds", sOut);
+        // the claimed mail's button reads Delete, and a tap on it removes the mail
+        int iDelete = sOut.LastIndexOf("> click mail/scroll/wrap/mail1/btnGet", StringComparison.Ordinal);
+        Assert.Contains("label  label \"Delete\"", sOut.Substring(0, iDelete));
+        Assert.DoesNotContain("title  label \"Welcome\"", sOut.Substring(iDelete));
         Assert.Equal(ulGold + 100 + 300, Player.mb_ulGold);
         Assert.Equal(ulDiamond + 10, Player.mb_ulDiamond);
     }

@@ -136,11 +136,13 @@ public class Issue13Tests : IDisposable
     [OwnProcessFact]
     public void GooglePlayPayIsAnsweredUnpaid()
     {
-        BattleBoot.NewPlayer(10013, 7);
+        // In arena 1, as the sync leaves a player, so the shop's chest rows have their prices.
+        BattleBoot.NewPlayer(10013, 7).mb_vBattleAsset.mb_iArenaLevel = 1;
         ConfigShopDiamond.DataEntry vProduct = GoogleProduct();
         GUIShopManager.Instance.vCurPayChannelID = GameControllerHelper.RechargeChannelID.RCID_GOOGLE;
-        GameObject vShop = GameObject.Find(GooglePlayStore.ReceiverName) ?? new GameObject(GooglePlayStore.ReceiverName);
-        AndrGooglePlay vBridge = vShop.GetComponent<AndrGooglePlay>() ?? vShop.AddComponent<AndrGooglePlay>();
+        // The bridge sits on the pooled shop screen, open as the diamond pack is bought.
+        GUIShopManager.Instance.Show();
+        AndrGooglePlay vBridge = GUIShopManager.Instance.AndrGooglePlay;
 
         // A listener stands for the game server: the session is connected and has its user id.
         TcpListener vListener = new TcpListener(IPAddress.Loopback, 0);

@@ -25,12 +25,14 @@ public class Issue8Tests : IDisposable
     }
 
     /// <summary>J8 and J33: card 101's level-up costs its CardLevelUp row's 2 fragments and 20 gold, shows
-    /// GUICardUpgrade, and the row's 10 exp lifts the player from level 2 to 3 (GUIPlayerUpgrade).</summary>
+    /// GUICardUpgrade, and the row's 10 exp lifts the player from level 2 to 3 (GUIPlayerUpgrade); once the
+    /// top bar has counted the exp up it reads level 3's 0/100, as the server has it.</summary>
     [Fact]
     public void CardLevelUpSpendsGoldAndFragmentsAndRaisesThePlayer()
     {
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD,
-            "click btnCard/collider\nwait 1\nclick deck/GUICardItem|/card#1\nwait 1\nclick btnUpgrade\nwait 1\nclick levelUp/btnUpgrade\nwait 2\nshow\n");
+            "click btnCard/collider\nwait 1\nclick deck/GUICardItem|/card#1\nwait 1\nclick btnUpgrade\nwait 1\nclick levelUp/btnUpgrade\nwait 2\nshow\n" +
+            "click GUICardUpgrade|/btnClose\nwait 5\nshow\n");
         ServerCard c = Player().FindCard(101);
         Assert.True(c.mb_iLevel == 2 && c.mb_iFragment == 3, sOut);
         Assert.Equal(2980UL, Player().mb_ulGold);
@@ -39,6 +41,7 @@ public class Issue8Tests : IDisposable
         Assert.Contains("levelAfter  label \"Level 2\"", sOut);
         Assert.Contains("GUIPlayerUpgrade|", sOut);
         Assert.Contains("label  label \"2980\"", sOut);
+        Assert.Contains("label  label \"0/100\"", sOut);
     }
 
     /// <summary>J8: the second deck tab switches the current deck (CHANGE_BATTLE_DECK); a card outside the full
