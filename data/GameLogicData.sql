@@ -71,7 +71,7 @@ INSERT INTO "TranslationList" VALUES (58, '休闲模式胜利可获得铜板奖�
 INSERT INTO "TranslationList" VALUES (59, '暂时未解锁', 'Not unlocked yet', '暂时未解锁', 'Not unlocked yet');
 INSERT INTO "TranslationList" VALUES (60, '确定要退出联盟吗?', 'Leave the clan?', '确定要退出联盟吗?', 'Leave the clan?');
 INSERT INTO "TranslationList" VALUES (61, '您的输入含有非法关键字，请修改后重新输入', 'Your text contains forbidden words, please change it', '您的输入含有非法关键字，请修改后重新输入', 'Your text contains forbidden words, please change it');
-INSERT INTO "TranslationList" VALUES (62, '前', 'Top', '前', 'Top');
+INSERT INTO "TranslationList" VALUES (62, '前', ' ago', '前', ' ago');
 INSERT INTO "TranslationList" VALUES (63, '铜板不足，前往商店购买', 'Not enough gold. Go to the shop?', '铜板不足，前往商店购买', 'Not enough gold. Go to the shop?');
 INSERT INTO "TranslationList" VALUES (64, '元宝不足，前往商店购买', 'Not enough diamonds. Go to the shop?', '元宝不足，前往商店购买', 'Not enough diamonds. Go to the shop?');
 INSERT INTO "TranslationList" VALUES (65, '完成新手训练之后开启', 'Opens after the recruit training', '完成新手训练之后开启', 'Opens after the recruit training');
@@ -426,7 +426,7 @@ INSERT INTO "TalkList" VALUES (2, 1, '', '打得好！', 'chat_word');
 CREATE TABLE "TaskList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Name" TEXT NOT NULL, "TaskType" INTEGER NOT NULL, "SubTaskType" INTEGER NOT NULL, "TaskDescript" TEXT NOT NULL, "TaskIcon" TEXT NOT NULL, "TaskStartCondition" TEXT NOT NULL, "TaskFinishCondition" TEXT NOT NULL /*"x y z" ints*/, "ConditionCount" INTEGER NOT NULL, "Reward" TEXT NOT NULL /*"x y z" ints*/);  -- ConfigTaskList: 10 cols
 INSERT INTO "TaskList" VALUES (1101, 'Win 3 battles', 1, 1, 'Win 3 battles in the arena', 'UI_任务_胜利', '', '1 0 0', 3, '2 1 200');
 INSERT INTO "TaskList" VALUES (1102, 'Reach level 3', 1, 2, 'Raise your king to level 3', 'UI_任务_等级', '', '2 0 0', 3, '2 2 10');
-INSERT INTO "TaskList" VALUES (1103, 'Collect 8 cards', 1, 3, 'Own 8 different cards', 'UI_任务_卡牌', '', '4 0 0', 8, '1 1 1');
+INSERT INTO "TaskList" VALUES (1103, 'Collect 8 cards', 1, 6, 'Own 8 different cards', 'UI_任务_卡牌', '', '4 0 0', 8, '1 1 1');
 INSERT INTO "TaskList" VALUES (1104, 'Reach 500 honor', 1, 5, 'Earn 500 honor', 'UI_任务_荣誉', '', '3 0 0', 500, '2 1 500');
 
 CREATE TABLE "TournamentList" ("ID" INTEGER PRIMARY KEY NOT NULL, "Type" INTEGER NOT NULL, "NormalLimit" INTEGER NOT NULL, "RareLimit" INTEGER NOT NULL, "EpicLimit" INTEGER NOT NULL, "LegendLimit" INTEGER NOT NULL, "Cost" INTEGER NOT NULL, "PlayerCount" INTEGER NOT NULL, "Award" TEXT NOT NULL);  -- ConfigTournamentList: 9 cols

@@ -1,6 +1,6 @@
 // The host: the short example that does what the Unity player does, and no more. It prepares a run folder,
 // builds the boot scene, runs frames and reads taps from stdin.
-//   Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--verbose]
+//   Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--debug] [--verbose]
 // stdin commands: click <path> [<x> <y>] | type <path> <text> | wait <seconds> | show | tree [<path>] | quit
 //   a <path> that names several objects (pooled rows share a name, e.g. "GUIClanScrollingFB|/btnPlay") takes "#n": the n-th, from 1, in scene order (the list the host prints for such a path)
 using System;
@@ -22,7 +22,7 @@ namespace Host
         public static int Main(string[] args)
         {
             string sRun = "run", sData = null, sFrom = null, sScene = null;
-            bool bFresh = false, bVerbose = false;
+            bool bFresh = false, bVerbose = false, bDebug = false;
             for (int i = 0; i < args.Length; i++)
             {
                 switch (args[i])
@@ -33,8 +33,9 @@ namespace Host
                     case "--scene": sScene = args[++i]; break;
                     case "--fresh": bFresh = true; break;
                     case "--verbose": bVerbose = true; break;
+                    case "--debug": bDebug = true; break;
                     default:
-                        Console.Error.WriteLine("usage: Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--verbose]");
+                        Console.Error.WriteLine("usage: Host.exe [--run <dir>] [--data <dir>] [--fresh] [--from ControlCenter | --scene robot] [--debug] [--verbose]");
                         Console.Error.WriteLine("stdin: click <path>[#n] [<x> <y>] | type <path>[#n] <text> | wait <seconds> | show | tree [<path>] | quit (#n: the n-th of several matches, from 1)");
                         return 2;
                 }
@@ -59,6 +60,8 @@ namespace Host
             else
             {
                 BootScene.BuildGame(Path.Combine(sDataDir, "pools.txt"));
+                // A development scene's start: the main city shows the debug command line (GUIDebugLine).
+                if (bDebug) GUIMainCityManager.Instance.RegisterGUIDebug();
                 if (sFrom == "ControlCenter") StartBehindLauncher();
                 else BootScene.mb_vLauncher.SetActive(true);
             }
@@ -101,6 +104,9 @@ namespace Host
         /// arrive in time); a pending command runs between two frames.</summary>
         static void RunLoop()
         {
+            // Taps wait for the start's first frame, in which the boot scene's Start methods run.
+            int iStartFrame = Time.frameCount;
+            while (!PlayerLoop.QuitRequested && Time.frameCount == iStartFrame) PacedFrame();
             while (!PlayerLoop.QuitRequested)
             {
                 string sLine = null;

@@ -78,7 +78,7 @@ public static class HostRun
         return vHost;
     }
 
-    /// <summary>Runs Host.exe with the given stdin lines (after a first wait for the first screen); returns stdout + stderr.</summary>
+    /// <summary>Runs Host.exe with the given stdin lines; returns stdout + stderr.</summary>
     public static string RunHost(string sRoot, string sArgs, string sStdin, int iTimeoutMs)
     {
         string sExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Host.exe");
@@ -94,9 +94,8 @@ public static class HostRun
             p.ErrorDataReceived += (o, e) => { if (e.Data != null) lock (vOut) vOut.AppendLine(e.Data); };
             p.BeginOutputReadLine();
             p.BeginErrorReadLine();
-            // The first screen shows a few frames after the start, and stdin is read from the start: taps wait
-            // for 15 frames (0.5 s of game time at the host's fixed 30 frames a second) as a player would.
-            p.StandardInput.Write("wait 0.5\n" + sStdin);
+            // The host takes the taps once the start's first frame (which opens the first screen) has run.
+            p.StandardInput.Write(sStdin);
             p.StandardInput.Close();
             if (!p.WaitForExit(iTimeoutMs)) { p.Kill(); lock (vOut) vOut.AppendLine("[test] host killed after timeout"); }
             p.WaitForExit();

@@ -25,8 +25,9 @@ public class Issue8Tests : IDisposable
     }
 
     /// <summary>J8 and J33: card 101's level-up costs its CardLevelUp row's 2 fragments and 20 gold, shows
-    /// GUICardUpgrade, and the row's 10 exp lifts the player from level 2 to 3 (GUIPlayerUpgrade); once the
-    /// top bar has counted the exp up it reads level 3's 0/100, as the server has it.</summary>
+    /// GUICardUpgrade, and the row's 10 exp lifts the player from level 2 to 3 (GUIPlayerUpgrade, whose clip counts
+    /// the king tower's HP up to level 3's); once the top bar has counted the exp up it reads level 3's 0/100, as the
+    /// server has it.</summary>
     [Fact]
     public void CardLevelUpSpendsGoldAndFragmentsAndRaisesThePlayer()
     {
@@ -42,6 +43,7 @@ public class Issue8Tests : IDisposable
         Assert.Contains("GUIPlayerUpgrade|", sOut);
         Assert.Contains("label  label \"2980\"", sOut);
         Assert.Contains("label  label \"0/100\"", sOut);
+        Assert.Contains("kingHP  label \"2880\"", sOut);
     }
 
     /// <summary>J8: the second deck tab switches the current deck (CHANGE_BATTLE_DECK); a card outside the full

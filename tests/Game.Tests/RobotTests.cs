@@ -93,28 +93,31 @@ public class RobotTests
 }
 
 /// <summary>
-/// J38: the debug tools. The hidden taps, the screenshot button and the frame-rate HUD run in the program (host taps);
-/// the debug line, which the game shows only after GUIMainCityManager.RegisterGUIDebug (no caller), runs through its
-/// own handler in this process's boot scene.
+/// J38: the debug tools. The hidden taps, the debug line (shown after GUIMainCityManager.RegisterGUIDebug: the host's
+/// --debug), the screenshot button and the frame-rate HUD run in the program (host taps); the debug line's client
+/// commands also run through its own handler in this process's boot scene.
 /// </summary>
 [Collection("GameRules")]
 public class DebugToolTests
 {
     /// <summary>The test account tester12 (debug = 1): twelve taps on the login screen's version mark it white-listed
-    /// ("*"); in a training battle (opponent "训练营") five taps on the name rename it and its "setstep 7" is run;
-    /// the screenshot button writes its PNG; the HUD shows the frame rate.</summary>
+    /// ("*"); a server command typed into the main city's debug line ("addcash 1 500") raises its gold; in a training
+    /// battle (opponent "训练营") five taps on the name rename it and its "setstep 7" is run; the screenshot button
+    /// writes its PNG; the HUD shows the frame rate. A plain account's command is refused and changes nothing.</summary>
     [Fact]
     public void HiddenTapsScreenshotAndFrameRate()
     {
         GameServerHost vServer = HostRun.StartServer();
-        ServerPlayer p = vServer.Players.FindByName("tester12");
+        ServerPlayer p = vServer.Players.FindByName("tester12"), vPlain = vServer.Players.FindByName("tester3");
+        ulong ulGold = p.mb_ulGold, ulPlainGold = vPlain.mb_ulGold;
         string sRoot = HostRun.MakeWorld(vServer.mb_vPorts.mb_iHttp, vServer.mb_vPorts.mb_iAuth);
         try
         {
             string sTaps = string.Concat(Enumerable.Repeat("click version\n", 12)) + "show\n"
                 + "type inputUsername tester12\ntype inputPassword password12\nclick btnLogin\nwait 10\n"
+                + "type GUIDebugLine| addcash 1 500\nwait 2\n"
                 + "click btnTraining\nwait 1\nclick Confirm\nwait 8\nshow\n";
-            string sOut = HostRun.RunHost(sRoot, "--from ControlCenter --fresh", sTaps
+            string sOut = HostRun.RunHost(sRoot, "--from ControlCenter --fresh --debug", sTaps
                 + "wait 1\n" + string.Concat(Enumerable.Repeat("click Name\n", 5)) + "click btnCapture\nwait 2\nshow\nquit\n", 120000);
             Assert.Matches("version  label \"[^\"]*\\*\"", sOut);
             Assert.Contains("mb_vName  label \"训练营\"", sOut);
@@ -126,11 +129,18 @@ public class DebugToolTests
                 // battle is only offered after it).
                 Assert.Matches("^[0-9A-Z]{10}$", p.mb_sCharName);
                 Assert.Equal(7, p.mb_iTrainingStep);
+                Assert.Equal(ulGold + 500, p.mb_ulGold);
             }
             string[] vShots = Directory.GetFiles(Path.Combine(sRoot, "run"), "ScreenShot-*.png", SearchOption.AllDirectories);
             Assert.True(vShots.Length == 1, sOut);
             byte[] vPng = File.ReadAllBytes(vShots[0]);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, vPng.Take(4).ToArray());
+
+            string sPlain = HostRun.RunHost(sRoot, "--from ControlCenter --fresh --debug",
+                "type inputUsername tester3\ntype inputPassword password3\nclick btnLogin\nwait 10\ntype GUIDebugLine| addcash 1 500\nwait 2\nshow\nquit\n", 120000);
+            Assert.Contains("GUIDebugLine|  input \"addcash 1 500\"", sPlain);
+            lock (vServer.Lock)
+                Assert.Equal(ulPlainGold, vPlain.mb_ulGold);
         }
         finally
         {
@@ -147,9 +157,9 @@ public class DebugToolTests
         vLine.OnSubmit();
     }
 
-    /// <summary>The debug line of the test account tester1, logged in through the game's own sessions: showfight
-    /// toggles the skill-event log, a server command ("addcash 1 500") is run by the server, senior gives gold,
-    /// diamonds and cards, quit leaves the game (in a process of its own: quit resets the game's singletons).</summary>
+    /// <summary>The debug line's client commands for the test account tester1, logged in through the game's own
+    /// sessions: showfight toggles the skill-event log, senior gives gold, diamonds and cards, quit leaves the game (in a
+    /// process of its own: quit resets the game's singletons).</summary>
     [OwnProcessFact]
     public void DebugLineCommands()
     {
@@ -182,13 +192,10 @@ public class DebugToolTests
             Assert.Equal(!bLog, SkillEventManager.Instance.mb_bLogSkillEvent);
             Submit(vLine, "showfight");
 
-            Submit(vLine, "addcash 1 500");
-            Assert.True(BattleBoot.RunReal(() => { lock (vServer.Lock) return p.mb_ulGold == ulGold + 500; }, 10), "addcash");
-
             Submit(vLine, "senior");
             Assert.True(BattleBoot.RunReal(() => { lock (vServer.Lock) return p.mb_ulDiamond == ulDiamond + 1000000 && p.FindCard(102).mb_iFragment == iFragment + 1000; }, 10), "senior");
             lock (vServer.Lock)
-                Assert.Equal(ulGold + 500 + 1000000, p.mb_ulGold);
+                Assert.Equal(ulGold + 1000000, p.mb_ulGold);
 
             Submit(vLine, "quit");
             Assert.Null(ControlCenter.Instance.mb_vPlayer);

@@ -34,6 +34,8 @@ public class TutorialTests
         Assert.Equal(3, BattleManager.Instance.MineCrown);
         GUIBattleResult vResult = GUIBattleManager.Instance.BattleResult;
         Assert.True(BattleBoot.RunUntil(() => vResult.gameObject.activeInHierarchy, 10f));
+        // A tutorial battle gives no reward: the group with the honor, gold and chest is hidden.
+        Assert.False(vResult.mb_vHonor.gameObject.activeInHierarchy || vResult.mb_vGoldLabel.gameObject.activeInHierarchy);
         vResult.transform.Find("Btn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Assert.Equal(1, vPlayer.mb_vTrainingAsset.mb_iTrainingProgress);
     }
