@@ -220,7 +220,7 @@ public static class StuffGiver
 
 /// <summary>
 /// What issue 11's features keep per player (beside its ServerPlayer): sign-in days, claimed tasks, activity
-/// rewards, mails and gift codes, the tournament entered. Starts empty; kept in memory.
+/// rewards and gift codes, the tournament entered. Starts empty; kept in memory.
 /// </summary>
 public class ProgressStore
 {
@@ -232,7 +232,6 @@ public class ProgressStore
         public List<int> mb_vAccRewardDays = new List<int>();
         public HashSet<int> mb_vClaimedTasks = new HashSet<int>();
         public HashSet<long> mb_vClaimedActivity = new HashSet<long>();
-        public HashSet<int> mb_vClaimedMails = new HashSet<int>();
         public HashSet<string> mb_vUsedGiftCodes = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         /// <summary>Tournament type entered, -1 for none; its wins and whether its reward was taken.</summary>
         public int mb_iTournamentType = -1;

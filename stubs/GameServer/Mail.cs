@@ -80,21 +80,20 @@ public class MailFeature : IServerFeature
             return;
         int iID = s.Read<MSG_C2S_MailEntryInfo_PB>(bBody).MailID;
         ST_MailAssetEntry_PB vMail = Box(p).Find(e => e.MailID == iID);
-        ProgressStore.Progress g = ProgressStore.Of(p);
         if (vMail == null)
         {
             StuffGiver.SendRefusal(s, GameServerMessageType.MSG_C2S_RECV_MAIL_CONTENT, 1, "领取失败");
             Push(s, p);
             return;
         }
-        if (vMail.Accessory.Count == 0 || g.mb_vClaimedMails.Contains(iID))
+        if (vMail.Accessory.Count == 0)
         {
-            // the mail's button then reads Delete (GUIActivityMailItem) and sends the same request
+            // no attachment, or it was claimed (the claim empties it): the mail's button then reads
+            // Delete (GUIActivityMailItem) and sends the same request
             Box(p).Remove(vMail);
             Push(s, p);
             return;
         }
-        g.mb_vClaimedMails.Add(iID);
         List<ST_Vector3Int_PB> vStuff = new List<ST_Vector3Int_PB>(vMail.Accessory);
         vMail.Accessory.Clear();
         List<ST_Vector3Int_PB> vGiven = StuffGiver.Give(s, p, vStuff);
