@@ -74,9 +74,9 @@ public class AIControllerAONormal : AIControllerBase
         //如果当前正有敌人在追赶就不要计算了，不然找到新敌人就掉头
         Fix64 iActiveTime = vControledActiveObjectStateController.GetRunTimeParameter("AI-ActiveTime");
         // Any stored activation time keeps the current target, so the unit does not turn around
-        // when a closer enemy shows up. This assumes the parameter reads as Fix64.MinValue until
+        // when a closer enemy shows up. This assumes the parameter reads as Fix64.Zero until
         // it is first set.
-        if (iActiveTime > Fix64.MinValue)
+        if (iActiveTime != Fix64.Zero)
         {
             return;
         }
