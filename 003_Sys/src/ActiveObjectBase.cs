@@ -362,7 +362,10 @@ public class ActiveObjectBase : LogicUnitObjectBase
             {
                 mb_vLocaionNode.gameObject.SetActive(true);
                 // 更新材质列表
-                mb_vShadingData.UpdateExclusiveMaterialList();
+                if (null != mb_vShadingData)
+                {
+                    mb_vShadingData.UpdateExclusiveMaterialList();
+                }
 
                 ShadingHelper.OpenModelShadowEffect(transform, mb_iConfig_ShadowLevel, (float)CurrentShadowSize);
                 GameControllerHelper.RegisterAOGUIInfo(this);
@@ -408,6 +411,7 @@ public class ActiveObjectBase : LogicUnitObjectBase
         mb_uiCurrentEnemyCharID = 0;
 
         mb_vSkillTypeIDList.Clear();
+        mb_vSkillCounterMap.Clear();
 
         mb_uiSkillFlag = 0;
         mb_uiCleanSkillFlag = 0;
