@@ -200,7 +200,7 @@ public class AndrSDK : MonoBehaviour
             UnityEngine.Debug.Log(TAG + "InitCallBack()");
 		
         bool isSuccess = (bool)jsonData["isSuccess"];
-        string retInfo = (string)jsonData["retInfo"];
+        string retInfo = jsonData.ContainsKey("retInfo") ? (string)jsonData["retInfo"] : string.Empty;
 
         if (!isSuccess)
         {
@@ -247,7 +247,7 @@ public class AndrSDK : MonoBehaviour
     {
         bool isSuccess = (bool)jsonData["isSuccess"];
 
-        string retInfo = (string)jsonData["retInfo"];
+        string retInfo = jsonData.ContainsKey("retInfo") ? (string)jsonData["retInfo"] : string.Empty;
         if (!isSuccess)
         {
             UnityEngine.Debug.LogError(TAG + " SDK Pay failed. info:" + retInfo);
@@ -289,7 +289,7 @@ public class AndrSDK : MonoBehaviour
     public virtual void LogoutCallBack(JsonData jsonData)
     {
         bool isSuccess = (bool)jsonData["isSuccess"];
-        string retInfo = (string)jsonData["retInfo"];
+        string retInfo = jsonData.ContainsKey("retInfo") ? (string)jsonData["retInfo"] : string.Empty;
 
         if (!isSuccess)
         {
@@ -308,7 +308,7 @@ public class AndrSDK : MonoBehaviour
     public virtual void ExitGameCallBack(JsonData jsonData)
     {
         bool isSuccess = (bool)jsonData["isSuccess"];
-        string retInfo = (string)jsonData["retInfo"];
+        string retInfo = jsonData.ContainsKey("retInfo") ? (string)jsonData["retInfo"] : string.Empty;
 
         if (!isSuccess)
         {
