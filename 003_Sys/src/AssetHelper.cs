@@ -897,9 +897,7 @@ public class AssetHelper {
     private class ActivityPartAssetSort : IComparer<ST_ActivityConfigInfo_PB>
     {
         /// <summary>
-        /// This orders activities by claimable first, then new (see IsNew), then lower Order. It
-        /// returns 0 whenever c1.Order is not less than c2.Order, so equal and greater Order
-        /// compare the same.
+        /// This orders activities by claimable first, then new (see IsNew), then lower Order.
         /// </summary>
         public int Compare(ST_ActivityConfigInfo_PB cfg1, ST_ActivityConfigInfo_PB cfg2)
         {
@@ -947,12 +945,8 @@ public class AssetHelper {
             }
             else
             {
-                if (c1.Order < c2.Order)
-                {
-                    return -1;
-                }
+                return c1.Order.CompareTo(c2.Order);
             }
-            return 0;
         }
     }
 
