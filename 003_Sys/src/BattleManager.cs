@@ -468,6 +468,9 @@ public class BattleManager
         mb_fAccumilatedTime = Fix64.Zero;
         mb_ulAccTime = 0;
         mb_fLogicAccTime = Fix64.Zero;
+        mb_bShowFastMidTips = false;
+        mb_bShowBattleEndingTips = false;
+        mb_bDownCount = false;
         mb_ePlayType = BattlePlayType.BPT_NORMAL;
         mb_eResultMode = BattleResultMode.BRM_NORMAL;
         mb_fBattleScale = Fix64.One;
