@@ -26,8 +26,8 @@ public class BuffTimeAttr : BuffBase
             mb_vAttrList = GameControllerHelper.GetVector3IntList(vDataEntry.mb_vStateConstParameter2); 
         }
         base.BuffStart(fCurrentTime);
-        // Zero makes the first tick fire once the current time passes one interval.
-        mb_fLastProcessTime = Fix64.Zero;
+        // Starting from the current time makes the first tick fire one interval after the buff starts.
+        mb_fLastProcessTime = fCurrentTime;
     }
 
     public override bool BuffProcess(Fix64 fCurrentTime)
