@@ -238,11 +238,13 @@ public class BulletBase : LogicUnitObjectBase
             GameObject vGfxObject = ToolKitBasePrefabPoolManager.Instance.Alloc(ToolKitBasePrefabPoolManager.PrefabType.PT_GFX, mb_vConfig_ExplosiveResName, null) as GameObject;
             if (null == vGfxObject)
             {
+                _processExplosiveFunc(fCurrentTime);
                 return;
             }
             ShadingGfx vGfx = vGfxObject.GetComponent<ShadingGfx>();
             if (null == vGfx)
             {
+                _processExplosiveFunc(fCurrentTime);
                 return;
             }
             vGfx.Init();
@@ -477,12 +479,16 @@ public class BulletBase : LogicUnitObjectBase
 
                 vLogicShapeBase.vHeight.y -= mb_vTransControl.CurrentLocation.y;
 
-                // Stops at the first overlap within a shape list; bResult also carries into the
-                // next entry, so the outer loop never resets a found hit.
+                // Stops at the first overlap within a shape list; the outer loop then stops too,
+                // so a found hit is never reset.
                 if (bResult)
                 {
                     break;
                 }
+            }
+            if (bResult)
+            {
+                break;
             }
         }
         return bResult;
