@@ -339,7 +339,7 @@ public class GUIActivity : GUIBase
         Protocol.ST_ActivityConfigInfo_PB showData                   = null;
         // Every tab is refreshed with the selected index; the one reporting IsSelect provides the
         // data for the page.
-        for (int i = 0; i < this.TabList.Count; i++)
+        for (int i = 0; i <= this.mb_vMaxTabIndex && i < this.TabList.Count; i++)
         {
             GUIActivityTab curTab       = this.GetActivityTab(i);
             curTab.Refresh(this.mb_vSelectTabIndex);
