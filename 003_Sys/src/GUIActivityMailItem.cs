@@ -149,8 +149,8 @@ public class GUIActivityMailItem : MonoBehaviour
                     mb_vGetBtnLabel.text = LangLocalize.Get("删除");
                 }
                 mb_vDescBg.height = 100;
-                // System mail sets only the background height and leaves the content height from
-                // the previous mail shown in this item.
+                mb_vContent.height = 80;
+                // System mail uses the same background and content heights as clan mail.
                 break;
         }
     }
