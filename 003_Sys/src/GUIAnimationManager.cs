@@ -227,10 +227,10 @@ public class GUIAnimationManager
 			return;
 		}
 
-		// Reads index 1, so the first batch must contain at least two entries.
+		// Reads index 1 only when the first batch contains at least two entries.
 		if (mb_bChestOpenFirst) {
 			//the maximum must 2, order it
-			if ((int.Parse (mb_vAniEvents [AniType.AT_OPEN_CHEST] [1].mb_vPara2)) == 2) {
+			if (mb_vAniEvents [AniType.AT_OPEN_CHEST].Count > 1 && (int.Parse (mb_vAniEvents [AniType.AT_OPEN_CHEST] [1].mb_vPara2)) == 2) {
 				// For example, [A,B,C] with B's Y equal to 2 becomes [A,C,B], then [C,B,A] after
 				// the next move. Taking from the end then shows A, then B, then C.
 				mb_vAniEvents [AniType.AT_OPEN_CHEST].Add (mb_vAniEvents [AniType.AT_OPEN_CHEST] [1]);
@@ -254,6 +254,7 @@ public class GUIAnimationManager
 						mb_vAniEvents [AniType.AT_OPEN_CHEST] [i].mb_vPara3 =
 							(int.Parse (mb_vAniEvents [AniType.AT_OPEN_CHEST] [i].mb_vPara3) + int.Parse(mb_vAniEvents [AniType.AT_OPEN_CHEST] [j].mb_vPara3)).ToString();
 						mb_vAniEvents[AniType.AT_OPEN_CHEST].RemoveAt(j);
+						j--;
 					}
 				}
 			}
