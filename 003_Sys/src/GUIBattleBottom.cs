@@ -680,6 +680,7 @@ public class GUIBattleBottom : GUIBase
             // Order matters: the next card advances before an empty slot pulls from it, then fills
             // are refreshed.
             UpdateNextCard(fCurrentTime);
+            UpdateRequestCard(ToolKitBaseTimeManager.Instance.GetProcessTimeFloat());
             UpdatePickNextCard();
             UpdateCardFill(false);
         }
