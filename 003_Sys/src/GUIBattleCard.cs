@@ -102,6 +102,8 @@ public class GUIBattleCard : GUIBase
     /// </summary>
     public void DragOut()
     {
+        //推放标志
+        mb_bDragOut = true;
         GUIBattleManager.Instance.BattleBottom.DragCard(mb_iIndex);
 
         //播放点击声
