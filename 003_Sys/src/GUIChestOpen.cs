@@ -96,7 +96,7 @@ public class GUIChestOpen : GUIBase
     /// Set when the dialog closes so the next chest starts with the init animation and a longer
     /// copper delay.
     /// </summary>
-    private bool mb_bFirstClick = false;
+    private bool mb_bFirstClick = true;
     /// <summary>
     /// Chooses both the reveal sound and which effects the animation events switch on.
     /// </summary>
