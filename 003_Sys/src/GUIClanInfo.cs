@@ -393,9 +393,13 @@ public class GUIClanInfo : GUIBase {
 		//Record the chatUser info		
 		mb_vClanDetqailInfo = GetProperInfo();
 		
-		// With no matching info the labels and list keep their previous contents.
+		// With no matching info the join buttons are hidden; the labels and list keep their previous contents.
 		if(mb_vClanDetqailInfo == null)
+		{
+			mb_vJoinBtn.gameObject.SetActive(false);
+			mb_vApplyJoinBtn.gameObject.SetActive(false);
 			return;
+		}
 		
 		//Refresh Basic Info...
 		RefreshBaseInfo();
