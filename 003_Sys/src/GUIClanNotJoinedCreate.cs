@@ -196,7 +196,7 @@ public class GUIClanNotJoinedCreate : GUIBase
 
         string sIconStr = mb_vFlagSpr.spriteName;
 
-        string sDescStr = NGUIText.StripSymbols(mb_vDescLbl.text);
+        string sDescStr = NGUIText.StripSymbols(mb_vDescInput.value);
         GameControllerHelper.ProcessllegalStr(ref sDescStr);
 
         // The filtered description text is what is sent in the join-type string argument; the
