@@ -64,6 +64,7 @@ public class GUIClanScrollingApply : GUIBase
 		mb_vNameLbl.text = vRequestJoinClanEventAsset.mb_sName;
 		mb_vDescLbl.text = vRequestJoinClanEventAsset.mb_sTip;
 
+		mb_vNameBtn.onClick.Clear();
 		EventDelegate showPlayerProfileDele = new EventDelegate(this,"ShowPlayerProfile");
 		showPlayerProfileDele.parameters[0] = new EventDelegate.Parameter(vRequestJoinClanEventAsset.mb_iUid);
 		mb_vNameBtn.onClick.Add(showPlayerProfileDele);
