@@ -102,6 +102,7 @@ public class GUIClanScrollingChat : GUIBase
 			
 			//根据sourceuid找到代表玩家的编号
 			ST_ClanMemberEntry_PB member = GUIClanManager.Instance.GetMemberFromMemberList(vClanEventEntry.SourceUID);
+			mb_vNameBtn.onClick.Clear();
 			if(member != null)
 			{
 				if(member.UID == ControlCenter.Instance.mb_vPlayer.UID)
