@@ -69,13 +69,17 @@ public class GUIClanScrollingFB : GUIBase
 		//根据sourceuid找到代表玩家的编号
 		ST_ClanMemberEntry_PB member = GUIClanManager.Instance.GetMemberFromMemberList(vClanEventEntry.SourceUID);
 		
-		mb_vNameLbl.text = member.Name;
-		mb_vHonorLbl.text = member.Honor.ToString();
+		mb_vNameLbl.text = member != null ? member.Name : string.Empty;
+		mb_vHonorLbl.text = member != null ? member.Honor.ToString() : string.Empty;
 		mb_vDescLbl.text = vBattleEventAsset.mb_sTip;
 		
+		mb_vNameBtn.onClick.Clear();
 		EventDelegate showPlayerProfileDele = new EventDelegate(this,"ShowPlayerProfile");
 		showPlayerProfileDele.parameters[0] = new EventDelegate.Parameter(member);
-		mb_vNameBtn.onClick.Add(showPlayerProfileDele);
+		if(member != null)
+		{
+			mb_vNameBtn.onClick.Add(showPlayerProfileDele);
+		}
 		if(vBattleEventAsset.mb_iRecordId == -1)
 		{
 			//可以开启
