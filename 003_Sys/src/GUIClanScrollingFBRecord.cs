@@ -91,8 +91,15 @@ public class GUIClanScrollingFBRecord : GUIBase
 
 		mb_vBattleEventAsset = vBattleEventAsset;
 		
+		mb_vNameBtnP1.onClick.Clear();
+		mb_vNameBtnP2.onClick.Clear();
+		
 		ST_ClanMemberEntry_PB member = GUIClanManager.Instance.GetMemberFromMemberList(vClanEventEntry.SourceUID);
-		if(member.UID == ControlCenter.Instance.mb_vPlayer.UID)
+		if(member == null)
+		{
+			mb_vPlayer1NameLbl.text = "";
+		}
+		else if(member.UID == ControlCenter.Instance.mb_vPlayer.UID)
 		{
 			mb_vPlayer1NameLbl.text = GUIHelper.YOU_STRING;
 		}
@@ -106,7 +113,10 @@ public class GUIClanScrollingFBRecord : GUIBase
 		
 		EventDelegate showPlayerProfileDele = new EventDelegate(this,"ShowPlayerProfile");
 		showPlayerProfileDele.parameters[0] = new EventDelegate.Parameter(member);
-		mb_vNameBtnP1.onClick.Add(showPlayerProfileDele);
+		if(member != null)
+		{
+			mb_vNameBtnP1.onClick.Add(showPlayerProfileDele);
+		}
 		
 		if(vClanEventEntry.TargetUIDList.Count <= 0)
 		{
@@ -115,7 +125,11 @@ public class GUIClanScrollingFBRecord : GUIBase
 		int uid2 = vClanEventEntry.TargetUIDList[0];
 		ST_ClanMemberEntry_PB member2 = GUIClanManager.Instance.GetMemberFromMemberList(uid2);
 		
-		if(member2.UID == ControlCenter.Instance.mb_vPlayer.UID)
+		if(member2 == null)
+		{
+			mb_vPlayer2NameLbl.text = "";
+		}
+		else if(member2.UID == ControlCenter.Instance.mb_vPlayer.UID)
 		{
 			mb_vPlayer2NameLbl.text = GUIHelper.YOU_STRING;
 		}
@@ -128,7 +142,10 @@ public class GUIClanScrollingFBRecord : GUIBase
 		
 		EventDelegate showPlayerProfileDele2 = new EventDelegate(this,"ShowPlayerProfile");
 		showPlayerProfileDele2.parameters[0] = new EventDelegate.Parameter(member2);
-		mb_vNameBtnP2.onClick.Add(showPlayerProfileDele2);
+		if(member2 != null)
+		{
+			mb_vNameBtnP2.onClick.Add(showPlayerProfileDele2);
+		}
 		
 		RefreshTime(vClanEventEntry.TimeStamp);
 	}
