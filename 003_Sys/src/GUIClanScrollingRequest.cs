@@ -149,6 +149,7 @@ public class GUIClanScrollingRequest : GUIBase
 		
 		mb_vSliderValue.text = vRequestCardEventAsset.mb_iCurrentCount + "/" + vRequestCardEventAsset.mb_iMaxCount;
 		
+		mb_vNameBtn.onClick.Clear();
 		if(member != null)
 		{
 			EventDelegate showPlayerProfileDele = new EventDelegate(this,"ShowPlayerProfile");
@@ -245,6 +246,9 @@ public class GUIClanScrollingRequest : GUIBase
 		
 		if (vST_CardAssetEntry_PB == null)
 		{
+			mb_bCanContribute = false;
+			mb_vContributeBtn.enabled = false;
+			GUIHelper.SetGameObjectGray(mb_vContributeBtn.gameObject,true);
 			return;
 		}
 		
@@ -252,6 +256,9 @@ public class GUIClanScrollingRequest : GUIBase
 		
 		if (cardLevelUpData == null)
 		{
+			mb_bCanContribute = false;
+			mb_vContributeBtn.enabled = false;
+			GUIHelper.SetGameObjectGray(mb_vContributeBtn.gameObject,true);
 			return;
 		}
 			
