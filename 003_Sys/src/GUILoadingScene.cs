@@ -13,6 +13,10 @@ public class GUILoadingScene : GUIBase
     public UISprite  mb_vProcessBg;
     public UISprite  mb_vProcessFg;
     public UISprite mb_vAgeLimit;
+
+    private bool mb_bBGSizeCaptured = false;
+    private int mb_iBGBaseWidth;
+    private int mb_iBGBaseHeight;
     
     public override void Show()
     {
@@ -22,10 +26,15 @@ public class GUILoadingScene : GUIBase
         ToolKitBaseAudioManager.Instance.CleanBGMSource();
         ToolKitBaseAudioManager.Instance.StopAll();
 
-        float fBGWidth = mb_vBG.width;
-        float fBGHeight = mb_vBG.height;
-        // Scales from the current size, so each Show enlarges the background again and compounds
-        // the scale across repeated shows.
+        if (!mb_bBGSizeCaptured)
+        {
+            mb_iBGBaseWidth = mb_vBG.width;
+            mb_iBGBaseHeight = mb_vBG.height;
+            mb_bBGSizeCaptured = true;
+        }
+        float fBGWidth = mb_iBGBaseWidth;
+        float fBGHeight = mb_iBGBaseHeight;
+        // Scales from the size captured on the first show, so repeated shows give the same size.
         mb_vBG.width = (int)(fBGWidth * GUIFactory.Instance.CoverScreenScale.x);
         mb_vBG.height = (int)(fBGHeight * GUIFactory.Instance.CoverScreenScale.y);
 
