@@ -10,16 +10,26 @@ public class GUIMainMatch : GUIBase
 	public BoxCollider mb_vBottom;
 	//动画组件
 	protected Animation mb_vAnimationComponent;
+	//背景原始尺寸
+	private bool mb_bBGSizeSaved = false;
+	private int mb_iBGWidth;
+	private int mb_iBGHeight;
 
 	public override void Show ()
 	{
 		base.Show();
 
 		//背景图
-		float origionalWidth = mb_vBG.width;
-		float origionalHeight = mb_vBG.height;
-		// The background is scaled once from its current size, so a second Show scales the already
-		// scaled size again.
+		if (!mb_bBGSizeSaved)
+		{
+			mb_iBGWidth = mb_vBG.width;
+			mb_iBGHeight = mb_vBG.height;
+			mb_bBGSizeSaved = true;
+		}
+		float origionalWidth = mb_iBGWidth;
+		float origionalHeight = mb_iBGHeight;
+		// The background is scaled from the size it had before the first Show, so each Show
+		// gives the same size.
 		mb_vBG.width = (int)(origionalWidth * GUIFactory.Instance.CoverScreenScale.x);
 		mb_vBG.height = (int)(origionalHeight * GUIFactory.Instance.CoverScreenScale.y);
 		
