@@ -53,6 +53,11 @@ public class GUIMainTop : GUIBase
     /// </summary>
     private bool mb_bAnimation = false;
 
+    /// <summary>
+    /// The running energy countdown; Refresh stops it before starting a new one.
+    /// </summary>
+    private IEnumerator mb_vLefTimeTickRoutine;
+
     public enum TipsType
     {
         Exp,
@@ -152,8 +157,11 @@ public class GUIMainTop : GUIBase
             RefreshEnergy();
 
             // Stops the previous energy countdown before starting a new one, so two timers never
-            // write the same label; this also stops any running count-up coroutines.
-            StopAllCoroutines();
+            // write the same label; running count-up coroutines are left alone.
+            if (mb_vLefTimeTickRoutine != null)
+            {
+                StopCoroutine(mb_vLefTimeTickRoutine);
+            }
 
             // The countdown and its shifted energy label appear only while energy is below
             // maximum; at full energy the label moves right to fill the gap.
@@ -161,7 +169,8 @@ public class GUIMainTop : GUIBase
             {
                 // Seconds left until the next energy point, e.g. end time 1000 and now 940 gives a
                 // 60-second countdown.
-                StartCoroutine(LefTimeTick(ControlCenter.Instance.mb_vPlayer.mb_vEnergyAsset.mb_iEndTime - ToolKitBaseTimeManager.Instance.GetCurrentSec()));
+                mb_vLefTimeTickRoutine = LefTimeTick(ControlCenter.Instance.mb_vPlayer.mb_vEnergyAsset.mb_iEndTime - ToolKitBaseTimeManager.Instance.GetCurrentSec());
+                StartCoroutine(mb_vLefTimeTickRoutine);
                 mb_vEnergyTime.gameObject.SetActive(true);
                 mb_vEnergy.gameObject.transform.localPosition = new Vector3(-52, 0, 0);
             }
@@ -268,7 +277,7 @@ public class GUIMainTop : GUIBase
         // The player model is updated only after the animation ends, using the full gain.
         ControlCenter.Instance.mb_vPlayer.Exp += uiAddCount;
         ControlCenter.Instance.mb_vPlayer.Level = mb_uiCurLevel;
-        mb_bAnimation = false;
+        mb_bAnimation = mb_bPlayAddGoldMusic;
 
         // The level-up event is raised after every gain, even without a level change, after a
         // three-second delay.
@@ -334,7 +343,7 @@ public class GUIMainTop : GUIBase
             yield return new WaitForSeconds(fInt);
         }
 
-        mb_bAnimation = false;
+        mb_bAnimation = mb_bPlayAddExpMusic;
     }
 
     IEnumerator AddGoldMusic()
