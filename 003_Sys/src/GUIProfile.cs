@@ -147,9 +147,9 @@ public class GUIProfile : GUIBase
         }
         else
         {                   
-            // This assumes FindCardTypeEntry finds the favourite card. A null entry here throws,
-            // unlike the null-checked lookups below.
-            mb_vFavCard.text = LangLocalize.Get( ConfigHelper.FindCardTypeEntry(vPlayerProfile.Profile.FavCard).mb_vName);
+            // An unset or unknown favourite card shows the same text as during tutorial.
+            ConfigCardType.DataEntry vFavCfg = ConfigHelper.FindCardTypeEntry(vPlayerProfile.Profile.FavCard);
+            mb_vFavCard.text = vFavCfg != null ? LangLocalize.Get(vFavCfg.mb_vName) : LangLocalize.Get("无");
         }
         // Own Cards
         mb_vOwnCard.text = vPlayerProfile.Profile.OwnCard.ToString();
@@ -253,8 +253,8 @@ public class GUIProfile : GUIBase
             EventDelegate vEvent = new EventDelegate(this, "OnClickCard");
             vEvent.parameters[0] = new EventDelegate.Parameter(vCardAsset.CardType);
             vEvent.parameters[1] = new EventDelegate.Parameter(vCardAsset.CardLevel);
-            // Add appends to onClick every time Refresh runs, and nothing shown removes the
-            // earlier handlers from a reused slot.
+            // Earlier handlers on a reused slot are cleared before the new one is added.
+            vGo.GetComponent<UIButton>().onClick.Clear();
             vGo.GetComponent<UIButton>().onClick.Add(vEvent);
             
             ++iCount;
