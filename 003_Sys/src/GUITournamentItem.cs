@@ -34,7 +34,7 @@ public class GUITournamentItem : GUIBase
         mb_vEpicLimit.text = vData.mb_iEpicLimit.ToString();
         mb_vLegendLimit.text = vData.mb_iLegendLimit.ToString();
         mb_vCost.text = vData.mb_iCost.ToString();
-        // Cash flag is set only in Init, so a join click uses the balance as of the last Init.
+        // Cash flag is set here and refreshed on every show together with the cost colour.
         if (!GameControllerHelper.EnoughDiamond(vData.mb_iCost))
         {
             mb_vCost.color = Color.red;
@@ -65,10 +65,12 @@ public class GUITournamentItem : GUIBase
         if (!GameControllerHelper.EnoughDiamond(vData.mb_iCost))
         {
             mb_vCost.color = Color.red;
+            mb_bEnoughCash = false;
         }
         else
         {
             mb_vCost.color = Color.white;
+            mb_bEnoughCash = true;
         }
     }
 
