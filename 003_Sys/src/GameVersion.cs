@@ -29,6 +29,19 @@ public class GameVersion
         mb_vSVNVersion = string.Empty;
 	}
 
+	/// <summary>
+	/// Compares two version fields as numbers when both are numeric, so 10 is above 9; else as text.
+	/// </summary>
+	private static int CompareField(string sField, string sOtherField)
+	{
+		long lField, lOtherField;
+		if (long.TryParse(sField, out lField) && long.TryParse(sOtherField, out lOtherField))
+		{
+			return lField.CompareTo(lOtherField);
+		}
+		return sField.CompareTo(sOtherField);
+	}
+
     /// <summary>
     /// This expects exactly four dot-separated fields. For example, "1.2.3.4567" gives root 1,
     /// month 2, week 3 and SVN 4567. Empty entries are dropped, so "1..2.3.4" also passes. On
@@ -67,7 +80,7 @@ public class GameVersion
 		}
 		
 		int ret = 0;
-		ret = mb_vRootVersion.CompareTo(otherVersion.RootVersion);
+		ret = CompareField(mb_vRootVersion, otherVersion.RootVersion);
 		if (ret < 0)
 		{
 			return CompareRet.ReDownload;
@@ -77,7 +90,7 @@ public class GameVersion
 			return CompareRet.AlreadyNewest;
 		}
 		
-		ret = mb_vMonthVersion.CompareTo(otherVersion.MonthVersion);
+		ret = CompareField(mb_vMonthVersion, otherVersion.MonthVersion);
 		if (ret < 0)
 		{
 			return CompareRet.ReDownload;
@@ -87,7 +100,7 @@ public class GameVersion
 			return CompareRet.AlreadyNewest;
 		}
 		
-		ret = mb_vWeekVersion.CompareTo(otherVersion.WeekVersion);
+		ret = CompareField(mb_vWeekVersion, otherVersion.WeekVersion);
 		if (ret < 0)
 		{
 			return CompareRet.HotUpdate;
@@ -97,7 +110,7 @@ public class GameVersion
 			return CompareRet.AlreadyNewest;
 		}
 		
-		ret = mb_vSVNVersion.CompareTo(otherVersion.SVNVersion);
+		ret = CompareField(mb_vSVNVersion, otherVersion.SVNVersion);
 		if (ret < 0)
 		{
 			return CompareRet.HotUpdate;
