@@ -383,11 +383,15 @@ public class LaunchScreen : MonoBehaviour
 
     bool LoadResource()
     {
+        if (0.0f == mb_fMinScale)
+        {
+            // Adapter runs once per instance, so the scales reflect the screen size at its first
+            // draw.
+            Adapter();
+        }
+
         if (null == mb_vBackground)
         {
-            // Adapter runs only while the background is unloaded, so the scales reflect the screen
-            // size at first load.
-            Adapter();
             mb_vBackground = Resources.Load("Texture/BgLoading") as Texture2D;
         }
 
