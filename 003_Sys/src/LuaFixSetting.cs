@@ -40,10 +40,9 @@ class LuaFixSetting
 			
 			for(int i = 0,iCount = sepString.Length;i < iCount;i++)
 			{
-				string[]  funcString = sepString[i].Split('.');
+				string[]  funcString = sepString[i].TrimEnd('\r').Split('.');
 
-				// Lines without exactly one dot, including blank or "\r"-terminated junk, are
-				// skipped.
+				// Lines without exactly one dot, such as blank ones, are skipped.
 				if(funcString.Length != 2)
 				{
 					continue;
