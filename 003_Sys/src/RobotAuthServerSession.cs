@@ -66,10 +66,10 @@ public class RobotAuthServerSession : ToolKitNWConnector
 
     public void ConnectToServer()
     {
-        mb_bAuthRun = true;
         // The old socket is closed first; that close clears the run flag, so it is set again below
         // before connecting.
         CloseSocket(ToolKitNWHelper.DisconnectFlagType.DFT_NONE);
+        mb_bAuthRun = true;
         ConnectToServer(mb_vAuthServerIP, mb_iAuthServerPort);
     }
 
@@ -95,10 +95,11 @@ public class RobotAuthServerSession : ToolKitNWConnector
         if (!mb_bAuthStart)
         {
             // Before any packet arrives, the time since the last receive decides the reconnect;
-            // that time is only updated when a packet is handled.
+            // that time is updated when a packet is handled or a reconnect starts here.
             if (Time.time > mb_fLastRecvPkgTime + ToolKitNWHelper.NW_AUTHSESSION_TIME_OUT)
             {
                 CloseSocket(ToolKitNWHelper.DisconnectFlagType.DFT_CONNECT_ERROR);
+                mb_fLastRecvPkgTime = Time.time;
                 ConnectToServer();
             }
         }
@@ -157,10 +158,10 @@ public class RobotAuthServerSession : ToolKitNWConnector
             {
                 break;
             }
-            // A packet of exactly 8 bytes has no body, and the handler then gets a null stream and
-            // a length of 0.
+            // A packet of exactly 8 bytes has no body, and the handler then gets an empty stream
+            // and a length of 0.
             int iBodyLength = vMsgHead.mb_usSize - 8;
-            MemoryStream vBodyStream = null;
+            MemoryStream vBodyStream = new MemoryStream();
             if (iBodyLength > 0)
             {
                 byte[] vTemp = new byte[iBodyLength];
