@@ -90,12 +90,11 @@ public class RobotBattleServerSession : ToolKitNWConnector
         float fCurTime = Time.time;
         base.Update();
         float fTemp = ToolKitNWHelper.NW_BATTLESESSION_TIME_OUT;
-        // Once logic has started, a receive gap longer than the battle timeout only moves the
-        // last-receive time forward to now. It never closes the socket here, so a silent server
-        // does not disconnect the robot.
+        // Once logic has started, a receive gap longer than the battle timeout closes the socket
+        // with the timeout flag, so a silent server disconnects the robot.
         if ((mb_bConnected && mb_bLogicStart) && (!(fCurTime <= (mb_fLastRecvPkgTime + fTemp))))
         {
-            mb_fLastRecvPkgTime = fCurTime;
+            CloseSocket(ToolKitNWHelper.DisconnectFlagType.DFT_TIMEOUT_ERROR);
         }
 
         // Heartbeats go out only after logic start, at most once per heartbeat interval.
