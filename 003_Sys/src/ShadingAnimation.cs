@@ -119,6 +119,7 @@ public class ShadingAnimation {
 		// without bLoop, phase keeps growing past 1 and events never re-fire.
 		if (mb_fPhase >= 1.0f && bLoop == true) {
 			this.Reset();
+			mb_fPlaySpeed = fPlaySpeed;
 			_startPlayAnimationClip((float)mb_fPlaySpeed, bForce);
 		}
 
