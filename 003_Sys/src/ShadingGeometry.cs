@@ -209,14 +209,15 @@ public class ShadingGeometry
 		}
 
 		kPVtxs[0] = new Vector3(0.0f, 0.0f, 0.0f);
+		kPColors[0] = new Color32(255, 255, 255, 255);
 		// The arc is centered on the forward axis, running from -angle/2 to +angle/2.
 		float fRadiansPerSecPhase = AngleToRadians(kEclipseArgs._fAngle) / iTriNum;
 		float fBaseRadians = AngleToRadians(-kEclipseArgs._fAngle * 0.5f);
 		for (int i = 1; i < iPtNum; ++i)
 		{
-			// The loop starts at i = 1 and offsets by i steps, so the first rim point is one step
-			// past -angle/2 and the last lands one step beyond +angle/2.
-			float fRadians = fBaseRadians + i * fRadiansPerSecPhase;
+			// The loop starts at i = 1 and offsets by i - 1 steps, so the first rim point is at
+			// -angle/2 and the last lands at +angle/2.
+			float fRadians = fBaseRadians + (i - 1) * fRadiansPerSecPhase;
 			float fSinR = Mathf.Sin(fRadians);
 			float fCosR = Mathf.Cos(fRadians);
 			if ( iPlaneOption == (int)GeometryConst.XZ_PLANE_PATCH )
