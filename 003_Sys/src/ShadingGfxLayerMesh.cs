@@ -138,14 +138,14 @@ public class ShadingGfxLayerMesh : ShadingGfxLayerBase
 
         //更新纹理动画
         Vector4 vUVSpeed = _updateTextureAnim();
-        // z and w carry tiling; the UV animation result is overwritten here, so sheet-frame size
-        // from _computeUVCoordWithFrameIndex reaches the shader only as x and y offsets.
-        if (mb_bRepeateTexture)
+        // z and w carry tiling; for sprite sheets they keep the frame size from
+        // _computeUVCoordWithFrameIndex.
+        if (mb_iTextureAnimType != (int)TextureAnimType.TAT_SHEET && mb_bRepeateTexture)
         {
             vUVSpeed.z = mb_iTextureRepeateX;
             vUVSpeed.w = mb_iTextureRepeateY;
         }
-        else
+        else if (mb_iTextureAnimType != (int)TextureAnimType.TAT_SHEET)
         {
             vUVSpeed.z = 1;
             vUVSpeed.w = 1;
