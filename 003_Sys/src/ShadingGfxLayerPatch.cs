@@ -40,6 +40,7 @@ public class ShadingGfxLayerPatch : ShadingGfxLayerBase
     protected Mesh mb_vMesh;
 
     private ArrayList mb_vMatList;
+    private Material mb_vMatCopy = null;
 
 	public UVAni mb_vUVAni = new UVAni();
     public GfxShaderInfo mb_vShaderInfo = new GfxShaderInfo();
@@ -77,11 +78,12 @@ public class ShadingGfxLayerPatch : ShadingGfxLayerBase
         // 非预览模式下,因为需要修改材质的ColorTint,需要copy一份新的材质
         if (Application.isPlaying)
         {
-            if (null != mb_vRender.sharedMaterial)
+            if (null != mb_vRender.sharedMaterial && mb_vRender.sharedMaterial != mb_vMatCopy)
             {
                 // Copying gives each instance its own material, so colour changes do not leak into
                 // the shared asset or other effects.
-                mb_vRender.sharedMaterial = new Material(mb_vRender.sharedMaterial);
+                mb_vMatCopy = new Material(mb_vRender.sharedMaterial);
+                mb_vRender.sharedMaterial = mb_vMatCopy;
             }
         }
     }
