@@ -133,10 +133,13 @@ public class ShadingGfxManager : MonoBehaviour
             mb_vGfxAttackedDataMap.Remove(iGfxID);
             // Detaches first so the pooled effect is not destroyed or moved along with its old
             // parent.
-            vAttachedData.mb_vGfx.gameObject.transform.parent = null;
-            vAttachedData.mb_vGfx.Deactive();
-            ToolKitBasePrefabPoolManager.Instance.Dealloc(ToolKitBasePrefabPoolManager.PrefabType.PT_GFX,
-                vAttachedData.mb_vGfx.gameObject);
+            if (vAttachedData.mb_vGfx != null)
+            {
+                vAttachedData.mb_vGfx.gameObject.transform.parent = null;
+                vAttachedData.mb_vGfx.Deactive();
+                ToolKitBasePrefabPoolManager.Instance.Dealloc(ToolKitBasePrefabPoolManager.PrefabType.PT_GFX,
+                    vAttachedData.mb_vGfx.gameObject);
+            }
             // Drops the reference so the pooled record does not keep the returned effect object
             // alive.
             vAttachedData.mb_vGfx = null;
