@@ -28,8 +28,8 @@ public class ShadingLightStatus : MonoBehaviour
         mb_fDuration = 0;
         mb_vInfo = vInfo;
         transform.parent = vNode;
-        // The info's position is applied as local Euler angles, not as a position.
-        transform.localEulerAngles = vInfo.mb_vPos;
+        // The info's position is applied as the local position.
+        transform.localPosition = vInfo.mb_vPos;
         gameObject.name = "Light" + vInfo.mb_vId.ToString();
         InitRenderingMode();
     }
