@@ -19,6 +19,15 @@ public class ShadingPhysicWater : MonoBehaviour {
         RenderReflectTex();
 
     }
+    void OnDisable ()
+    {
+        if (mb_vRdTex != null)
+        {
+            mb_vRdTex.Release();
+            Destroy(mb_vRdTex);
+            mb_vRdTex = null;
+        }
+    }
     public void RenderReflectTex()
     {
         // A temporary camera at mb_vPos, pitched -90 degrees to look up with a very wide view,
