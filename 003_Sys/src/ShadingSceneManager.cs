@@ -218,6 +218,8 @@ public class ShadingSceneManager : MonoBehaviour
     public void RemoveDynamicLight(int iId)
     {
         GameObject lightSrcObject = mb_vDynamicLightTable[iId] as GameObject;
+        if (lightSrcObject != null)
+            lightSrcObject.SetActive(false);
         mb_vDynamicLightTable.Remove(iId);
     }
 
