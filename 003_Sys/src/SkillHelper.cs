@@ -560,7 +560,7 @@ public class SkillHelper
             return;
         }
 
-        string lGfxName = vEffect[1];
+        string lGfxName = (vEffect.Length == 4) ? vEffect[1] : GameControllerHelper.INVALID_STRING;
         int lGfxRandomCount = 0;
         Fix64 lGfxRandomRadius = Fix64.Zero;
         // The random count and radius are read only when a GFX name is given. Otherwise they stay
