@@ -51,7 +51,7 @@ public class SpellManager
         }
 
         ToolKitBasePrefabPoolManager vPrefabManager = ToolKitBasePrefabPoolManager.Instance;
-        if (null == vWorld)
+        if (null == vPrefabManager)
         {
             ToolKitBaseDebugManager.LogError("Can't Find PrefabPoolManager");
             return;
