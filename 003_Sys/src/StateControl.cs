@@ -248,9 +248,10 @@ public class StateControllerBase : MonoBehaviour
 
 		mb_fCurrentStateStartTime	= fCurrentTime;
 		mb_fCurrentStateProcessTime	= Fix64.Zero;
-		// Unlike UpdateController, this leaves mb_fCurrentStateUpdateSpeedRate unchanged. It keeps
-		// the old state's rate until the new state sets its own.
+		// Like UpdateController, this resets both the speed and the rate to one, so the new state
+		// starts at normal speed until it sets its own rate in StateStart.
 		mb_fCurrentStateUpdateSpeed	= Fix64.One;
+		mb_fCurrentStateUpdateSpeedRate	= Fix64.One;
 
 		_prepareStateRuntimeData( mb_vCurrentState );
 		mb_vCurrentState.StateStart( this, fCurrentTime, Fix64.Zero );
