@@ -238,12 +238,12 @@ public class ToolKitBaseAssetBundleManager
 			string bundleName = Path.GetFileNameWithoutExtension (file);
 			vConfig.AddBundle (bundleName);
 
-			// "_base" bundles are opened now. The atlas asset name is the text after the first
-			// underscore, e.g. "Main_base" loads "base".
+			// "_base" bundles are opened now. The atlas asset name is the text before the "_base"
+			// suffix, e.g. "Main_base" loads "Main".
 			if(bundleName.Contains("_base"))
 			{
 				AssetBundle bundle = AssetBundle.CreateFromFile (file);
-				Object baseAssetObj = bundle.Load (bundleName.Split ('_')[1], typeof(UIAtlas));
+				Object baseAssetObj = bundle.Load (bundleName.Substring (0, bundleName.LastIndexOf ("_base")), typeof(UIAtlas));
 				vConfig.mb_vPool.Add(bundleName, baseAssetObj);
 			}
 		}
