@@ -63,7 +63,10 @@ public class ToolKitBaseAudio
 		{
             mb_vClip = ToolKitBasePrefabPoolManager.Instance.Alloc(ToolKitBasePrefabPoolManager.PrefabType.PT_AUDIO, mb_vAudioResName, ts) as AudioClip;
 		}
-        ((Component)mb_vSource).gameObject.transform.parent = ts;
+        if (mb_bNeedDestroyOb)
+        {
+            ((Component)mb_vSource).gameObject.transform.parent = ts;
+        }
         if (mb_vClip != null)
         {
             // Two loops of a 1.5 second clip started at 10 end at 13.
