@@ -76,10 +76,10 @@ public class ToolKitBaseDebugManager : MonoBehaviour
     {
         if (mb_bLogEnable)
         {
-            // The message is cast to string, so a non-string argument throws when logging is
+            // The message is converted to a string, so any argument can be logged when logging is
             // enabled.
-            GUICommonManager.Instance.AddLog((string)message);
-            WriteLog((string)message);
+            GUICommonManager.Instance.AddLog(Convert.ToString(message));
+            WriteLog(Convert.ToString(message));
             return;
         }
     }
@@ -88,8 +88,8 @@ public class ToolKitBaseDebugManager : MonoBehaviour
     {
         if (mb_bLogEnable)
         {
-            GUICommonManager.Instance.AddLog("[f0e000]" + (string)message + "[-]");
-            WriteLog((string)message);
+            GUICommonManager.Instance.AddLog("[f0e000]" + Convert.ToString(message) + "[-]");
+            WriteLog(Convert.ToString(message));
         }
         else
         {
