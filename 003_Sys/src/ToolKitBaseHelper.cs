@@ -194,6 +194,7 @@ public class ToolKitBaseHelper
 
     static readonly int _seedChanger = 12345678;
     public static int CurrentSeed = 87654321;
+    private static readonly System.Random _localRandom = new System.Random();
     /// <summary>
     /// 生成一个随机的整数，iFrom包含，iTo不包含,此方法基于CurrentSeed，相同的种子会得到相同的随机序列
     /// </summary>
@@ -211,8 +212,7 @@ public class ToolKitBaseHelper
     /// </summary>
     public static int LocalRandom(int iFrom, int iTo)
     {
-        System.Random random = new System.Random(Mathf.RoundToInt( Time.time * 1000 ));
-        return random.Next(iFrom, iTo);
+        return _localRandom.Next(iFrom, iTo);
     }
     //=====================================================================
     /// <summary>
