@@ -162,8 +162,8 @@ public class ToolKitBasePrefabPool
 
     public void DestroyDeactive()
     {
-        // The cast to GameObject throws if an idle entry is a non-GameObject asset.
-        foreach (GameObject vObj in mb_vDeactiveInstanceList)
+        // Idle entries may be GameObjects or other asset types; all are destroyed.
+        foreach (UnityEngine.Object vObj in mb_vDeactiveInstanceList)
         {
             UnityEngine.Object.Destroy(vObj);
         }
