@@ -62,8 +62,8 @@ public class ToolKitNWAuthServerSession : ToolKitNWConnector
 
         public void ConnectToServer()
         {
-                mb_bAuthRun = true;
                 CloseSocket(ToolKitNWHelper.DisconnectFlagType.DFT_NONE);
+                mb_bAuthRun = true;
 
                 GUILoginManager.Instance.Login.StartLoadingIcon();
                 Debug.Log("Try Connect AuthServer, IP:" + mb_vAuthServerIP + " Port:" + mb_iAuthServerPort);
@@ -236,6 +236,7 @@ public class ToolKitNWAuthServerSession : ToolKitNWConnector
                 if (!mb_bAuthStart && Time.time > mb_fLastRecvPkgTime + ToolKitNWHelper.NW_AUTHSESSION_TIME_OUT)
                 {
                         CloseSocket(ToolKitNWHelper.DisconnectFlagType.DFT_CONNECT_ERROR);
+                        mb_fLastRecvPkgTime = Time.time;
                         ConnectToServer();
                 }
 
@@ -277,7 +278,7 @@ public class ToolKitNWAuthServerSession : ToolKitNWConnector
                         }
 
                         int iMessageBodySize = vHead.mb_usSize - 8;
-                        MemoryStream vMessageStream = null;
+                        MemoryStream vMessageStream = new MemoryStream();
                         if (iMessageBodySize > 0)
                         {
                                 byte[] bMessageBuffer = new byte[iMessageBodySize];
