@@ -110,7 +110,7 @@ public class ToolKitNWConnector
 
 				bool IsConnectSuccessed = Connect_iar.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(ToolKitNWHelper.NW_SESSION_CONNECT_TIME_OUT));
 
-				if (IsConnectSuccessed)
+				if (IsConnectSuccessed && mb_vClientSocket.Connected)
 				{
 					break;
 				}
@@ -287,7 +287,7 @@ public class ToolKitNWConnector
 		// Only records the reason. ProcessDisconnectFlag runs on the next Update.
 		mb_eDisconnectFlag = eDisconnectFlag;
 		mb_uiSeq = 0;
-        if (mb_vClientSocket != null && mb_vClientSocket.Connected)
+        if (mb_vClientSocket != null)
         {
             mb_vClientSocket.Close();
         }
