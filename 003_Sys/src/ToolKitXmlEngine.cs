@@ -10,6 +10,7 @@ public class ToolKitXmlEngine
     #region CTor
     public bool Open(string fileName)
     {
+        mb_vRootNode = null;
         if (!string.IsNullOrEmpty(fileName) && File.Exists(fileName))
         {
             mb_sDocumentName = fileName;
@@ -19,7 +20,7 @@ public class ToolKitXmlEngine
             mb_vRootNode = mb_vDocument.DocumentElement;
         }
 
-        // A failed open does not clear an earlier root, so this can still report true for a
+        // A failed open clears any earlier root, so this reports false rather than keeping a
         // document opened before.
         mb_bIsOpen = null != mb_vRootNode;
         return mb_bIsOpen;
@@ -57,8 +58,8 @@ public class ToolKitXmlEngine
             XmlElement xe = mb_vRootNode;
             SplitValuePath(valueName);
 
-            // retValue is reset for each name, so it ends true only if the last name matched. If
-            // an earlier step misses, xe stays at the parent and the search continues from there.
+            // retValue is reset for each name, so it ends true only if every name matched. If
+            // a step misses, the search stops there.
             foreach (string name in mb_sChildNames)
             {
                 retValue = false;
@@ -73,6 +74,10 @@ public class ToolKitXmlEngine
                         retValue = true;
                         break;
                     }
+                }
+                if (!retValue)
+                {
+                    break;
                 }
             }
 
@@ -127,6 +132,10 @@ public class ToolKitXmlEngine
                         retValue = true;
                         break;
                     }
+                }
+                if (!retValue)
+                {
+                    break;
                 }
             }
 
