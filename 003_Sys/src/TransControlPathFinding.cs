@@ -225,7 +225,7 @@ public class TransControlPathFinding : TransControlBase {
 		{
 			if (mb_vAIPath.TargetReached == false)
 				mb_vAIPath.UpdateLogic();
-			return mb_vAIPath.TargetReached;
+			return !mb_vAIPath.TargetReached;
 		}
 
 		return false;
