@@ -96,6 +96,8 @@ public class UVAni
 	public void AniUpdate( float fCurTime)
 	{
 		_fElapseTm = fCurTime - _fStartTm;
+		float fPeriod = ComputeOnePeriod();
+		_fPhase = Mathf.Repeat(_fElapseTm, fPeriod) / fPeriod;
 		AniUpdate();
 	}
 	
@@ -138,7 +140,7 @@ public class UVAni
 		}
 
 		int ni = index % _iUVTileX;
-		int nj = index / _iUVTileY;
+		int nj = index / _iUVTileX;
 
 		Vector2 vOffset = new Vector2(ni * _vSize.x , 1.0f - _vSize.y - nj * _vSize.y);
 		// Writes to the shared material, so every renderer using it animates together.
@@ -163,11 +165,11 @@ public class UVAni
 		if ( _iUVAniType == (int)UV_ANI_TYPE.UV_HSCAN_OFFSET )
 		{
 			ni = index % _iUVTileX;
-			nj = index / _iUVTileY;
+			nj = index / _iUVTileX;
 		}
 		else
 		{
-			ni = index / _iUVTileX;
+			ni = index / _iUVTileY;
 			nj = index % _iUVTileY;
 		}
 
