@@ -481,6 +481,10 @@ public class Updater : MonoBehaviour
                 }
             }
         }
+        else
+        {
+            mb_bCheckVersionPass = true;
+        }
 
         mb_bDownloadingVersion = false;
     }
