@@ -317,6 +317,10 @@ public class WorldManager
     public void RefreshPathing()
     {
         UnityEngine.GameObject vPathObject = UnityEngine.GameObject.Find("Pathing");
+        if (null == vPathObject)
+        {
+            return;
+        }
 
         AstarPath[] AstarPathList = vPathObject.GetComponentsInChildren<AstarPath>(true);
         AstarPathList[0].OnAwake();
