@@ -10,14 +10,24 @@ public class GUIArenaList : GUIBase
     public UIScrollView mb_vScrollView;
     public UITable mb_vTable;
     public UITexture mb_vBG;
+    //背景原始尺寸
+    private bool mb_bBGSizeSaved = false;
+    private int mb_iBGWidth;
+    private int mb_iBGHeight;
 
     public override void Show()
     {
         base.Show();
-        // Scales the background by the cover-screen factor each time it is shown, so the size
-        // compounds on every Show.
-        float width = this.mb_vBG.width;
-        float height = this.mb_vBG.height;
+        if (!mb_bBGSizeSaved)
+        {
+            mb_iBGWidth = this.mb_vBG.width;
+            mb_iBGHeight = this.mb_vBG.height;
+            mb_bBGSizeSaved = true;
+        }
+        // Scales the background from the size it had before the first Show, so each Show gives
+        // the same size.
+        float width = mb_iBGWidth;
+        float height = mb_iBGHeight;
         this.mb_vBG.width = (int)(width * GUIFactory.Instance.CoverScreenScale.x);
         this.mb_vBG.height = (int)(height * GUIFactory.Instance.CoverScreenScale.y);
     }
