@@ -209,8 +209,8 @@ public class Issue13Tests : IDisposable
     {
         string sLuaDir = Path.Combine(Application.persistentDataPath, "Lua");
         Directory.CreateDirectory(sLuaDir);
-        File.WriteAllBytes(Path.Combine(sLuaDir, "GUIShopFix.lua"), Encryptor.EncodeBytes(System.Text.Encoding.UTF8.GetBytes("GUIShopFix = {}\nfunction GUIShopFix.Price(n)\n    return n * 2 + 1\nend\n")));
-        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, LUAFIXSET_FILE), Encryptor.EncodeBytes(System.Text.Encoding.UTF8.GetBytes("GUIShopFix.Price\nnot a line\nGUIShopFix.Missing\n")));
+        File.WriteAllBytes(Path.Combine(sLuaDir, "GUIShopFix.lua"), Encryptor.EncodeBytes(System.Text.Encoding.UTF8.GetBytes("GUIShopFix = {}\nfunction GUIShopFix.Price(n)\n    return n * 2 + 1\nend\nfunction GUIShopFix.Tax(n)\n    return n + 1\nend\n")));
+        File.WriteAllBytes(Path.Combine(Application.persistentDataPath, LUAFIXSET_FILE), Encryptor.EncodeBytes(System.Text.Encoding.UTF8.GetBytes("GUIShopFix.Price\nnot a line\nGUIShopFix.Tax\r\nGUIShopFix.Missing\n")));
         try
         {
             IEnumerator vLoad = LuaLoader.Instance.Init();
@@ -222,6 +222,8 @@ public class Issue13Tests : IDisposable
             vSetting.GetMethod("Init").Invoke(vInstance, null);
             LuaFunction vFunction = LuaFixMananger.Instance.mb_vTable["GUIShopFix.Price"];
             Assert.Equal(43.0, vFunction.Call(21)[0]);
+            // a line ended by CR LF, as a settings file written on Windows has
+            Assert.Equal(22.0, LuaFixMananger.Instance.mb_vTable["GUIShopFix.Tax"].Call(21)[0]);
             Assert.False(LuaFixMananger.Instance.mb_vTable.ContainsKey("GUIShopFix.Missing"));
         }
         finally

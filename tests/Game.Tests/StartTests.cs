@@ -69,6 +69,20 @@ public class StartTests
         }
     }
 
+    /// <summary>The updater's version rule: fields compare as numbers, so a server at 1.0.0.10 is a hot update for
+    /// 1.0.0.9 and one at 1.10.0.0 a new download for 1.9.0.0.</summary>
+    [Fact]
+    public void VersionFieldsCompareAsNumbers()
+    {
+        GameVersion vLocal = new GameVersion(), vServer = new GameVersion();
+        vLocal.Init("1.0.0.9");
+        vServer.Init("1.0.0.10");
+        Assert.Equal(GameVersion.CompareRet.HotUpdate, vLocal.Compare(vServer));
+        vLocal.Init("1.9.0.0");
+        vServer.Init("1.10.0.0");
+        Assert.Equal(GameVersion.CompareRet.ReDownload, vLocal.Compare(vServer));
+    }
+
     /// <summary>The start behind Launcher's checks: ControlCenter.OnStart runs its whole init order on the shipped data,
     /// the state machine enters Login, GUILogin is allocated under Anchor_Center with the version label, and the auth
     /// connection is made to AUTH_SERVER:AUTH_PORT.</summary>
