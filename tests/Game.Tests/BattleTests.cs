@@ -317,7 +317,7 @@ public static class BattleBoot
 }
 
 /// <summary>
-/// A training battle (J16) and the simulation's determinism (J15), run by ticking the game's own loop
+/// A training battle and the simulation's determinism, run by ticking the game's own loop
 /// from the boot scene of BattleBoot.
 /// </summary>
 [Collection("GameRules")]

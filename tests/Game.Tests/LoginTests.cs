@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// J3, J4, J6: log in and register from the login screen through the game's own auth and game sessions, against the
+/// Log in and register from the login screen through the game's own auth and game sessions, against the
 /// server stand-in, as a player does it in the host.
 /// </summary>
 public class LoginTests

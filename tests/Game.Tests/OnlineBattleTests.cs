@@ -6,10 +6,10 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// An online battle (J13/J14) against the server stand-in in this process: the game's own battle
+/// An online battle against the server stand-in in this process: the game's own battle
 /// session logs in, loads the arena, gets BEGIN_BATTLE and the key frames, and a card placed
 /// through GUIBattleBottom comes back in a key frame and spawns its unit (KeyFrameEventManager →
-/// CardFuncHelper); the ended battle is kept with its seed and key frames for replays (J18).
+/// CardFuncHelper); the ended battle is kept with its seed and key frames for replays.
 /// </summary>
 [Collection("GameRules")]
 public class OnlineBattleTests
@@ -62,7 +62,7 @@ public class OnlineBattleTests
         }
     }
 
-    /// <summary>J34 as a player meets it (Host.exe, tester41 against the no-card opponent): the battle connection
+    /// <summary>A lost battle connection as a player meets it (Host.exe, tester41 against the no-card opponent): the battle connection
     /// drops; the client's own dialog shows, its OK logs in to the game server again, which sends the player back
     /// to the battle; the battle is recovered from its past key frames and a card placed after it is played.</summary>
     [Fact]
@@ -106,7 +106,7 @@ public class OnlineBattleTests
         }
     }
 
-    /// <summary>J18 on J15: a battle played through the game's own sessions (tester41 matched by its request with
+    /// <summary>A replay: a battle played through the game's own sessions (tester41 matched by its request with
     /// the no-card opponent, card 101 placed) runs to where its key frames stop, its towers hit; its kept record, asked for by the
     /// client after logging in to the game server again, replayed from the battle log, runs to the same frame, with the
     /// same towers.</summary>
@@ -158,7 +158,7 @@ public class OnlineBattleTests
         }
     }
 
-    /// <summary>J13 with two players (Host.exe twice at once): tester41 asks for a battle and cancels it (back to the
+    /// <summary>Matchmaking with two players (Host.exe twice at once): tester41 asks for a battle and cancels it (back to the
     /// main city, no battle), then asks again while tester42 does: the server pairs the two, and each one's battle
     /// screen names the other; a chat word of one shows on the other's screen.</summary>
     [Fact]

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J35 and the debug commands (J38's server side): the robot program (Host.exe --scene robot, taps on RobotMainUI)
+/// The robot program and the debug commands' server side: the robot program (Host.exe --scene robot, taps on RobotMainUI)
 /// against the server stand-in in this process, through the game's own Robot and robot sessions.
 /// </summary>
 public class RobotTests
@@ -93,7 +93,7 @@ public class RobotTests
 }
 
 /// <summary>
-/// J38: the debug tools. The hidden taps, the debug line (shown after GUIMainCityManager.RegisterGUIDebug: the host's
+/// The debug tools. The hidden taps, the debug line (shown after GUIMainCityManager.RegisterGUIDebug: the host's
 /// --debug), the screenshot button and the frame-rate HUD run in the program (host taps); the debug line's client
 /// commands also run through its own handler in this process's boot scene.
 /// </summary>

@@ -16,7 +16,7 @@ using Xunit;
 /// </summary>
 public class StartTests
 {
-    /// <summary>J1: network check, first-install copy from StreamingAssets, the versionfile from the update server,
+    /// <summary>The real start: network check, first-install copy from StreamingAssets, the versionfile from the update server,
     /// then CheckSign refuses the unsigned GameLogicData.db3 and Launcher quits.</summary>
     [Fact]
     public void RealStartCopiesUpdatesAndStopsAtTheSignCheck()

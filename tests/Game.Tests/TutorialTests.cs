@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17: the new player's first tutorial battle, driven by its screens (BattleBoot's boot scene, ticked), won by taps,
+/// The new player's first tutorial battle, driven by its screens (BattleBoot's boot scene, ticked), won by taps,
 /// advances the training progress; and the naming step's refusals against the server stand-in (a host run).
 /// </summary>
 [Collection("GameRules")]

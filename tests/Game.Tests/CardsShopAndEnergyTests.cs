@@ -3,12 +3,12 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Issue 8: cards, chests, shop, recharge and energy, each run as a player does (Host.exe from the main city,
+/// Cards, chests, shop, recharge and energy, each run as a player does (Host.exe from the main city,
 /// taps on stdin) against the server stand-in in this process; the screens' labels and the server's state
 /// show the result. Account tester8 of accounts.txt (level 2, 60 exp, 3000 gold, 300 diamonds, 20/30 energy,
 /// card 101 with 5 fragments, two wooden chests).
 /// </summary>
-public class Issue8Tests : IDisposable
+public class CardsShopAndEnergyTests : IDisposable
 {
     const string USER = "tester8", PASSWORD = "password8";
     private readonly GameServerHost mb_vServer = HostRun.StartServer();
@@ -24,7 +24,7 @@ public class Issue8Tests : IDisposable
             return mb_vServer.Players.FindByName(USER);
     }
 
-    /// <summary>J8 and J33: card 101's level-up costs its CardLevelUp row's 2 fragments and 20 gold, shows
+    /// <summary>Card 101's level-up costs its CardLevelUp row's 2 fragments and 20 gold, shows
     /// GUICardUpgrade, and the row's 10 exp lifts the player from level 2 to 3 (GUIPlayerUpgrade, whose clip counts
     /// the king tower's HP up to level 3's); once the top bar has counted the exp up it reads level 3's 0/100, as the
     /// server has it.</summary>
@@ -46,7 +46,7 @@ public class Issue8Tests : IDisposable
         Assert.Contains("kingHP  label \"2880\"", sOut);
     }
 
-    /// <summary>J8: the second deck tab switches the current deck (CHANGE_BATTLE_DECK); a card outside the full
+    /// <summary>The second deck tab switches the current deck (CHANGE_BATTLE_DECK); a card outside the full
     /// deck, Use, then a deck card: CARD_USE swaps them in that deck.</summary>
     [Fact]
     public void DeckChangeAndCardUse()
@@ -62,7 +62,7 @@ public class Issue8Tests : IDisposable
         Assert.DoesNotContain("[Exception]", sOut);
     }
 
-    /// <summary>J9: the main city's chest button opens GUIChestDialog; Open sends OPEN_CHEST and GUIChestOpen
+    /// <summary>The main city's chest button opens GUIChestDialog; Open sends OPEN_CHEST and GUIChestOpen
     /// shows the gold rolled from ChestDetail 1/1, then a card; the chest is gone.</summary>
     [Fact]
     public void OpenChestShowsItsContents()
@@ -76,7 +76,7 @@ public class Issue8Tests : IDisposable
         Assert.Matches("count  label \"X\\d\"", sOut);
     }
 
-    /// <summary>J10 and J9: a shop card for its ShopCard price (20 gold, one fragment), a gold pack for
+    /// <summary>A shop card for its ShopCard price (20 gold, one fragment), a gold pack for
     /// diamonds (10 for 1000), and a shop chest for its ChestDetail BuyPrice (30 diamonds), opened at once.</summary>
     [Fact]
     public void ShopBuysCardsGoldAndChests()
@@ -91,7 +91,7 @@ public class Issue8Tests : IDisposable
         Assert.InRange(Player().mb_ulGold, 3000UL - 20 + 1000 + 60, 3000UL - 20 + 1000 + 90);
     }
 
-    /// <summary>J11: the telco path: PRE_RECHARGE echoes the client's TransactionID with an order, the SMS
+    /// <summary>Recharge by the telco path: PRE_RECHARGE echoes the client's TransactionID with an order, the SMS
     /// gateway (at the IND_PAY_SERVER setting, the stand-in's HTTP port) gives the code shown; billing answers
     /// unpaid, so no diamonds. Only this test's own call marks the order paid, and then it is granted once.</summary>
     [Fact]
@@ -116,7 +116,7 @@ public class Issue8Tests : IDisposable
         Assert.True(Player().mb_ulDiamond == 360UL || Player().mb_ulDiamond == 600UL);
     }
 
-    /// <summary>J12: the top bar's energy "+" opens GUIBuyEnergy with BuyEnergyInfo row 1's price; OK buys
+    /// <summary>The top bar's energy "+" opens GUIBuyEnergy with BuyEnergyInfo row 1's price; OK buys
     /// 10 energy for 10 diamonds, and the top bar shows it.</summary>
     [Fact]
     public void BuyEnergySpendsDiamonds()

@@ -3,12 +3,12 @@ using System.IO;
 using Xunit;
 
 /// <summary>
-/// Issue 11: from the main city by taps (Host.exe behind the sign check) against the server stand-in,
-/// player tester11 (past the tutorial): J25 rankings, J26 tournaments, J27 quests, J28 daily sign-in, J29 events, J30 mail,
-/// marquee and tips, J31 gift codes, J32 settings kept across runs; then the once-only rules grouped. Entering the city may show the sign-in calendar by itself
+/// From the main city by taps (Host.exe behind the sign check) against the server stand-in,
+/// player tester11 (past the tutorial): rankings, tournaments, quests, daily sign-in, events, mail,
+/// marquee and tips, gift codes, settings kept across runs; then the once-only rules grouped. Entering the city may show the sign-in calendar by itself
 /// (when the sign-in state is in before the city's first refresh), so the taps close it if it is up.
 /// </summary>
-public class Issue11Tests : IDisposable
+public class MainCityFeaturesTests : IDisposable
 {
     private const string USER = "tester11";
     private const string PASSWORD = "password11";
@@ -22,7 +22,7 @@ public class Issue11Tests : IDisposable
     private ServerPlayer Player { get { lock (mb_vServer.Lock) return mb_vServer.Players.FindByName(USER); } }
 
     [Fact]
-    public void J28_SignInGivesTodaysRewardAndShowsIt()
+    public void SignInGivesTodaysRewardAndShowsIt()
     {
         ulong ulGold = Player.mb_ulGold;
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD, "click btnSignIn\nwait 1\nclick reward/bg\nwait 2\nshow\n");
@@ -32,7 +32,7 @@ public class Issue11Tests : IDisposable
     }
 
     [Fact]
-    public void J27_FinishedQuestRewardIsClaimed()
+    public void FinishedQuestRewardIsClaimed()
     {
         ulong ulGold = Player.mb_ulGold;
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD,
@@ -43,7 +43,7 @@ public class Issue11Tests : IDisposable
     }
 
     [Fact]
-    public void J31_GiftCodeGivesItsRewardAndABadCodeShowsTheTip()
+    public void GiftCodeGivesItsRewardAndABadCodeShowsTheTip()
     {
         ulong ulGold = Player.mb_ulGold, ulDiamond = Player.mb_ulDiamond;
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD,
@@ -56,7 +56,7 @@ public class Issue11Tests : IDisposable
     }
 
     [Fact]
-    public void J32_MusicAndSoundSwitchesAreKeptAcrossRuns()
+    public void MusicAndSoundSwitchesAreKeptAcrossRuns()
     {
         string sRoot = HostRun.MakeWorld(mb_vServer.mb_vPorts.mb_iHttp, mb_vServer.mb_vPorts.mb_iAuth);
         try
@@ -77,12 +77,12 @@ public class Issue11Tests : IDisposable
         }
     }
 
-    /// <summary>J25, J29 and J30 in one run: the world honor ranks (a row names the player's clan and opens that player's profile) and the clan
+    /// <summary>Rankings, events and mail in one run: the world honor ranks (a row names the player's clan and opens that player's profile) and the clan
     /// ranks on request; the events screen's tabs and steps, a finished step claimed (the marquee tells of it) and its
     /// button then reads Claimed; the mail tab's list and an attachment claimed (the server's tip shows); a second tap
     /// on either claim gives nothing more, and on the mail it deletes it.</summary>
     [Fact]
-    public void J25_J29_J30_RankingsEventsAndMail()
+    public void RankingsEventsAndMail()
     {
         ClanFeature vClans = mb_vServer.Feature<ClanFeature>();
         lock (mb_vServer.Lock)
@@ -127,12 +127,12 @@ public class Issue11Tests : IDisposable
         Assert.Equal(ulDiamond + 10, Player.mb_ulDiamond);
     }
 
-    /// <summary>J26 in one run, with the tournament's waits shortened: the three join cards from TournamentList; joining
+    /// <summary>Tournaments in one run, with the tournament's waits shortened: the three join cards from TournamentList; joining
     /// the junior tournament takes its fee and shows the entry panel (1 of 8 seats); the empty seats go to stand-ins and
     /// the quarter-final's record shows the opponent and the time to tap Fight; not tapping forfeits it, so the rank is
     /// the last eight and its reward is claimed (once: the player is then out); joining again and quitting loses the fee.</summary>
     [Fact]
-    public void J26_TournamentJoinRecordRewardAndQuit()
+    public void TournamentJoinRecordRewardAndQuit()
     {
         int[] vWaits = { TournamentFeature.JOIN_WAIT_SECONDS, TournamentFeature.CREATE_OPP_SECONDS, TournamentFeature.PREPARE_SECONDS, TournamentFeature.END_SECONDS };
         TournamentFeature.JOIN_WAIT_SECONDS = 3;

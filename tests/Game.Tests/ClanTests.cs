@@ -5,11 +5,11 @@ using Protocol;
 using Xunit;
 
 /// <summary>
-/// Issue 10 (clan and profile, J19–J24): the server stand-in in-process on free ports, and the program
+/// Clans and profiles: the server stand-in in-process on free ports, and the program
 /// (Host.exe under Mono, one process per player so the game's singletons stay apart) driven by taps from the
 /// main city against it; the screens' printout and the server's state are checked.
 /// </summary>
-public class Issue10Tests : IDisposable
+public class ClanTests : IDisposable
 {
     private readonly GameServerHost mb_vHost = HostRun.StartServer();
 
@@ -23,7 +23,7 @@ public class Issue10Tests : IDisposable
     private ClanFeature Clans { get { return mb_vHost.Feature<ClanFeature>(); } }
 
     /// <summary>
-    /// J20–J22: the chief creates a clan (gold spent), a second player finds it in the list, opens it and joins,
+    /// The chief creates a clan (gold spent), a second player finds it in the list, opens it and joins,
     /// both chat and see both lines, the second asks for a card and the chief donates it: the chief loses the
     /// card, the requester gains it, and both screens show the request filled by one.
     /// </summary>
@@ -62,7 +62,7 @@ public class Issue10Tests : IDisposable
     }
 
     /// <summary>
-    /// J24 and J19: the chief creates a clan with a slogan, changes the join rule and honor limit in the
+    /// The chief creates a clan with a slogan, changes the join rule and honor limit in the
     /// settings, the clan takes them; the main city's top bar names the clan; the chief's own profile shows the
     /// clan and the title.
     /// </summary>
@@ -87,7 +87,7 @@ public class Issue10Tests : IDisposable
     }
 
     /// <summary>
-    /// J19: a second player joins; the chief opens the member's profile from the clan's member list and
+    /// A second player joins; the chief opens the member's profile from the clan's member list and
     /// promotes, demotes and kicks by taps; the member sees the chief's profile (no officer buttons) and, kicked,
     /// the clan list again.
     /// </summary>
@@ -123,7 +123,7 @@ public class Issue10Tests : IDisposable
     }
 
     /// <summary>
-    /// J23: the chief posts a challenge, the member takes it, both are sent to the battle server in a friendly
+    /// The chief posts a challenge, the member takes it, both are sent to the battle server in a friendly
     /// battle (ResultMode BRM_CLANFRIENDLY); once it has begun the test ends it at the server, both come back to
     /// the clan, the feed lists the record, its result opens (the battle minutes old) and it replays. No honor, gold or chest changes hands.
     /// </summary>

@@ -11,18 +11,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 13: code that no screen starts, run through its own API in the boot scene of BattleBoot.
-/// J5 quick register and bind against the auth stand-in; J36 the Google Play bridge against the
-/// store stand-in; J37 the Lua hot-fix and the LuaInterface samples.
+/// Code that no screen starts, run through its own API in the boot scene of BattleBoot.
+/// Quick register and bind against the auth stand-in; the Google Play bridge against the
+/// store stand-in; the Lua hot-fix and the LuaInterface samples.
 /// </summary>
 [Collection("GameRules")]
-public class Issue13Tests : IDisposable
+public class AccountStoreAndLuaTests : IDisposable
 {
     private readonly GameServerHost mb_vHost;
 
     private static bool s_bDevice;
 
-    public Issue13Tests()
+    public AccountStoreAndLuaTests()
     {
         BattleBoot.Build();
         if (!s_bDevice)
@@ -63,7 +63,7 @@ public class Issue13Tests : IDisposable
         return vDialog.gameObject.activeInHierarchy ? vDialog.mb_vBody.text : null;
     }
 
-    /// <summary>J5: a device's quick register makes a guest; binding it gives it the chosen name and goes on to the game server.</summary>
+    /// <summary>A device's quick register makes a guest; binding it gives it the chosen name and goes on to the game server.</summary>
     [OwnProcessFact]
     public void QuickRegisterMakesAGuestAndBindNamesIt()
     {
@@ -94,7 +94,7 @@ public class Issue13Tests : IDisposable
         }
     }
 
-    /// <summary>J5 refusals: binding an account that is no guest, or with a wrong password, shows the client's lines.</summary>
+    /// <summary>Bind refusals: binding an account that is no guest, or with a wrong password, shows the client's lines.</summary>
     [OwnProcessFact]
     public void BindRefusalsShowTheirDialogs()
     {
@@ -131,7 +131,7 @@ public class Issue13Tests : IDisposable
         return vAdded;
     }
 
-    /// <summary>J36: PaySDK reaches the store through the Android bridge; the store answers unpaid and nothing goes to the game server.
+    /// <summary>PaySDK reaches the store through the Android bridge; the store answers unpaid and nothing goes to the game server.
     /// Only after the test sets the store paid does MSG_C2S_SDK_RECHARGE carry the purchase.</summary>
     [OwnProcessFact]
     public void GooglePlayPayIsAnsweredUnpaid()
@@ -203,7 +203,7 @@ public class Issue13Tests : IDisposable
     /// <summary>LauncherConstants.LUAFIXSET_FILE (internal to the game).</summary>
     private const string LUAFIXSET_FILE = "luafixsetting.txt";
 
-    /// <summary>J37: the hot-fix files the updater delivers (encrypted) are loaded, a Class.Function line registers it, and it runs.</summary>
+    /// <summary>The hot-fix files the updater delivers (encrypted) are loaded, a Class.Function line registers it, and it runs.</summary>
     [OwnProcessFact]
     public void LuaFixFunctionIsRegisteredAndCalled()
     {
@@ -233,11 +233,11 @@ public class Issue13Tests : IDisposable
         }
     }
 
-    /// <summary>J37: the LuaInterface samples as components: a script file runs, a function is called, a coroutine resumes each frame until it ends.</summary>
+    /// <summary>The LuaInterface samples as components: a script file runs, a function is called, a coroutine resumes each frame until it ends.</summary>
     [OwnProcessFact]
     public void LuaSamplesRunAsComponents()
     {
-        string sMark = Path.Combine(Application.persistentDataPath, "issue13-script-ran.txt");
+        string sMark = Path.Combine(Application.persistentDataPath, "lua-script-ran.txt");
         File.Delete(sMark);
         GameObject vObject = new GameObject("LuaSamples13");
         vObject.SetActive(false);
