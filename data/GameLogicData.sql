@@ -156,7 +156,7 @@ INSERT INTO "TranslationList" VALUES (11221, '分', ' min', '分', ' min');
 INSERT INTO "TranslationList" VALUES (11222, '前往充值', 'Recharge now', '前往充值', 'Recharge now');
 INSERT INTO "TranslationList" VALUES (11223, '领取奖励', 'Claim reward', '领取奖励', 'Claim reward');
 INSERT INTO "TranslationList" VALUES (11224, '骑士', 'Knight', '骑士', 'Knight');
--- issue 10 (clan and profile): ids 10001-10099
+-- clan and profile: ids 10001-10099
 INSERT INTO "TranslationList" VALUES (10001, '盟主', 'Leader', '盟主', 'Leader');
 INSERT INTO "TranslationList" VALUES (10002, '副盟主', 'Co-leader', '副盟主', 'Co-leader');
 INSERT INTO "TranslationList" VALUES (10003, '长老', 'Elder', '长老', 'Elder');

@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (events and the first recharge, J29), not the server itself:
+// Stand-in for the game's game server (events and the first recharge), not the server itself:
 // the events listed here go out as MSG_S2C_ACTIVITY_CONFIG_INFO after the sync; each player's progress
 // (level, cards owned, a settled recharge) as MSG_S2C_ACTIVITY_ASSET_INFO; a finished step's reward is
 // given once.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Protocol;
 
 /// <summary>
-/// J8: CARD_LEVELUP, CARD_USE, CHANGE_BATTLE_DECK, VIEW_NEW_CARD.
+/// The card collection: CARD_LEVELUP, CARD_USE, CHANGE_BATTLE_DECK, VIEW_NEW_CARD.
 /// </summary>
 public class CardsFeature : IServerFeature
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Protocol;
 
 /// <summary>
-/// J9: OPEN_CHEST of a held chest; ShopFeature opens a bought one through Open.
+/// Chests: OPEN_CHEST of a held chest; ShopFeature opens a bought one through Open.
 /// </summary>
 public class ChestsFeature : IServerFeature
 {

@@ -68,7 +68,7 @@ public class ServerClanLog
 }
 
 /// <summary>
-/// J19–J24: PLAYER_PROFILE, the clan list, search, detail, create, join/apply, approve, quit,
+/// Profiles and clans: PLAYER_PROFILE, the clan list, search, detail, create, join/apply, approve, quit,
 /// kick and titles, chat, notices, online count, card requests and donations, friendly
 /// battles and settings.
 /// </summary>
@@ -300,7 +300,7 @@ public class ClanFeature : IServerFeature
         }
     }
 
-    // ---------------------------------------------------------------- J19 profile
+    // ---------------------------------------------------------------- profile
 
     private void _profile(ServerSession s, byte[] b)
     {
@@ -347,7 +347,7 @@ public class ClanFeature : IServerFeature
         return v;
     }
 
-    // ---------------------------------------------------------------- J20 browse, create, join, quit
+    // ---------------------------------------------------------------- browse, create, join, quit
 
     private void _list(ServerSession s, byte[] b)
     {
@@ -552,7 +552,7 @@ public class ClanFeature : IServerFeature
         PushAsset(s, p);
     }
 
-    // ---------------------------------------------------------------- J19 titles and kicks
+    // ---------------------------------------------------------------- titles and kicks
 
     private void _kick(ServerSession s, byte[] b)
     {
@@ -598,7 +598,7 @@ public class ClanFeature : IServerFeature
         PushToMembers(c);
     }
 
-    // ---------------------------------------------------------------- J21 chat, notices, online
+    // ---------------------------------------------------------------- chat, notices, online
 
     private void _talk(ServerSession s, byte[] b)
     {
@@ -655,7 +655,7 @@ public class ClanFeature : IServerFeature
         s.SendGame(GameServerMessageType.MSG_S2C_CLAN_ONLINE, new MSG_S2C_ClanOnline_PB { Online = iOnline });
     }
 
-    // ---------------------------------------------------------------- J22 card request and donation
+    // ---------------------------------------------------------------- card request and donation
 
     private void _cardRequest(ServerSession s, byte[] b)
     {
@@ -756,7 +756,7 @@ public class ClanFeature : IServerFeature
         PushToMembers(c);
     }
 
-    // ---------------------------------------------------------------- J24 settings
+    // ---------------------------------------------------------------- settings
 
     private void _update(ServerSession s, byte[] b)
     {
@@ -779,7 +779,7 @@ public class ClanFeature : IServerFeature
         PushToMembers(c);
     }
 
-    // ---------------------------------------------------------------- J23 friendly battle
+    // ---------------------------------------------------------------- friendly battle
 
     private void _battle(ServerSession s, byte[] b)
     {

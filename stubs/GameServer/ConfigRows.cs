@@ -219,8 +219,9 @@ public static class StuffGiver
 }
 
 /// <summary>
-/// What issue 11's features keep per player (beside its ServerPlayer): sign-in days, claimed tasks, activity
-/// rewards and gift codes, the tournament entered. Starts empty; kept in memory.
+/// What the sign-in, quest, event, gift code and tournament features keep per player (beside its
+/// ServerPlayer): sign-in days, claimed tasks, activity rewards and gift codes, the tournament entered.
+/// Starts empty; kept in memory.
 /// </summary>
 public class ProgressStore
 {

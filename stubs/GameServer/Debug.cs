@@ -8,7 +8,7 @@ using System.Globalization;
 using Protocol;
 
 /// <summary>
-/// J35/J38: the debug commands the robot program and the client's debug tools send (GUIDebugLine,
+/// The debug commands the robot program and the client's debug tools send (GUIDebugLine,
 /// GUIBattleTopLeft.OnClickDebug, Robot.InitRobot/RefreshHonor): "addcard type count",
 /// "addcash type count" (1 gold, 2 diamonds), "addexp n", "addhonor n" (may be negative),
 /// "setstep n" (the tutorial step). Several commands may come in one line, separated by ';'.

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Protocol;
 
 /// <summary>
-/// J12: BUY_ENERGY answered by BUY_ENERGY_RET with one of the client's result codes, then the
+/// Energy purchases: BUY_ENERGY answered by BUY_ENERGY_RET with one of the client's result codes, then the
 /// CASH, ENERGY and BUY asset pushes.
 /// </summary>
 public class EnergyFeature : IServerFeature

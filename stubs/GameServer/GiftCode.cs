@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (gift codes, J31), not the server itself: the codes and
+// Stand-in for the game's game server (gift codes), not the server itself: the codes and
 // what each gives are server-side config (the client holds no gift table it reads), listed here.
 using System;
 using System.Collections.Generic;

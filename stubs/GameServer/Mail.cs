@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (mail, notices, marquee and tips, J30), not the server
+// Stand-in for the game's game server (mail, notices, marquee and tips), not the server
 // itself: each player's mailbox starts with the notice and the welcome mail listed here; an
 // attachment is given once; the marquee (SHOW_LAMP) goes out after the sync, and a tip (TIP)
 // confirms a claimed attachment.

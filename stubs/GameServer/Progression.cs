@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using Protocol;
 
 /// <summary>
-/// The progression rules other features call after they change a player (J33).
+/// The progression rules other features call after they change a player.
 /// </summary>
 public class ProgressionFeature : IServerFeature
 {

@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (quests and Facebook tasks, J27), not the server itself:
+// Stand-in for the game's game server (quests and Facebook tasks), not the server itself:
 // the TaskList rows of data/GameLogicData.sql, each task's progress computed from the player's
 // state, and its reward given once.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for the game's auth server, not the server itself: quick register (a guest account
 // for a device), third-party login and third-party quick login, and binding a guest to a chosen
-// name (J5). No screen of the client sends these; ToolKitNWAuthServerSession does when its
+// name. No screen of the client sends these; ToolKitNWAuthServerSession does when its
 // message type is set.
 using System;
 using System.Collections.Generic;

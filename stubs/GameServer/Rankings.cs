@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (honor and clan rankings, J25), not the server itself:
+// Stand-in for the game's game server (honor and clan rankings), not the server itself:
 // the ranks are computed from the players' honor; the player lists go out zlib-deflated, as the
 // client's ToolKitNWHelper.DecompressMsgStream inflates them.
 using System;

@@ -28,7 +28,7 @@ public class BillingStandIn
 }
 
 /// <summary>
-/// J11: PRE_RECHARGE, SDK_RECHARGE (Google) and the telco gateway's HTTP POSTs (/api/generate from
+/// Recharge: PRE_RECHARGE, SDK_RECHARGE (Google) and the telco gateway's HTTP POSTs (/api/generate from
 /// GUIINDRecharge, /channel/ind/callback for the settlement) on the stand-in's HTTP port.
 /// </summary>
 public class RechargeFeature : IServerFeature

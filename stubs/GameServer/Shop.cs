@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 using Protocol;
 
 /// <summary>
-/// J10 (and J9's chest purchase): SHOP_ASSET_INFO and BUY_SHOP.
+/// The shop and a chest's purchase: SHOP_ASSET_INFO and BUY_SHOP.
 /// </summary>
 public class ShopFeature : IServerFeature
 {

@@ -1,4 +1,4 @@
-// Stand-in for the game's game server (daily sign-in, J28), not the server itself: the sign-in
+// Stand-in for the game's game server (daily sign-in), not the server itself: the sign-in
 // calendar of each player from the SignRewardList rows of data/GameLogicData.sql.
 using System;
 using System.Collections.Generic;

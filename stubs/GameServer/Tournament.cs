@@ -1,4 +1,4 @@
-// Stand-in for the game's tournament service (J26), not the service itself: a tournament of each
+// Stand-in for the game's tournament service, not the service itself: a tournament of each
 // TournamentList type is open all day; players join for the row's diamond cost, seats left empty when
 // the entry time runs out go to stand-in players, and the bracket is played round by round (round 3
 // the last eight, 2 the last four, 1 the final). A human's match is a battle on the battle server

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using Protocol;
 
 /// <summary>
-/// J17: MSG_C2S_FINISH_TRAINING_STEP (no body: the step the player has won) → the stored step + 1
+/// Tutorial and naming: MSG_C2S_FINISH_TRAINING_STEP (no body: the step the player has won) → the stored step + 1
 /// and MSG_S2C_TRAINING_ASSET_INFO; past the tutorial's battles (step ≥ MAX_TRAINING_TUTORIAL) a new
 /// player is PS_BEFORE_NAME. MSG_C2S_PLAYER_RENAME {Name} → MSG_S2C_PLAYER_RENAME {Result}
 /// (ResultDefine); on success the name is stored, the player is PS_AFTER_NAME and PLAYER_PROPERTY
