@@ -1,5 +1,5 @@
 // Stand-in for the LZMA SDK's SevenZip.CoderPropID and SevenZip.ICoder, not the SDK itself.
-// The game's own SevenZip/ICoder.cs (003_Sys) names CoderPropID but doesn't define it; these
+// The game's own Game/SevenZip/ICoder.cs names CoderPropID but doesn't define it; these
 // sources are compiled into the game assembly beside that file. Only the property ids this
 // stand-in's Encoder can honour are listed.
 using System.IO;

@@ -6,7 +6,7 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 
 /// <summary>
-/// The parts of the precompiled model that 001_part lacked: the key table, Deserialize, the Read
+/// The parts of the precompiled model that the shipped serializer lacked: the key table, Deserialize, the Read
 /// and Write methods that existing methods call for nested types, and for every key without a
 /// Read or Write of its own a hand-over to protobuf-net's runtime model (RuntimeTypeModel.Default,
 /// built from the classes' [ProtoContract]/[ProtoMember] attributes). The hand-over copies the

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using ProtoBuf;
 
 // Tournament messages that GamePBSerializer keys but 002 lacked.
-// Classes whose Read/Write is in 001_part match those methods field for field; the others carry
+// Classes whose Read/Write is in GamePBSerializer match those methods field for field; the others carry
 // the members the game uses, numbered in the order written here, and go through protobuf-net's
 // runtime model. A class with an empty body is only named by GamePBSerializer.
 namespace Protocol
