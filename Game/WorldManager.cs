@@ -325,13 +325,10 @@ public class WorldManager
         AstarPath[] AstarPathList = vPathObject.GetComponentsInChildren<AstarPath>(true);
         AstarPathList[0].OnAwake();
 
-        if (null != vPathObject)
+        Pathfinding.GraphUpdateScene[] vUpdateSceneList = vPathObject.transform.GetComponentsInChildren<Pathfinding.GraphUpdateScene>(true);
+        for(int i=0; i<vUpdateSceneList.Length; i++)
         {
-            Pathfinding.GraphUpdateScene[] vUpdateSceneList = vPathObject.transform.GetComponentsInChildren<Pathfinding.GraphUpdateScene>(true);
-            for(int i=0; i<vUpdateSceneList.Length; i++)
-            {
-                vUpdateSceneList[i].Apply();
-            }
+            vUpdateSceneList[i].Apply();
         }
         AstarPathList[0].UpdateLogic();
 
