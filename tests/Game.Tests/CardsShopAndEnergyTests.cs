@@ -76,11 +76,14 @@ public class CardsShopAndEnergyTests : IDisposable
         Assert.Matches("count  label \"X\\d\"", sOut);
     }
 
-    /// <summary>A shop card for its ShopCard price (20 gold, one fragment), a gold pack for
+    /// <summary>A shop card for its ShopCard price (today's first card, whose rarity sets the price), a gold pack for
     /// diamonds (10 for 1000), and a shop chest for its ChestDetail BuyPrice (30 diamonds), opened at once.</summary>
     [Fact]
     public void ShopBuysCardsGoldAndChests()
     {
+        ServerPlayer p = Player();
+        int iDay = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays;
+        ulong ulPrice = (ulong)ShopFeature.Offer(p, p.mb_vCards[iDay % p.mb_vCards.Count].mb_iType).Price.Z;
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD,
             "click btnShop/collider\nwait 1\nclick GUIShopCardItem|/btn#1\nwait 1\nclick GUIShopBuy|/btnBuy\nwait 2\nshow\n" +
             "click GUIShopCopperItem|/btn#3\nwait 1\nclick GUIShopBuy|/btnBuy\nwait 2\n" +
@@ -88,7 +91,7 @@ public class CardsShopAndEnergyTests : IDisposable
         Assert.Contains("Card bought!", sOut);
         Assert.Contains("GUIChestOpen|", sOut);
         Assert.Equal(260UL, Player().mb_ulDiamond);
-        Assert.InRange(Player().mb_ulGold, 3000UL - 20 + 1000 + 60, 3000UL - 20 + 1000 + 90);
+        Assert.InRange(Player().mb_ulGold, 3000UL - ulPrice + 1000 + 60, 3000UL - ulPrice + 1000 + 90);
     }
 
     /// <summary>Recharge by the telco path: PRE_RECHARGE echoes the client's TransactionID with an order, the SMS
