@@ -146,12 +146,12 @@ public class BuffBase
                 if (aValue.Length == 5)
                 {
                     Color vRimColor = new Color();
-                    vRimColor.r = float.Parse(aValue[0]);
-                    vRimColor.g = float.Parse(aValue[1]);
-                    vRimColor.b = float.Parse(aValue[2]);
+                    vRimColor.r = float.Parse(aValue[0], System.Globalization.CultureInfo.InvariantCulture);
+                    vRimColor.g = float.Parse(aValue[1], System.Globalization.CultureInfo.InvariantCulture);
+                    vRimColor.b = float.Parse(aValue[2], System.Globalization.CultureInfo.InvariantCulture);
                     vRimColor.a = 1.0f;
-                    float fRimVal = float.Parse(aValue[3]);
-                    float fRimExp = float.Parse(aValue[4]);
+                    float fRimVal = float.Parse(aValue[3], System.Globalization.CultureInfo.InvariantCulture);
+                    float fRimExp = float.Parse(aValue[4], System.Globalization.CultureInfo.InvariantCulture);
 
                     float fRimThrottle = 0.0f;
                     mb_vOwner.mb_vShadingData.EnableRimLight(vRimColor, fRimVal, fRimExp, fRimThrottle);
@@ -163,9 +163,9 @@ public class BuffBase
                 // Flash data expects at least three '|' fields (r, g, b), with no length check.
                 string[] aValue = vBuffData.mb_vFlashParameter.Split('|');
                 Color vFlashColor = new Color();
-                vFlashColor.r = float.Parse(aValue[0]);
-                vFlashColor.g = float.Parse(aValue[1]);
-                vFlashColor.b = float.Parse(aValue[2]);
+                vFlashColor.r = float.Parse(aValue[0], System.Globalization.CultureInfo.InvariantCulture);
+                vFlashColor.g = float.Parse(aValue[1], System.Globalization.CultureInfo.InvariantCulture);
+                vFlashColor.b = float.Parse(aValue[2], System.Globalization.CultureInfo.InvariantCulture);
                 // int.MaxValue duration keeps the colour on until DisableAdditiveColor.
                 mb_vOwner.mb_vShadingData.EnableAdditiveColor(vFlashColor, Color.black, int.MaxValue, 0.1f);
             }

@@ -463,12 +463,12 @@ public class ConfigHelper
                     }
                     // Damage per second is damage divided by the hit speed text, rounded down.
                     // Damage 120 with hit speed 1.5 gives 80. float.Parse throws on text that is
-                    // not a number and depends on the current culture's decimal separator.
+                    // not a number; the table's decimal point is read in every locale.
                     string strHitSpeed = ConfigHelper.GetCardInfoValueByType(GUIHelper.AttrType.AT_HITSPPED, vCardInfoEntry);
                     float fValue = ConfigHelper.GetAttrValueByLevel(GUIHelper.AttrType.AT_DAMAGE, iCardType, iLevel);
                     // A hit speed of "0", including the default for a missing column, makes this
                     // infinity before Floor.
-                    return Mathf.Floor(fValue / float.Parse(strHitSpeed));
+                    return Mathf.Floor(fValue / float.Parse(strHitSpeed, System.Globalization.CultureInfo.InvariantCulture));
                 }
             case GUIHelper.AttrType.AT_DAMAGE:
             case GUIHelper.AttrType.AT_AREA_DAMAGE:
@@ -509,9 +509,12 @@ public class ConfigHelper
                 }
             case GUIHelper.AttrType.AT_DEATH_DAMAGE_RATE:
                 {
-                    // Unlike the other cases, the card info row is read by card type id and is not
-                    // null-checked before use.
+                    // Unlike the other cases, the card info row is read by card type id.
                     ConfigCardInfo.DataEntry vCardInfoEntry = ToolKitBaseDBManager.Instance.ConfigInfoCardInfo.GetEntryPtr(iCardType);
+                    if (vCardInfoEntry == null)
+                    {
+                        return 0;
+                    }
                     string strScale = ConfigHelper.GetCardInfoValueByType(GUIHelper.AttrType.AT_DEATH_DAMAGE_RATE, vCardInfoEntry);
                     ConfigCardType.DataEntry vCardEntry = ConfigHelper.FindCardTypeEntry(iCardType);
                     if (vCardEntry == null)
@@ -530,11 +533,15 @@ public class ConfigHelper
                     }
                     // The scale text multiplies normal damage and the result is truncated. A scale
                     // of 0.5 with damage 150 gives 75.
-                    return (int)(float.Parse(strScale) * vAttrEntry.mb_iNormalDamage);
+                    return (int)(float.Parse(strScale, System.Globalization.CultureInfo.InvariantCulture) * vAttrEntry.mb_iNormalDamage);
                 }
             case GUIHelper.AttrType.AT_SHIELD_HP:
                 {
                     ConfigCardInfo.DataEntry vCardInfoEntry = ToolKitBaseDBManager.Instance.ConfigInfoCardInfo.GetEntryPtr(iCardType);
+                    if (vCardInfoEntry == null)
+                    {
+                        return 0;
+                    }
                     string strScale = ConfigHelper.GetCardInfoValueByType(GUIHelper.AttrType.AT_SHIELD_HP, vCardInfoEntry);
                     ConfigCardType.DataEntry vCardEntry = ConfigHelper.FindCardTypeEntry(iCardType);
                     if (vCardEntry == null)
@@ -551,7 +558,7 @@ public class ConfigHelper
                     {
                         return 0;
                     }
-                    return (int)(float.Parse(strScale) * vAttrEntry.mb_iMaxHP);
+                    return (int)(float.Parse(strScale, System.Globalization.CultureInfo.InvariantCulture) * vAttrEntry.mb_iMaxHP);
                 }
             case GUIHelper.AttrType.AT_BUILDING_DAMAGE:
             case GUIHelper.AttrType.AT_POISON_BUILDING_DAMAGE:
@@ -615,7 +622,7 @@ public class ConfigHelper
                         return 0;
                     }
 
-                    return float.Parse(ConfigHelper.GetCardInfoValueByType(GUIHelper.AttrType.AT_HITSPPED, vCardInfoEntry));
+                    return float.Parse(ConfigHelper.GetCardInfoValueByType(GUIHelper.AttrType.AT_HITSPPED, vCardInfoEntry), System.Globalization.CultureInfo.InvariantCulture);
                 }
             case GUIHelper.AttrType.AT_SPELL_TIME:
             case GUIHelper.AttrType.AT_SPELL_TIME_NOUPGRADE:

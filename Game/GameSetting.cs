@@ -230,7 +230,7 @@ public class GameSetting
             }
             else
             {
-                return float.Parse(fRobotStep);
+                return float.Parse(fRobotStep, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
     }

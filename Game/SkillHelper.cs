@@ -638,7 +638,7 @@ public class SkillHelper
         float lVolume = 1.0f;
         if (vEffect.Length == 3)
         {
-            lVolume = float.Parse(vEffect[2]);
+            lVolume = float.Parse(vEffect[2], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         ToolKitBaseAudioManager.Instance.Play(ToolKitBaseAudioManager.AudioChannelType.ACT_PLAYER_BEATTACK, vEffect[1], lVolume, 1, null);
@@ -657,14 +657,14 @@ public class SkillHelper
         }
 
         UnityEngine.Color lColor = new UnityEngine.Color();
-        lColor.r = float.Parse(vEffect[1]);
-        lColor.g = float.Parse(vEffect[2]);
-        lColor.b = float.Parse(vEffect[3]);
+        lColor.r = float.Parse(vEffect[1], System.Globalization.CultureInfo.InvariantCulture);
+        lColor.g = float.Parse(vEffect[2], System.Globalization.CultureInfo.InvariantCulture);
+        lColor.b = float.Parse(vEffect[3], System.Globalization.CultureInfo.InvariantCulture);
         lColor.a = 1.0f;
 
-        float lPower = float.Parse(vEffect[4]);
-        float lTimeScale = float.Parse(vEffect[5]);
-        float lTimeAdjust = float.Parse(vEffect[6]);
+        float lPower = float.Parse(vEffect[4], System.Globalization.CultureInfo.InvariantCulture);
+        float lTimeScale = float.Parse(vEffect[5], System.Globalization.CultureInfo.InvariantCulture);
+        float lTimeAdjust = float.Parse(vEffect[6], System.Globalization.CultureInfo.InvariantCulture);
 
         ActiveObjectBase lAttacker = GameControllerHelper.FindActiveObject(vAttacker.mb_uiID);
         if( lAttacker != null )
@@ -682,7 +682,7 @@ public class SkillHelper
             return;
         }
         int lType = int.Parse(vEffect[1]);
-        float lTime = float.Parse(vEffect[2]);
+        float lTime = float.Parse(vEffect[2], System.Globalization.CultureInfo.InvariantCulture);
 
         ActiveObjectBase lAttacker = GameControllerHelper.FindActiveObject(vAttacker.mb_uiID);
         if (lAttacker != null)

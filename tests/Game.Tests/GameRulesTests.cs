@@ -89,6 +89,52 @@ public class GameRulesTests
         Assert.Equal(GameControllerHelper.CardUpgradeState.CUS_CAN_NOT, GameControllerHelper.CanCardUpgrade(CARD_TYPE));
     }
 
+    /// <summary>
+    /// The card screens' attribute values: a table's "1.5" hit speed reads the same under a
+    /// decimal-comma locale, and a card with no card info row of its own shows 0.
+    /// </summary>
+    [Fact]
+    public void CardAttributesFromTables()
+    {
+        SetUpCard(1, 0, 0);
+        ToolKitBaseDBManager vDB = ToolKitBaseDBManager.Instance;
+        ConfigCardType.DataEntry vCardType = vDB.ConfigInfoCardType.GetEntryPtr(CARD_TYPE);
+        vCardType.mb_iShowType = CARD_TYPE;
+        vCardType.mb_iUseFunc = CARD_TYPE;
+        ConfigCharFunc.DataEntry vFunc = new ConfigCharFunc.DataEntry();
+        vFunc.mb_iID = CARD_TYPE;
+        vFunc.mb_iTargetType = CARD_TYPE;
+        vDB.ConfigInfoCharFunc.mb_vDataEntryTable.Clear();
+        vDB.ConfigInfoCharFunc.mb_vDataEntryTable[vFunc.mb_iID] = vFunc;
+        ConfigCharAttribute.DataEntry vAttr = new ConfigCharAttribute.DataEntry();
+        vAttr.mb_iNormalDamage = 120;
+        vAttr.mb_iMaxHP = 300;
+        vDB.ConfigCharAttrCache.Clear();
+        vDB.ConfigCharAttrCache[new System.Collections.Generic.KeyValuePair<int, int>(CARD_TYPE, 1)] = vAttr;
+        ConfigCardInfo.DataEntry vInfo = new ConfigCardInfo.DataEntry();
+        vInfo.mb_iID = CARD_TYPE;
+        vInfo.mb_iInfoColType1 = (int)GUIHelper.AttrType.AT_HITSPPED;
+        vInfo.mb_vValue1 = "1.5";
+        vDB.ConfigInfoCardInfo.mb_vDataEntryTable.Clear();
+        vDB.ConfigInfoCardInfo.mb_vDataEntryTable[vInfo.mb_iID] = vInfo;
+
+        System.Globalization.CultureInfo vCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(80f, ConfigHelper.GetAttrValueByLevel(GUIHelper.AttrType.AT_DPS, CARD_TYPE, 1));
+            Assert.Equal(1.5f, ConfigHelper.GetAttrValueByLevel(GUIHelper.AttrType.AT_HITSPPED, CARD_TYPE, 1));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = vCulture;
+        }
+
+        vDB.ConfigInfoCardInfo.mb_vDataEntryTable.Clear();
+        Assert.Equal(0f, ConfigHelper.GetAttrValueByLevel(GUIHelper.AttrType.AT_DEATH_DAMAGE_RATE, CARD_TYPE, 1));
+        Assert.Equal(0f, ConfigHelper.GetAttrValueByLevel(GUIHelper.AttrType.AT_SHIELD_HP, CARD_TYPE, 1));
+    }
+
     [Fact]
     public void ProcessllegalStr_MasksListedWord()
     {
