@@ -198,30 +198,30 @@ public class ToolKitXmlEngine
         string strValue = string.Empty;
         if (GetString(valueName, ref strValue))
         {
-            // Float and double parsing and ToString use the current culture, so a decimal comma in
-            // one locale may not read back in another.
-            value = float.Parse(strValue);
+            // Float and double text is written and read with the invariant culture, so a file reads
+            // back the same in every locale.
+            value = float.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture);
             return true;
         }
         return false;
     }
     public bool SetFloat(string valueName, float value)
     {
-        return SetString(valueName, value.ToString());
+        return SetString(valueName, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
     public bool GetDouble(string valueName, ref double value)
     {
         string strValue = string.Empty;
         if (GetString(valueName, ref strValue))
         {
-            value = double.Parse(strValue);
+            value = double.Parse(strValue, System.Globalization.CultureInfo.InvariantCulture);
             return true;
         }
         return false;
     }
     public bool SetDouble(string valueName, double value)
     {
-        return SetString(valueName, value.ToString());
+        return SetString(valueName, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
     #endregion        
     #region property
