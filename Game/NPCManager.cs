@@ -192,11 +192,11 @@ public class NPCManager
         {
             uint iGameNPCID = mb_vRemoveNPCIDList[i];
             ActiveObjectNPC vGameNPC = FindGameNPC(iGameNPCID);
-            // Crowns are scored before the NPC is destroyed, while its position and group are
-            // still readable.
-            UpdateBattleCrown(vGameNPC);
             if (null != vGameNPC)
             {
+                // Crowns are scored before the NPC is destroyed, while its position and group are
+                // still readable.
+                UpdateBattleCrown(vGameNPC);
                 DestoryGameNPC(vGameNPC);
             }
         }
