@@ -37,7 +37,7 @@ public class ShadingGfxLayerParticle : ShadingGfxLayerBase   {
             if (null != mb_vParticleSystem)
             {
                 // UI effects scale by the global UI scale rather than by their transform, because
-                // Active skips the lossyScale scaling when mb_bUIGfx is set.
+                // Active and Play skip the lossyScale scaling when mb_bUIGfx is set.
                 mb_vParticleSystem.startSize = mb_fInitParticleStartSize * ShadingGfxManager.Instance.UIGfxScale;
                 mb_vParticleSystem.startSpeed = mb_fInitParticleStartSpeed * ShadingGfxManager.Instance.UIGfxScale;
             }
@@ -192,8 +192,11 @@ public class ShadingGfxLayerParticle : ShadingGfxLayerBase   {
 
         base.Play(fDeltaTime);
 
-        mb_vParticleSystem.startSize = mb_fInitParticleStartSize * this.transform.lossyScale.x;
-        mb_vParticleSystem.startSpeed = mb_fInitParticleStartSpeed * this.transform.lossyScale.x;
+        if (false == mb_bUIGfx)
+        {
+            mb_vParticleSystem.startSize = mb_fInitParticleStartSize * this.transform.lossyScale.x;
+            mb_vParticleSystem.startSpeed = mb_fInitParticleStartSpeed * this.transform.lossyScale.x;
+        }
 
         // 编辑器下Simulate
         if (false == Application.isPlaying)
