@@ -65,15 +65,15 @@ public class PhysicsEngine {
     }
 
     public PhysicsEngine(Vector2Int worldCenter, Vector2Int size, bool needToConvert) {
-        // Default friction is GameWorldScale, or GameWorldScale squared when the size is already
-        // in engine units. With a scale of 10 that gives 10 or 100.
-        Init(worldCenter, size, needToConvert, GameWorldScale * (needToConvert ? 1 : GameWorldScale));
+        // Default friction is GameWorldScale squared when display units are converted, as the
+        // first constructor's 100, or GameWorldScale when the size is already in engine units.
+        Init(worldCenter, size, needToConvert, GameWorldScale * (needToConvert ? GameWorldScale : 1));
     }
 
     public PhysicsEngine(Vector2Int worldCenter, Vector2Int size, bool needToConvert, int xzFriction) {
-        // Friction is scaled up only when the size is already in engine units. That matches the
-        // value the first constructor gets, 100, for a friction of 10 given in either unit system.
-        Init(worldCenter, size, needToConvert, xzFriction * (needToConvert ? 1 : GameWorldScale));
+        // Friction is scaled up with the display units it is given in, so a friction of 10 gives
+        // the first constructor's 100; in engine units it is taken as it is.
+        Init(worldCenter, size, needToConvert, xzFriction * (needToConvert ? GameWorldScale : 1));
     }
 
     private void Init(Vector2Int worldCenter, Vector2Int size, bool needToConvert, int xzFriction) {
