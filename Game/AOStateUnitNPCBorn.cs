@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Spawn state: plays the born animation with rotation locked, then moves to the dead state when it
-/// ends.
+/// Spawn state: plays the born animation with rotation locked, then moves to the deploy wait
+/// (AO_STATE_DEAD_UNIT_TYPEID) when it ends.
 /// </summary>
 public class AOStateUnitNPCBorn : AOStateUnitBase
 {
