@@ -46,7 +46,7 @@ public class ShopFeature : IServerFeature
     }
 
     /// <summary>Today's cards on sale: SHOP_CARDS of the player's own cards, the day picks which.</summary>
-    private static List<int> _todaysCards(ServerPlayer p)
+    public static List<int> TodaysCards(ServerPlayer p)
     {
         int iDay = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays;
         List<int> vCards = new List<int>();
@@ -72,7 +72,7 @@ public class ShopFeature : IServerFeature
     /// </summary>
     public static ST_CardSellEntry_PB Offer(ServerPlayer p, int iCardType)
     {
-        object[] vRow = _todaysCards(p).Contains(iCardType) ? _shopCardRow(CardsFeature.Rarity(iCardType)) : null;
+        object[] vRow = TodaysCards(p).Contains(iCardType) ? _shopCardRow(CardsFeature.Rarity(iCardType)) : null;
         if (vRow == null)
             return null;
         int iBought;
@@ -93,7 +93,7 @@ public class ShopFeature : IServerFeature
         ST_CardSell_PB vSell = new ST_CardSell_PB();
         DateTime vNow = DateTime.UtcNow;
         vSell.LeftTime = (int)(vNow.Date.AddDays(1) - vNow).TotalSeconds;
-        foreach (int iCardType in _todaysCards(p))
+        foreach (int iCardType in TodaysCards(p))
         {
             ST_CardSellEntry_PB e = Offer(p, iCardType);
             if (e != null)

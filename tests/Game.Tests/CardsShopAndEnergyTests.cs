@@ -82,8 +82,7 @@ public class CardsShopAndEnergyTests : IDisposable
     public void ShopBuysCardsGoldAndChests()
     {
         ServerPlayer p = Player();
-        int iDay = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays;
-        ulong ulPrice = (ulong)ShopFeature.Offer(p, p.mb_vCards[iDay % p.mb_vCards.Count].mb_iType).Price.Z;
+        ulong ulPrice = (ulong)ShopFeature.Offer(p, ShopFeature.TodaysCards(p)[0]).Price.Z;
         string sOut = HostRun.LoginAndRun(mb_vServer, USER, PASSWORD,
             "click btnShop/collider\nwait 1\nclick GUIShopCardItem|/btn#1\nwait 1\nclick GUIShopBuy|/btnBuy\nwait 2\nshow\n" +
             "click GUIShopCopperItem|/btn#3\nwait 1\nclick GUIShopBuy|/btnBuy\nwait 2\n" +
